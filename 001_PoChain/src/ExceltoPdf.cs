@@ -1,0 +1,6 @@
+namespace Meltetix
+{
+    public class ExceltoPdf
+    {
+    }
+}

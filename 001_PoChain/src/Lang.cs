@@ -1,0 +1,34 @@
+namespace Meltetix
+{
+    using NGettext;
+    using System;
+    using System.Globalization;
+    using System.IO;
+
+    public static class Lang
+    {
+        private static ICatalog iCatalog;
+
+        public static void doLoadLangPack()
+        {
+            try
+            {
+                string text = CultureInfo.CurrentCulture.Name.Split(new char[] { '-' })[0];
+                iCatalog = new Catalog(File.OpenRead(string.Format(Environment.CurrentDirectory + @"\locales\{0}.mo", text)), new CultureInfo(text));
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public static string _get(string text)
+        {
+            return text;
+        }
+
+        public static string _get(string text, params object[] args)
+        {
+            return iCatalog.GetString(text, args);
+        }
+    }
+}

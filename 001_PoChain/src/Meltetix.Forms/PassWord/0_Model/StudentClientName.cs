@@ -1,0 +1,7 @@
+namespace Meltetix.Forms.PassWord
+{
+   public  class StudentClientName
+    {
+        public double Text { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Meltetix.Forms.DataView
+{
+    public enum EnumerationString
+    {
+        tabpLog,
+        tpageSignData,
+        tabpParameterList,
+        tabpRecordsList
+    }
+}

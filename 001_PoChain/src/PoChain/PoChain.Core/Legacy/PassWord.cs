@@ -1,0 +1,6 @@
+using System;
+
+namespace Meltetix.Forms.PassWord
+{
+    public delegate void Save(DateTime Star, DateTime Stop);
+}

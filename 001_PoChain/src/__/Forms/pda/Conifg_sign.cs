@@ -1,0 +1,293 @@
+using CCWin;
+using Meltetix.Business;
+using Meltetix.Forms.Common;
+using Meltetix.WriteLog;
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Meltetix.Forms.pda
+{
+    // * 上方表格列出所有用户，下方列表列出所有签注
+    // * 选中某个用户后，勾选的签注即为该用户可用的签注
+    public partial class Conifg_sign : UserControl
+    {
+        private readonly UserBll user = new UserBll();
+
+        private readonly SignConfigBll scb = new SignConfigBll();
+
+        private bool Comment_Single;
+
+        private readonly bool OnlinetherID = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
+
+        private readonly bool languageName = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
+
+        public Conifg_sign()
+        {
+            InitializeComponent();
+            this.ForeColor = Color.Black;
+            Init();
+            DateGridStyle.Instance().Style(udgv, false);
+            // * 窗体的显示语言
+            FormExpansion.UITextLanguage(this);
+        }
+
+        /// <summary>
+        /// 查询用户可用的签注
+        /// </summary>
+        private void LoadCombinedInformationAndNotify(string USERID)
+        {
+            try
+            {
+                // 查询该用户已分配的签注
+                DataTable ntdt = user.GetSingConfig(USERID, OnlinetherID);
+                if (ntdt == null)
+                {
+                    ntdt = new DataTable();
+                }
+
+                // 先把所有的签注(Items)设置为未选中
+                foreach (ListViewItem subitem in lvMeanings.Items)
+                {
+                    subitem.Checked = false;
+                }
+
+                // 再把该人员所拥有的签注，复选框，调整为选中
+                foreach (DataRow row in ntdt.Rows)
+                {
+                    foreach (ListViewItem item in lvMeanings.Items)
+                    {
+                        if (item.SubItems[1].Text == row["sign_id"].ToString())
+                        {
+                            item.Checked = true;
+                            break;
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void Init()
+        {
+            try
+            {
+                // 加载所有用户
+                udgv.DataSource = user.GetUserInfoAll(languageName, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : ""), OnlinetherID);
+                if (udgv.Rows.Count > 0)
+                {
+                    udgv.CurrentCell = udgv.Rows[0].Cells[1];
+                }
+
+                QueryOptimizerCursor();
+                colMeaningName.Text = FormExpansion.UITextLanguage("Visaclass");
+
+                // 根据数据源的情况，填写签注的勾选状态
+                string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+                LoadCombinedInformationAndNotify(selectId);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void QueryOptimizerCursor()
+        {
+            try
+            {
+                // 清空所有签注
+                lvMeanings.Items.Clear();
+
+                // 先从数据源读取所有现有的数据
+                DataTable mdt = scb.GetSignConfigAll((LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : ""), OnlinetherID);
+                if (mdt == null)
+                {
+                    return;
+                }
+
+                // 做成和读取数据相同的列表项
+                foreach (DataRow row in mdt.Rows)
+                {
+                    lvMeanings.Items.Add(new ListViewItem(new string[] { row["sign_name"].ToString().Trim(), row["id"].ToString().Trim() }));
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// 用鼠标点击UserList中列举后的任何一个加以操作（DataGrid）
+        /// </summary>
+        private void Udgv_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (udgv.SelectedRows.Count == 0)
+            {
+                return;
+            }
+            string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+            LoadCombinedInformationAndNotify(selectId);
+        }
+
+        /// <summary>
+        /// 新增签注词
+        /// </summary>
+        private void BtnAdd_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Comment_Single = false;
+
+                string input = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting21321321"), FormExpansion.UITextLanguage("VisaVerificaImagem"), string.Empty).Trim();
+
+                if (string.IsNullOrWhiteSpace(input))
+                {
+                    return;
+                }
+
+                if (input.Length > 50)
+                {
+                    return;
+                }
+
+                if (!scb.AddSignConfig(input, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : ""), OnlinetherID))
+                {
+                    Tips.ShowWarning(FormExpansion.UITextLanguage("Erro_sign", input));
+                    return;
+                }
+
+                Tips.ShowWarning(FormExpansion.UITextLanguage("add_sign", input));
+                Logger.LogStandard(LoginInfo.User.UserName, "Add Signature", FormExpansion.UITextLanguage("add_sign_suc", input));
+                QueryOptimizerCursor();
+
+                // 根据数据源的情况，填写签注的勾选状态
+                string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+                LoadCombinedInformationAndNotify(selectId);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// 修改签注词
+        /// </summary>
+        private void BtnEdit_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (lvMeanings.SelectedItems == null | lvMeanings.SelectedItems.Count == 0)
+                {
+                    Tips.ShowWarning(FormExpansion.UITextLanguage("select_sign_mdi_war"));
+                    return;
+                }
+                Comment_Single = false;
+
+                string oldvalue = lvMeanings.SelectedItems[0].SubItems[0].Text.Trim();
+                string input = InputBox.CustomerController(FormExpansion.UITextLanguage("Tionfaomx"), FormExpansion.UITextLanguage("sign_name_input_q"), oldvalue).Trim();
+                if (string.IsNullOrWhiteSpace(input))
+                {
+                    return;
+                }
+
+                string id = lvMeanings.SelectedItems[0].SubItems[1].Text;
+                if (!scb.UpdateSignConfig(id, input, OnlinetherID))
+                {
+                    throw new Exception(FormExpansion.UITextLanguage("FailureFunc", oldvalue, input));
+                }
+                Logger.LogStandard(LoginInfo.User.UserName, "Revise Signature", FormExpansion.UITextLanguage("sign_update_suc", oldvalue, input));
+                QueryOptimizerCursor();
+                // 根据数据源的情况，填写签注的勾选状态
+                string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+                LoadCombinedInformationAndNotify(selectId);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// 删除签注词
+        /// </summary>
+        private void BtnRemove_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (lvMeanings.SelectedItems == null | lvMeanings.SelectedItems.Count == 0)
+                {
+                    Tips.ShowWarning(FormExpansion.UITextLanguage("select_sign_del_war"));
+                    return;
+                }
+                Comment_Single = false;
+
+                string id = lvMeanings.SelectedItems[0].SubItems[1].Text;
+                if (scb.DeleteSignConfig(id, OnlinetherID))
+                {
+                    Logger.LogStandard(LoginInfo.User.UserName, "Delete Signature", FormExpansion.UITextLanguage("sign_delete_suc", lvMeanings.SelectedItems[0].SubItems[0].Text));
+                    QueryOptimizerCursor();
+                    // 根据数据源的情况，填写签注的勾选状态
+                    string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+                    LoadCombinedInformationAndNotify(selectId);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// 复选框的选择和返选
+        /// </summary>
+        private void LvMeanings_ItemChecked(object sender, ItemCheckedEventArgs e)
+        {
+            try
+            {
+                if (!Comment_Single)
+                {
+                    return;
+                }
+
+                string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+                string username = udgv.SelectedRows[0].Cells["username"].Value.ToString();
+
+                if (e.Item.Checked)
+                {
+                    user.AddSingConfig(selectId, e.Item.SubItems[1].Text, OnlinetherID);
+                    Logger.LogStandard(LoginInfo.User.UserName, "Change User Signature Available", languageName ? "新增用户 [" + username + "] 签注 [" + e.Item.SubItems[0].Text.Trim() + "] 成功" : ("User [" + username + "] signature [" + e.Item.SubItems[0].Text.Trim()) + "] added successfully");
+                    Comment_Single = false;
+                    LoadCombinedInformationAndNotify(selectId);
+                }
+                else
+                {
+                    user.DelSingConfig(selectId, e.Item.SubItems[1].Text, OnlinetherID);
+                    Logger.LogStandard(LoginInfo.User.UserName, "Change User Signature Available", languageName ? "移除用户 [" + username + "] 签注 [" + e.Item.SubItems[0].Text.Trim() + "] 成功" : ("User [" + username + "] signature [" + e.Item.SubItems[0].Text.Trim()) + "] removed successfully");
+                    Comment_Single = false;
+                    LoadCombinedInformationAndNotify(selectId);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void LvMeanings_Click(object sender, EventArgs e)
+        {
+            if (lvMeanings.SelectedItems != null | lvMeanings.SelectedItems.Count != 0)
+            {
+                Comment_Single = true;
+            }
+        }
+
+        public Conifg_sign.MyDelegate Exits;
+        private void Btn_exit_Click(object sender, EventArgs e)
+        {
+            Exits();
+        }
+
+        public delegate void MyDelegate();
+    }
+}

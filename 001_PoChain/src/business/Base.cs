@@ -1,0 +1,6 @@
+namespace Meltetix.BLL
+{
+    public class Base
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Meltetix.BLL
+{
+    class ConfigBll : Base
+    {
+    }
+}
