@@ -105,7 +105,7 @@ namespace Meltetix
                             if (tb_userss.ip != WriteLog.WriteLogMes.GetLocalIP())
                             {
                                 Mytimer.Stop();
-                                System.Windows.MessageBox.Show("MytimeStop1".UITextLanguage(), "");
+                                System.Windows.Forms.MessageBox.Show("MytimeStop1".UITextLanguage(), "");
                                 System.Threading.Thread.Sleep(2000);
                                 Process.GetCurrentProcess().Kill();
                                 return;

@@ -12,7 +12,7 @@ namespace Meltetix
         /// <param name="log_details">记录</param>
         /// <param name="item">记录的类型</param>
         /// <returns></returns>
-        public static bool LogStandard(string username, string action, string log_details, LoggerType item = LoggerType.Any, bool ShowOffline = true)
+        public static bool LogStandard(string username, string action, string log_details, LoggerType item = LoggerType.Any, bool isWriteLogToFile = true)
         {
             if (LoginInfo.SystemSettings.FDAModule)//FDA模式
             {

@@ -3,7 +3,6 @@ namespace Meltetix
     using Newtonsoft.Json;
     using Meltetix.Business;
     using Meltetix.Foundation;
-    using Meltetix.Model;
     using System;
     using System.Collections.Generic;
     using System.IO;

@@ -12,10 +12,7 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Windows.Forms;
 using Meltetix.Forms.WinForm_Test;
-using Meltetix.WebSap;
-using Meltetix.Languages;
 using PidWebApiAccess;
-using Meltetix.Foundation.SqlSugarNew;
 
 namespace Meltetix.Forms.FDA.AuditTrail
 {

@@ -40,7 +40,7 @@ namespace Meltetix.Business
                     StringBuilder strselect = new StringBuilder();
                     strselect.Append("select * from  tb_users where ViuserID=@ViuserID");
                     DataTable dtuels = db.ExecuteDataTable(strselect.ToString(), new DbParameter[] { db.CreateDbParameter("@ViuserID", key) });
-                    SecurityPolicy s = JsonConvert.DeserializeObject<SecurityPolicy>(value);
+                    MeltetixModel.SecurityPolicy s = JsonConvert.DeserializeObject<MeltetixModel.SecurityPolicy>(value);
 
                     foreach (DataRow row in dtuels.Rows)
                     {

@@ -789,6 +789,7 @@ namespace Meltetix.Business
                 {
                     return false;
                 }
+                return true;
             }
 
             var result_Login = new PidWebApiAccess.BaseInterfaceApi()

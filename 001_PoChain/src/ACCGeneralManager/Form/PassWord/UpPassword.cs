@@ -1,5 +1,4 @@
 using Meltetix.API;
-using Meltetix.API.LogManage;
 using Meltetix.Forms.WinForm_Test;
 using System;
 using System.Linq;

@@ -22,6 +22,7 @@ namespace Meltetix.WriteLog
     public enum IsInsert
     {
         Insert = 0,
-        Update = 1
+        Update = 1,
+        Create = Insert
     }
 }

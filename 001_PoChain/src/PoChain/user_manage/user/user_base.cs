@@ -508,7 +508,7 @@ namespace Meltetix.Forms.pda
             return new tb_users
             {
                 ViuserID = this.skinTextBox1.Text,
-                id = Common.Guid,
+                id = Meltetix.Foundation.Common.Guid,
                 username = this.txt_username.Text.Trim(),
                 fullname = this.txt_fullname.Text.Trim(),
                 password = this.txt_password.Text.ToString(),

@@ -566,7 +566,7 @@ namespace Meltetix.Business
                 Parameters.Add(DbgetList.CreateDbParameter("@ViuserID", ViuserID == null ? string.Empty : ViuserID));
                 if (!string.IsNullOrEmpty(device_sn))
                 {
-                    Sb_where.Append("and  device_sn LIKE @device_sn");
+                    Sb_where.Append(" and  device_sn LIKE @device_sn");
                     Parameters.Add(DbgetList.CreateDbParameter("@device_sn", "%" + device_sn + "%"));
                 }
 

@@ -1,7 +1,6 @@
 using CCWin.SkinControl;
 using Newtonsoft.Json;
 using Meltetix.Business;
-using Meltetix.Model;
 using Meltetix.WriteLog;
 using System;
 using System.ComponentModel;
@@ -122,7 +121,7 @@ namespace Meltetix.Forms.pda
 					MessageBox.Show(FormExpansion.UITextLanguage("Official"));
 					return;
 				}
-				Model.SecurityPolicy securityPolicy = new Model.SecurityPolicy
+				MeltetixModel.SecurityPolicy securityPolicy = new MeltetixModel.SecurityPolicy
 				{
 					MaxTryToLoginCount = Convert.ToInt32(this.tbDoMaxLoginFailCount.Text),
 					InactiveTimeout = Convert.ToInt32(this.tbNotActiveTime.Text),
@@ -151,7 +150,7 @@ namespace Meltetix.Forms.pda
 			try
 			{
 				string configUid = LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString()) : "";
-				Model.SecurityPolicy securityPolicy = JsonConvert.DeserializeObject<Model.SecurityPolicy>(this.config.GetConfig(configUid, LoginInfo.SystemSettings.SysteModel == "离线模式")) ?? Model.SecurityPolicy.Default();
+				MeltetixModel.SecurityPolicy securityPolicy = JsonConvert.DeserializeObject<MeltetixModel.SecurityPolicy>(this.config.GetConfig(configUid, LoginInfo.SystemSettings.SysteModel == "离线模式")) ?? MeltetixModel.SecurityPolicy.Default();
 				this.tbDoMaxLoginFailCount.Text = securityPolicy.MaxTryToLoginCount.ToString();
 				this.tbNotActiveTime.Text = securityPolicy.InactiveTimeout.ToString();
 				this.tbPasswordExpireDay.Text = securityPolicy.PasswordExpire.ToString();

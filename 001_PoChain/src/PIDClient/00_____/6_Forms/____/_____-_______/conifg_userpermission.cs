@@ -1,6 +1,5 @@
 using CCWin.SkinControl;
 using Meltetix.Business;
-using Meltetix.Forms.pda.Data_availability_management_FDA.PDA_sReportManagement;
 using Meltetix.WriteLog;
 using System;
 using System.Data;

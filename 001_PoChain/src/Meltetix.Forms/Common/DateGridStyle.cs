@@ -1,0 +1,28 @@
+// Stands in for the missing DateGridStyle: the shared look of the read-only list grids.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Meltetix
+{
+    public class DateGridStyle
+    {
+        private static readonly DateGridStyle instance = new DateGridStyle();
+
+        public static DateGridStyle Instance()
+        {
+            return instance;
+        }
+
+        public void Style(DataGridView dgv, bool multiSelect)
+        {
+            dgv.ReadOnly = true;
+            dgv.AllowUserToAddRows = false;
+            dgv.AllowUserToDeleteRows = false;
+            dgv.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            dgv.MultiSelect = multiSelect;
+            dgv.RowHeadersVisible = false;
+            dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            dgv.AlternatingRowsDefaultCellStyle.BackColor = Color.FromArgb(240, 245, 250);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Stands in for the missing InputBox helper: shows FrmInuptBox and returns the typed text ("" when cancelled).
+namespace Meltetix.Forms.Common
+{
+    public static class InputBox
+    {
+        public static string CustomerController(string title, string prompt, string defaultValue)
+        {
+            return CustomerController(title, prompt, defaultValue, false);
+        }
+
+        public static string CustomerController(string title, string prompt, string defaultValue, bool password)
+        {
+            using (FrmInuptBox box = new FrmInuptBox(title, prompt, defaultValue, password))
+            {
+                box.ShowDialog();
+                return box.Statue ? box.Value : string.Empty;
+            }
+        }
+    }
+}

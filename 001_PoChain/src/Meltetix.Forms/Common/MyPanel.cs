@@ -1,0 +1,13 @@
+// Stands in for the missing content host panel of FrmMain (MyPanel): a double-buffered Panel.
+using System.Windows.Forms;
+
+namespace Meltetix.Controls
+{
+    public class MyPanel : Panel
+    {
+        public MyPanel()
+        {
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
+        }
+    }
+}

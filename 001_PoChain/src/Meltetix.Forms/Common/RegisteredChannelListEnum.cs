@@ -1,0 +1,10 @@
+// Stands in for the missing RegisteredChannelListEnum: where user_base was opened from.
+namespace Meltetix
+{
+    public enum RegisteredChannelListEnum
+    {
+        Homepage,
+        Registered,
+        PDA
+    }
+}
