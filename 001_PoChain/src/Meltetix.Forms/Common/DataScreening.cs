@@ -1,4 +1,4 @@
-// Stands in for the missing DataScreening dialog: pick a start/stop date range and raise SaveClke.
+// DataScreening dialog: pick a start/stop date range and raise SaveClke.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

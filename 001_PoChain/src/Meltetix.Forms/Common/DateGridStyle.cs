@@ -1,4 +1,4 @@
-// Stands in for the missing DateGridStyle: the shared look of the read-only list grids.
+// DateGridStyle: the shared look of the read-only list grids.
 using System.Drawing;
 using System.Windows.Forms;
 

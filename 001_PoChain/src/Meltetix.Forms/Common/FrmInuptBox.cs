@@ -1,4 +1,4 @@
-// Stands in for the missing prompt dialog (FrmInuptBox): one text box, OK/Cancel, optional regex check.
+// Prompt dialog (FrmInuptBox): one text box, OK/Cancel, optional regex check.
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Stands in for the missing InputBox helper: shows FrmInuptBox and returns the typed text ("" when cancelled).
+// InputBox helper: shows FrmInuptBox and returns the typed text ("" when cancelled).
 namespace Meltetix.Forms.Common
 {
     public static class InputBox

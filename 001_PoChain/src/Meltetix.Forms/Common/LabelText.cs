@@ -1,4 +1,4 @@
-// Stands in for the missing LabelText control: a caption and a value side by side.
+// LabelText control: a caption and a value side by side.
 using System.Drawing;
 using System.Windows.Forms;
 

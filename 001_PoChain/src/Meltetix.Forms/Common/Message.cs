@@ -1,4 +1,4 @@
-// Stands in for the missing Meltetix.Tools.Message: the same message boxes as Meltetix.Tips.
+// Meltetix.Tools.Message: the same message boxes as Meltetix.Tips.
 using System.Windows.Forms;
 
 namespace Meltetix.Tools

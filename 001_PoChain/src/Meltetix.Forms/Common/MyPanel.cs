@@ -1,4 +1,4 @@
-// Stands in for the missing content host panel of FrmMain (MyPanel): a double-buffered Panel.
+// Content host panel of FrmMain (MyPanel): a double-buffered Panel.
 using System.Windows.Forms;
 
 namespace Meltetix.Controls

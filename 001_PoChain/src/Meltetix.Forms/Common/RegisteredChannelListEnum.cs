@@ -1,4 +1,4 @@
-// Stands in for the missing RegisteredChannelListEnum: where user_base was opened from.
+// RegisteredChannelListEnum: where user_base was opened from.
 namespace Meltetix
 {
     public enum RegisteredChannelListEnum

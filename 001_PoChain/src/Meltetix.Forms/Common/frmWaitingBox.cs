@@ -1,4 +1,4 @@
-// Stands in for the missing modal "please wait" box that runs a job off the UI thread (frmWaitingBox).
+// Modal "please wait" box that runs a job off the UI thread (frmWaitingBox).
 using System;
 using System.Diagnostics;
 using System.Drawing;
