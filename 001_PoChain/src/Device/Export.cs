@@ -692,7 +692,7 @@ namespace Meltetix.WriteLog
                 }
                 if (result != 0)
                 {
-                    System.Windows.MessageBox.Show(chinese ? "导出失败" : "Export failed");
+                    System.Windows.Forms.MessageBox.Show(chinese ? "导出失败" : "Export failed");
                 }
                 bar.Value = bar.Value + 19;
                 return true;

@@ -180,13 +180,13 @@ namespace Meltetix
                 }
                 pnlContainer.Controls.Clear();
             };
-            if (IsHandleCreated)
+            if (InvokeRequired)
             {
-                BeginInvoke(lac);
+                Invoke(lac);
             }
             else
             {
-                Invoke(lac);
+                lac();
             }
         }
 
@@ -271,7 +271,7 @@ namespace Meltetix
             }
             else
             {
-                string Userid = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : string.Empty;
+                string Userid = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : string.Empty;
                  string Dupid = Online_mode.CheckParametersModel(new Dictionary<string, object>
                         {
                             {"Sn_s", device.sum_format.Sn_s},
@@ -324,6 +324,7 @@ namespace Meltetix
                  {
                      Action S = () =>
                      {
+                         Tips.ShowError(ex.Message);
                          EnableFrmMain(true);
                      };
                      Invoke(S);
@@ -472,8 +473,8 @@ namespace Meltetix
                 stroke_desc = device.sum_set.Trip_des_s, // 行程描述
                 stroke_title = device.sum_set.Title_s, // 行程标题
             };
-            string str = Encoding.UTF8.GetString(device.device_status);
-            tb_Device_History_Info_New.device_status = str.Substring(0, str.IndexOf('\0')); // 设备状态
+            string str = device.device_status == null ? "N/A" : Encoding.UTF8.GetString(device.device_status);
+            tb_Device_History_Info_New.device_status = str.Split('\0')[0]; // 设备状态
             tb_Device_History_Info_New.first_record_time = device.start_time.ToString("yyyy-MM-dd HH:mm:ss"); // 第一条记录时间
             tb_Device_History_Info_New.last_record_time = device.last_time.ToString("yyyy-MM-dd HH:mm:ss"); // 最后一条记录时间
             tb_Device_History_Info_New.record_count = device.sample_points.ToString(); // 完整时间信号量
@@ -590,6 +591,7 @@ namespace Meltetix
             foreach (var item in device.list_mark)
             {
                 int st = 1;
+                is_ok = true;
                 foreach (var row in channels)
                 {
                     tb_device_history_marks tb_device_History_Mark = new tb_device_history_marks
@@ -630,12 +632,13 @@ namespace Meltetix
             }
 
             //启用数据审计
-            tb_Device_History_Info_New.ViuserID = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : string.Empty;
+            tb_Device_History_Info_New.ViuserID = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : string.Empty;
             //本地数据库
              
                 if (showOffline)
                 {
-                    bll.InserInfoAndData(tb_Device_History_Info_New, channels, _Data_New, tb_Device_History_Marks);
+                    if (!bll.InserInfoAndData(tb_Device_History_Info_New, channels, _Data_New, tb_Device_History_Marks))
+                        throw new Exception("Insert error");
                 }
                 else
                 {
@@ -698,6 +701,7 @@ namespace Meltetix
                 if (MessageBox.Show(FormExpansion.UITextLanguage("exit_q"), string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
                     UserBll bll = new UserBll();
+                    bll.Updateip(LoginInfo.User.UserId, String.Empty, this.AgentOnline);
                     Logger.LogStandard(Common.Nil(LoginInfo.User.UserName) ? "System" : LoginInfo.User.UserName, "Logout", FormExpansion.UITextLanguage("exit_system"), LoggerType.Action, true);
                     usb.RemoveUSBEventWatcher();
                     if (WebBrowserChromium.ChromiumWeb != null)
@@ -734,7 +738,7 @@ namespace Meltetix
                 case CloseReason.UserClosing:
                     if (Tips.ShowConfirm(FormExpansion.UITextLanguage("exit_q")) == DialogResult.OK)
                     {
-                        bll.Updateip(LoginInfo.User.UserId, String.Empty,true);
+                        bll.Updateip(LoginInfo.User.UserId, String.Empty, this.AgentOnline);
                         Logger.LogStandard(Common.Nil(LoginInfo.User.UserName) ? "System" : LoginInfo.User.UserName, "Logout", FormExpansion.UITextLanguage("exit_system"), LoggerType.Action, true);
                         usb.RemoveUSBEventWatcher();
                         if (WebBrowserChromium.ChromiumWeb != null)
@@ -830,7 +834,7 @@ namespace Meltetix
             if (byte2 == 1)
             {
                 string str = Encoding.Default.GetString(byte1).Replace("\\0", "");
-                str = str.Substring(0, str.IndexOf('\0'));
+                str = str.Split('\0')[0];
                 Formtoplevel = new frmWaitingBox((obj, args) => {}, 3, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen };
                 Formtoplevel.ShowDialog(this);
                 FormEach = new FrmInuptBox("", FormExpansion.UITextLanguage("ResetPasswordCtrl"), string.Empty, true) { Reg = null, RegErrorTitle = null };
@@ -979,9 +983,8 @@ namespace Meltetix
             var about = new Meltetix.Forms.About.Frm();
             about.ShowDialog();
         }
-        finally
+        catch (Exception ex)
         {
-            pnlContainer.Controls.Clear();
         }
 
     }
@@ -991,6 +994,7 @@ namespace Meltetix
     {
         try
         {
+            SEnabled = SetDeviceButtonsEnabled;
             label3.Text = FormExpansion.UITextLanguage("Device");
             Taglanguage();
             this.btn_exit.ToolTipText = this.btn_exit.Text;
@@ -1260,9 +1264,9 @@ namespace Meltetix
                 return;
             }
             string fileExcelPath = string.Empty;
-            Microsoft.Win32.OpenFileDialog openFileDialog1 = new Microsoft.Win32.OpenFileDialog();
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "Files (*.*)|*.*";
-            if (openFileDialog1.ShowDialog() == true)
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 if (LoginInfo.SystemSettings.Email.Pdf && Path.GetExtension(openFileDialog1.FileName).ToLower() == ".pdf")
                 {
@@ -1693,6 +1697,7 @@ namespace Meltetix
         this.btn_Import.Image = global::Meltetix.Properties.Resources.daori;
         resources.ApplyResources(this.btn_Import, "btn_Import");
         this.btn_Import.Name = "btn_Import";
+        this.btn_Import.Click += (s, e) => Btn_Import_Click(s, e, out int _);
         //btn_send_email
         this.btn_send_email.Image = global::Meltetix.Properties.Resources.fasoingjianj;
         resources.ApplyResources(this.btn_send_email, "btn_send_email");
@@ -1784,7 +1789,7 @@ namespace Meltetix
         SCSI.Get_format(ref st_setformat, ls_DEVSTA);
         MeltetixDevice device = SR.DeviceInfo;
         string s1 = Encoding.Default.GetString(st_setformat.sn_pu8).Replace("\\0", "");
-        s1 = s1.Substring(0, s1.IndexOf('\0'));
+        s1 = s1.Split('\0')[0];
         if (ls_DEVSTA.Mdevbits_u8 == 0 || string.IsNullOrEmpty(s1) || s1 != device.sum_format.Sn_s)
         {
             USBEventWatcher = true;
@@ -1853,7 +1858,7 @@ namespace Meltetix
                 SCSI.Get_format(ref st_setformat, ls_devsta);
                 MeltetixDevice device = SR.DeviceInfo;
                 string s1 = Encoding.Default.GetString(st_setformat.sn_pu8).Replace("\\0", "");
-                s1 = s1.Substring(0, s1.IndexOf('\0'));
+                s1 = s1.Split('\0')[0];
                 if (ls_devsta.Mdevbits_u8 != 0 && s1 != device.sum_format.Sn_s)
                 {
                     ClearContainer();
