@@ -761,8 +761,8 @@ namespace Meltetix.Forms.Summary
             STRUCT_GETSUM GetSum = new STRUCT_GETSUM();
             SCSI.Get_getsum(ref GetSum, StructModel.STRUCT_DEVSTA);
 
-            ltxtDeviceStatus.Value = FormExpansion.UITextLanguage(string.Format("devicestatus_{0}", GetSum.device_sta_pu8), Common.StructModel.STRUCT_DEVSTA.LASTINMODE);
-            ltxtBatteryStatus.Value = FormExpansion.UITextLanguage(string.Format("batsta_{0}", GetSum.batsta_u8), Common.StructModel.STRUCT_DEVSTA.LASTINMODE);
+            ltxtDeviceStatus.Value = FormExpansion.UITextLanguage(string.Format("devicestatus_{0}", GetSum.device_sta_pu8));
+            ltxtBatteryStatus.Value = FormExpansion.UITextLanguage(string.Format("batsta_{0}", GetSum.batsta_u8));
             ltxtDataSum.Value = GetSum.sample_points_u32.ToString();
             if (GetSum.sample_points_u32 != 0)
             {
@@ -772,7 +772,7 @@ namespace Meltetix.Forms.Summary
                 lblLastPoint.Value = stop_time.ToString($"{LoginInfo.SystemSettings.DateFormat} {LoginInfo.SystemSettings.TimeFormat}");
                 ltxtElapsedTime.Value = $"{GetSum.elapsed_time_s.Day}D {GetSum.elapsed_time_s.Hour}H {GetSum.elapsed_time_s.Minute}M {GetSum.elapsed_time_s.Second}S";
                 string stopMode = GetSum.stopmode_u8 == 255 ? "0" : GetSum.stopmode_u8.ToString();
-                ltxtStopModeSet.Value = FormExpansion.UITextLanguage($"stop_mode_{stopMode}", Common.StructModel.STRUCT_DEVSTA.LASTINMODE);
+                ltxtStopModeSet.Value = FormExpansion.UITextLanguage($"stop_mode_{stopMode}");
             }
             else
             {
@@ -782,7 +782,7 @@ namespace Meltetix.Forms.Summary
                 ltxtStopModeSet.Value = string.Empty;
             }
 
-            ltxtStartModeSet.Value = FormExpansion.UITextLanguage(string.Format("start_mode_{0}", GetSum.startmode_u8), Common.StructModel.STRUCT_DEVSTA.LASTINMODE);
+            ltxtStartModeSet.Value = FormExpansion.UITextLanguage(string.Format("start_mode_{0}", GetSum.startmode_u8));
             int index = 1;
             if (StructModel.STRUCT_DEVSTA.Mdevchnnum_u8 == 0)
                 return;
@@ -796,15 +796,15 @@ namespace Meltetix.Forms.Summary
                 tlpnlAlarm.Controls.Add(new Label { Text = (i+1).ToString(), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 0, index);//序号
                 tlpnlAlarm.Controls.Add(new Label { Text = Encoding.Unicode.GetString(struct_setchn.channel_name_wc).Replace("\\0", ""), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 1, index);
                 tlpnlAlarm.Controls.Add(new Label { Text = (struct_setchn.alarmlimit_high_f).ToString(), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 2, index);
-                tlpnlAlarm.Controls.Add(new Label { Text = Convert.ToBoolean(struct_setchn.alarmtype_high_u8) ? FormExpansion.UITextLanguage("Yes", Common.StructModel.STRUCT_DEVSTA.LASTINMODE) : FormExpansion.UITextLanguage("No", Common.StructModel.STRUCT_DEVSTA.LASTINMODE), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 3, index);
+                tlpnlAlarm.Controls.Add(new Label { Text = Convert.ToBoolean(struct_setchn.alarmtype_high_u8) ? FormExpansion.UITextLanguage("Yes") : FormExpansion.UITextLanguage("No"), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 3, index);
                 tlpnlAlarm.Controls.Add(new Label { Text = (Convert.ToInt32(struct_setchn.alarmdelay_high_u32.ToString()) / 60).ToString(), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 4, index);
                 tlpnlAlarm.Controls.Add(new Label { Text = (struct_setchn.alarmlimit_low_f).ToString(), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 5, index);
-                tlpnlAlarm.Controls.Add(new Label { Text = Convert.ToBoolean(struct_setchn.alarmtype_low_u8) ? FormExpansion.UITextLanguage("Yes", Common.StructModel.STRUCT_DEVSTA.LASTINMODE) : FormExpansion.UITextLanguage("No", Common.StructModel.STRUCT_DEVSTA.LASTINMODE), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 6, index);
+                tlpnlAlarm.Controls.Add(new Label { Text = Convert.ToBoolean(struct_setchn.alarmtype_low_u8) ? FormExpansion.UITextLanguage("Yes") : FormExpansion.UITextLanguage("No"), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 6, index);
                 tlpnlAlarm.Controls.Add(new Label { Text = (Convert.ToInt32(struct_setchn.alarmdelay_low_u32) / 60).ToString(), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 7, index);
                 string Unitname = (Encoding.Unicode.GetString(struct_setchn.channel_unitname_wc)).Replace("\\0", "");
                 Unitname = Unitname.Substring(0, Unitname.IndexOf('\0'));
                 tlpnlAlarm.Controls.Add(new Label { Text = Unitname, TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 8, index);
-                tlpnlAlarm.Controls.Add(new Label { Text = Convert.ToBoolean(struct_setchn.sensor_location_u8) ? FormExpansion.UITextLanguage("Yes", Common.StructModel.STRUCT_DEVSTA.LASTINMODE) : FormExpansion.UITextLanguage("No", Common.StructModel.STRUCT_DEVSTA.LASTINMODE), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 9, index);
+                tlpnlAlarm.Controls.Add(new Label { Text = Convert.ToBoolean(struct_setchn.sensor_location_u8) ? FormExpansion.UITextLanguage("Yes") : FormExpansion.UITextLanguage("No"), TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill }, 9, index);
 
                 index++;
                 tlpnlAlarm.RowCount += 1;
