@@ -47,7 +47,7 @@ namespace Meltetix.Forms.DataView
 
         public AddNum FromEenble;
 
-        private readonly UserControlInfo.SignatureInfoControl Signature;
+        private UserControlInfo.SignatureInfoControl Signature;
         bool DeviceNotFound = LoginInfo.SystemSettings.SysteModel == "离线模式";
 
         public Base(int Width, int Height)
@@ -270,7 +270,7 @@ namespace Meltetix.Forms.DataView
                     case "tpageSignData":
                         if (tpageSignData.Controls.Count == 0)
                         {
-                            var _cus = new SignatureInfoControl();
+                            var _cus = Signature = new SignatureInfoControl();
                             RenameFileChange(_cus, EnumerationString.tpageSignData);
                             this.Data.Visible = Export_img.Visible = EchartsRefresh.Visible = false;
                         }
