@@ -77,6 +77,7 @@ namespace Meltetix.WriteLog
                 List<tb_device_channel_info> tb_Device_Channel_Infos = new List<tb_device_channel_info>();
                 List<tb_device_history_marks> tb_Device_History_Marks = new List<tb_device_history_marks>();
                 Redis redis = Redis.RedisInstance();
+                WirtData.Wirt(tb_Device_History_Infos[0].id, LoginInfo.SystemSettings.SysteModel == "离线模式");
                 GZipStreamApi gZipStreamApi = new GZipStreamApi();
                 var list1 = gZipStreamApi.Tolist<tb_device_history_info_new>(dt);
                 if(list1.Count==0)
@@ -210,6 +211,7 @@ namespace Meltetix.WriteLog
             List<tb_device_channel_info> channels = new List<tb_device_channel_info>();
             Redis redis = Redis.RedisInstance();
             string infoId = dt.Rows[0]["id"].ToString();
+            WirtData.Wirt(infoId, offline);
             if (redis.GetChannelData(infoId).Rows.Count == 0)
             {
                 DataTable channelTable = BaseInterfaceApi.ToDataTable<tb_device_channel_info>(Reconnection(infoId, offline));
@@ -619,7 +621,9 @@ namespace Meltetix.WriteLog
                             }
                             else
                             {
-                                secondValues = channelData.Select(it => it.data_point.ToString().Replace(",", ".")).ToArray();
+                                secondValues = mdatamul == 100
+                                    ? channelData.Select(it => Convert.ToString(Math.Round(Convert.ToDecimal(Convert.ToDouble(it.data_point.ToString().Replace(",", ".")) / 10), 2, MidpointRounding.AwayFromZero))).ToArray()
+                                    : channelData.Select(it => it.data_point.ToString().Replace(",", ".")).ToArray();
                                 secondUnit = channel.unit_name;
                             }
                             channelCount++;

@@ -130,7 +130,7 @@ namespace Meltetix.Forms.DataView
             try
             {
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
-                saveFileDialog.Filter = "jpg文件|*.jpg";
+                saveFileDialog.Filter = "png文件|*.png";
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
 
