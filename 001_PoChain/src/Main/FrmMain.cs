@@ -837,7 +837,7 @@ namespace Meltetix
                 str = str.Split('\0')[0];
                 Formtoplevel = new frmWaitingBox((obj, args) => {}, 3, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen };
                 Formtoplevel.ShowDialog(this);
-                FormEach = new FrmInuptBox("", FormExpansion.UITextLanguage("ResetPasswordCtrl"), string.Empty, true) { Reg = null, RegErrorTitle = null };
+                FormEach = new FrmInuptBox("", FormExpansion.UITextLanguage("the_password"), string.Empty, true) { Reg = null, RegErrorTitle = null };
                 FormEach.textBox1.MaxLength = 5;
                 FormEach.ShowDialog();
                 string str1 = FormEach.Value;
@@ -847,16 +847,14 @@ namespace Meltetix
                     {
                         if (str != str1)
                         {
-                            MessageBox.Show(FormExpansion.UITextLanguage("preg_match"));
-                            ToolStripButton1_Click(null, null);
+                            MessageBox.Show(FormExpansion.UITextLanguage("login_err_2"));
                             return;
                         }
                         ToolStripButton2_Click(str);
                     }
                     else
                     {
-                        MessageBox.Show(FormExpansion.UITextLanguage("preg_match"));
-                        ToolStripButton1_Click(null, null);
+                        MessageBox.Show(FormExpansion.UITextLanguage("login_err_2"));
                     }
                 }
             }
@@ -1509,13 +1507,13 @@ namespace Meltetix
             case 1028:
             case 1029:
             case 1030:
-                usercontrol = new BuleControles() { Dock = DockStyle.Fill };
+                usercontrol = new BuleControles() { Dock = DockStyle.Fill, PasswordChange = Password };
                 pnlContainer.Controls.Add(usercontrol);
                 break;
             case 1003: //WIFI
             case 1004: //GPRS
             case 1100:
-                usercontrol2 = new yplBase(str) { Dock = DockStyle.Fill };
+                usercontrol2 = new yplBase(str) { Dock = DockStyle.Fill, PasswordChange = Password };
                 pnlContainer.Controls.Add(usercontrol2);
                 break;
             default:

@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+
+using Meltetix.API;
+using Meltetix.Forms.PassWord;
+
+namespace Meltetix.Forms.Setting
+{
+    /// <summary>
+    /// 设备参数设置（读取、修改、写回记录仪配置）
+    /// </summary>
+    public class Base : UserControl
+    {
+        public UpPassword.ChangePassword PasswordChange;//设备密码修改后回调
+
+        protected STRUCT_SETFORMAT Format;
+        protected STRUCT_SETSUM_M SetsumM;
+        protected STRUCT_SETSUM_OALL SetsumOall;
+        private STRUCT_SETCHN[] channels = new STRUCT_SETCHN[0];
+        private readonly List<ChannelRow> rows = new List<ChannelRow>();
+        private readonly List<KeyValuePair<Label, string>> units = new List<KeyValuePair<Label, string>>();
+
+        private readonly FlowLayoutPanel pnlBody;
+        private readonly TableLayoutPanel tlpChannels;
+        private readonly Button save;
+        private readonly Label lblModelSn;
+        private readonly TextBox txtTitle, txtTripNo, txtTripDes;
+        private readonly NumericUpDown numInterval, numStartDelay, numLcd, numZoneH, numZoneM;
+        private readonly ComboBox cboStartMode;
+        private readonly DateTimePicker dtpStartAt;
+        private readonly CheckBox chkStopByButton, chkRestart, chkTxt, chkXls, chkPdf, chkDlg, chkCsv;
+
+        private class ChannelRow
+        {
+            public TextBox ChannelName;
+            public NumericUpDown High, HighDelay, Low, LowDelay;
+            public ComboBox HighType, LowType, Unit, Sensor;
+        }
+
+        protected static STRUCT_DEVSTA Devsta => StructModel.Instance().STRUCT_DEVSTA;
+
+        public Base()
+        {
+            save = new Button { Name = "save", Text = Lang("Save", "保存"), AutoSize = true };
+            save.Click += Save_Click;
+            var password = new Button { Name = "FrmChangePassword", Text = Lang("Change password", "修改密码"), AutoSize = true };
+            password.Click += Password_Click;
+            var pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+            pnlButtons.Controls.AddRange(new Control[] { save, password });
+            pnlBody = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+            Controls.Add(pnlBody);
+            Controls.Add(pnlButtons);
+
+            var tlp = AddGroup("tabPage_Settings", "Settings", "设置");
+            lblModelSn = AddField(tlp, "lblMode_sn", "Model / SN", "型号 / 序列号", new Label { AutoSize = true });
+            txtTitle = AddField(tlp, "lblReportTitle", "Report title", "报告标题", new TextBox { Name = "txtTitle", MaxLength = 31, Width = 200 });
+            txtTripNo = AddField(tlp, "lboxTravelId", "Travel ID", "行程编号", new TextBox { Name = "txtTripNo", MaxLength = 11, Width = 200 });
+            txtTripDes = AddField(tlp, "lblTravelDesc2", "Travel description", "行程描述", new TextBox { Name = "txtTripDes", MaxLength = 31, Width = 200 });
+            numInterval = AddField(tlp, "ltxtInterval", "Interval", "间隔时间", Number(1, 86400, 0, "numInterval"), " (s)");
+            numStartDelay = AddField(tlp, "lblstartdelay", "Start delay", "开始延时", Number(0, 71582788, 0, "numStartDelay"), " (min)");
+            cboStartMode = AddField(tlp, "ltxtStartMode", "Start mode", "启动模式", new ComboBox { Name = "cboStartMode", DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 });
+            for (int i = 0; i <= 4; i++)
+            {
+                cboStartMode.Items.Add(FormExpansion.UITextLanguage("start_mode_" + i));
+            }
+            dtpStartAt = AddField(tlp, "Timingstartup", "Timed start", "定时启动", new DateTimePicker { Name = "dtpStartAt", Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm:ss", Width = 200 });
+            numLcd = AddField(tlp, "lblLCD_on", "Screen wake-up time", "屏幕唤醒时间", Number(0, 255, 0, "numLcd"));
+            var pnlZone = AddField(tlp, "ltxtTimeZone", "Time zone", "时区", new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = new Padding(0) });
+            numZoneH = Number(-12, 14, 0, "numZoneH");
+            numZoneM = Number(0, 59, 0, "numZoneM");
+            pnlZone.Controls.AddRange(new Control[] { numZoneH, new Label { Text = ":", AutoSize = true, Anchor = AnchorStyles.Left }, numZoneM });
+            chkStopByButton = AddCheck(tlp, "chkStopByButton", "Stop by button", "按键停止");
+            chkRestart = AddCheck(tlp, "Multipleboot", "Multiple start", "重复启动");
+            var pnlFile = AddField(tlp, "lblFileext1", "File type", "文件类型", new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = new Padding(0) });
+            chkTxt = new CheckBox { Name = "chkTxt", Text = "TXT", AutoSize = true };
+            chkXls = new CheckBox { Name = "chkXls", Text = "XLS", AutoSize = true };
+            chkPdf = new CheckBox { Name = "chkPdf", Text = "PDF", AutoSize = true };
+            chkDlg = new CheckBox { Name = "chkDlg", Text = "DLG", AutoSize = true };
+            chkCsv = new CheckBox { Name = "chkCsv", Text = "CSV", AutoSize = true };
+            pnlFile.Controls.AddRange(new Control[] { chkTxt, chkXls, chkPdf, chkDlg, chkCsv });
+
+            var grpChannels = new GroupBox { Name = "tabPage_alarmset", Text = Lang("Alarm settings", "报警设置"), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            tlpChannels = new TableLayoutPanel { ColumnCount = 10, AutoSize = true, Location = new System.Drawing.Point(6, 18) };
+            grpChannels.Controls.Add(tlpChannels);
+            pnlBody.Controls.Add(grpChannels);
+            string[,] heads =
+            {
+                { "label43", "Channel", "通道" }, { "channel_name", "Channel name", "通道名称" },
+                { "alarmlimit_high", "High alarm limit", "高限报警" }, { "lblAlarmDelayH", "Alarm delay (min)", "报警延时(分)" },
+                { "lblAlarmMode", "Alarm Mode", "模式" }, { "alarmlimit_low", "Low alarm limit", "低限报警" },
+                { "lblAlarmDelayL", "Alarm delay (min)", "报警延时(分)" }, { "lblAlarmMode", "Alarm Mode", "模式" },
+                { "unit_name", "Unit", "单位" }, { "Probetype", "Probe type", "探头类型" },
+            };
+            for (int i = 0; i < heads.GetLength(0); i++)
+            {
+                tlpChannels.Controls.Add(new Label { Name = heads[i, 0], Text = Lang(heads[i, 1], heads[i, 2]), AutoSize = true, Anchor = AnchorStyles.Left });
+            }
+            Load += Base_Load;
+        }
+
+        private void Base_Load(object sender, EventArgs e)
+        {
+            this.UITextLanguage();
+            foreach (var u in units)
+            {
+                u.Key.Text += u.Value;
+            }
+            bool ok;
+            try
+            {
+                ok = ReadSettings();
+            }
+            catch (Exception)
+            {
+                ok = false;
+            }
+            if (!ok)
+            {
+                save.Enabled = false;
+                Tips.ShowWarning(FormExpansion.UITextLanguage("setting_failed"));
+            }
+        }
+
+        /// <summary>
+        /// 从记录仪读取配置并显示
+        /// </summary>
+        protected virtual bool ReadSettings()
+        {
+            var devsta = Devsta;
+            if (!SCSI.Get_format(ref Format, devsta) || !SCSI.Get_setsum_m(ref SetsumM, devsta) || !SCSI.Get_setsum_oall(ref SetsumOall, devsta))
+            {
+                return false;
+            }
+            lblModelSn.Text = GetText(Format.model_no_pu8, Encoding.Default) + " / " + GetText(Format.sn_pu8, Encoding.Default);
+            txtTitle.Text = GetText(SetsumM.Title_pu8, Encoding.Default);
+            txtTripNo.Text = GetText(SetsumM.Trip_no_pu8, Encoding.Default);
+            txtTripDes.Text = GetText(SetsumM.Trip_des_pu8, Encoding.Default);
+            numInterval.Value = Clamp(numInterval, SetsumM.Sample_interval_u32);
+            numStartDelay.Value = Clamp(numStartDelay, SetsumM.Start_delay_u32 / 60);
+            cboStartMode.SelectedIndex = SetsumM.Startrec_mode_u8 < cboStartMode.Items.Count ? SetsumM.Startrec_mode_u8 : -1;
+            var at = SetsumOall.Start_attime_s;
+            dtpStartAt.Value = at.Month >= 1 && at.Month <= 12 && at.Day >= 1 && at.Day <= DateTime.DaysInMonth(at.Year + 1980, at.Month) && at.Hour < 24 && at.Minute < 60 && at.Second < 60
+                ? new DateTime(at.Year + 1980, at.Month, at.Day, at.Hour, at.Minute, at.Second) : DateTime.Now;
+            numLcd.Value = SetsumM.Lcd_onoff_u8;
+            numZoneH.Value = Clamp(numZoneH, SetsumM.Time_zoneh_s8);
+            numZoneM.Value = Clamp(numZoneM, SetsumM.Time_zonem_u8);
+            chkStopByButton.Checked = SetsumM.Key_stop_u8 != 0;
+            chkRestart.Checked = SetsumM.Restart_enable_u8 != 0;
+            chkTxt.Checked = SetsumM.File_type_s.Txt != 0;
+            chkXls.Checked = SetsumM.File_type_s.Xls != 0;
+            chkPdf.Checked = SetsumM.File_type_s.Pdf != 0;
+            chkDlg.Checked = SetsumM.File_type_s.Dlg != 0;
+            chkCsv.Checked = SetsumM.File_type_s.Csv != 0;
+
+            channels = new STRUCT_SETCHN[devsta.Mdevchnnum_u8];
+            for (int i = 0; i < channels.Length; i++)
+            {
+                if (!SCSI.Get_setchn((byte)(i + 1), ref channels[i], devsta))
+                {
+                    return false;
+                }
+                AddChannel(i + 1, channels[i]);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 界面值写回记录仪（Set_setend 前）
+        /// </summary>
+        protected virtual bool WriteSettings()
+        {
+            var devsta = Devsta;
+            SetsumM.Title_pu8 = SetText(txtTitle.Text, 32, Encoding.Default);
+            SetsumM.Trip_no_pu8 = SetText(txtTripNo.Text, 12, Encoding.Default);
+            SetsumM.Trip_des_pu8 = SetText(txtTripDes.Text, 32, Encoding.Default);
+            SetsumM.Sample_interval_u32 = (uint)numInterval.Value;
+            SetsumM.Start_delay_u32 = (uint)numStartDelay.Value * 60;
+            if (cboStartMode.SelectedIndex >= 0)
+            {
+                SetsumM.Startrec_mode_u8 = (byte)cboStartMode.SelectedIndex;
+            }
+            DateTime t = dtpStartAt.Value;
+            SetsumOall.Start_attime_s = new STRUCT_TIMESTAMP1 { Year = (byte)(t.Year - 1980), Month = (byte)t.Month, Day = (byte)t.Day, Hour = (byte)t.Hour, Minute = (byte)t.Minute, Second = (byte)t.Second, Rev = new byte[2] };
+            SetsumM.Lcd_onoff_u8 = (byte)numLcd.Value;
+            SetsumM.Time_zoneh_s8 = (sbyte)numZoneH.Value;
+            SetsumM.Time_zonem_u8 = (byte)numZoneM.Value;
+            SetsumM.Key_stop_u8 = (byte)(chkStopByButton.Checked ? 1 : 0);
+            SetsumM.Restart_enable_u8 = (byte)(chkRestart.Checked ? 1 : 0);
+            var ft = SetsumM.File_type_s;
+            ft.Txt = (byte)(chkTxt.Checked ? 1 : 0);
+            ft.Xls = (byte)(chkXls.Checked ? 1 : 0);
+            ft.Pdf = (byte)(chkPdf.Checked ? 1 : 0);
+            ft.Dlg = (byte)(chkDlg.Checked ? 1 : 0);
+            ft.Csv = (byte)(chkCsv.Checked ? 1 : 0);
+            SetsumM.File_type_s = ft;
+            if (!SCSI.Set_setsum_m(ref SetsumM, devsta) || !SCSI.Set_setsum_oall(ref SetsumOall, devsta))
+            {
+                return false;
+            }
+            for (int i = 0; i < channels.Length; i++)
+            {
+                ChannelRow r = rows[i];
+                channels[i].channel_name_wc = SetText(r.ChannelName.Text, 32, Encoding.Unicode);
+                channels[i].alarmlimit_high_f = (float)r.High.Value;
+                channels[i].alarmdelay_high_u32 = (uint)r.HighDelay.Value * 60;
+                channels[i].alarmtype_high_u8 = (byte)r.HighType.SelectedIndex;
+                channels[i].alarmlimit_low_f = (float)r.Low.Value;
+                channels[i].alarmdelay_low_u32 = (uint)r.LowDelay.Value * 60;
+                channels[i].alarmtype_low_u8 = (byte)r.LowType.SelectedIndex;
+                if (r.Unit.SelectedIndex >= 0 && r.Unit.Items.Count > 1)
+                {
+                    channels[i].sub_unit_u8 = (byte)r.Unit.SelectedIndex;
+                    channels[i].channel_unitname_wc = SetText((string)r.Unit.SelectedItem, 12, Encoding.Unicode);
+                }
+                if (r.Sensor.SelectedIndex >= 0)
+                {
+                    channels[i].sensor_location_u8 = (byte)r.Sensor.SelectedIndex;
+                }
+                if (!SCSI.Set_setchn((byte)(i + 1), ref channels[i], devsta))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private void Save_Click(object sender, EventArgs e)
+        {
+            bool ok;
+            try
+            {
+                ok = WriteSettings() && SCSI.Set_setend(Devsta);
+            }
+            catch (Exception)
+            {
+                ok = false;
+            }
+            Tips.ShowInfo(FormExpansion.UITextLanguage(ok ? "setting_successfully" : "setting_failed"));
+        }
+
+        private void Password_Click(object sender, EventArgs e)
+        {
+            using (var up = new UpPassword { PasswordChange = PasswordChange, StartPosition = FormStartPosition.CenterScreen })
+            {
+                up.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// 通道一行：名称、高低限、延时、报警方式、单位、探头
+        /// </summary>
+        private void AddChannel(int chno, STRUCT_SETCHN c)
+        {
+            string[] types = { Lang("Single", "单次"), Lang("Cumulative", "累积") };
+            var r = new ChannelRow
+            {
+                ChannelName = new TextBox { Name = "txtName" + chno, MaxLength = 15, Text = GetText(c.channel_name_wc, Encoding.Unicode) },
+                High = Number(-1000, 1000, 1, "numHigh" + chno),
+                HighDelay = Number(0, 71582788, 0, "numHighDelay" + chno),
+                HighType = new ComboBox { Name = "cboHighType" + chno, DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 },
+                Low = Number(-1000, 1000, 1, "numLow" + chno),
+                LowDelay = Number(0, 71582788, 0, "numLowDelay" + chno),
+                LowType = new ComboBox { Name = "cboLowType" + chno, DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 },
+                Unit = new ComboBox { Name = "cboUnit" + chno, DropDownStyle = ComboBoxStyle.DropDownList, Width = 60 },
+                Sensor = new ComboBox { Name = "cboSensor" + chno, DropDownStyle = ComboBoxStyle.DropDownList, Width = 120 },
+            };
+            r.High.Value = Clamp(r.High, (decimal)c.alarmlimit_high_f);
+            r.HighDelay.Value = Clamp(r.HighDelay, c.alarmdelay_high_u32 / 60);
+            r.Low.Value = Clamp(r.Low, (decimal)c.alarmlimit_low_f);
+            r.LowDelay.Value = Clamp(r.LowDelay, c.alarmdelay_low_u32 / 60);
+            r.HighType.Items.AddRange(types);
+            r.HighType.SelectedIndex = c.alarmtype_high_u8 == 1 ? 1 : 0;
+            r.LowType.Items.AddRange(types);
+            r.LowType.SelectedIndex = c.alarmtype_low_u8 == 1 ? 1 : 0;
+            byte num = 0;
+            byte[,] names = new byte[8, 12];
+            if (SCSI.Get_getunitname(c.main_unit_u8, ref num, names) && num > 0)
+            {
+                for (int i = 0; i < num && i < 8; i++)
+                {
+                    byte[] name = new byte[12];
+                    Buffer.BlockCopy(names, i * 12, name, 0, 12);
+                    r.Unit.Items.Add(GetText(name, Encoding.Unicode));
+                }
+                r.Unit.SelectedIndex = c.sub_unit_u8 < r.Unit.Items.Count ? c.sub_unit_u8 : -1;
+            }
+            else
+            {
+                r.Unit.Items.Add(GetText(c.channel_unitname_wc, Encoding.Unicode));
+                r.Unit.SelectedIndex = 0;
+            }
+            r.Sensor.Items.AddRange(new object[] { Lang("Internal", "内置"), Lang("External", "外置"), Lang("External (short)", "外置短探头"), Lang("Separated", "分离") });
+            r.Sensor.SelectedIndex = c.sensor_location_u8 < r.Sensor.Items.Count ? c.sensor_location_u8 : -1;
+            rows.Add(r);
+            Control[] cells = { new Label { Text = chno.ToString(), AutoSize = true, Margin = new Padding(3, 6, 3, 0) }, r.ChannelName, r.High, r.HighDelay, r.HighType, r.Low, r.LowDelay, r.LowType, r.Unit, r.Sensor };
+            for (int i = 0; i < cells.Length; i++)
+            {
+                tlpChannels.Controls.Add(cells[i], i, chno);
+            }
+        }
+
+        /// <summary>
+        /// 新增一组设置（派生界面用）
+        /// </summary>
+        protected TableLayoutPanel AddGroup(string name, string en, string cn)
+        {
+            var grp = new GroupBox { Name = name, Text = Lang(en, cn), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            var tlp = new TableLayoutPanel { ColumnCount = 4, AutoSize = true, Location = new System.Drawing.Point(6, 18) };
+            grp.Controls.Add(tlp);
+            pnlBody.Controls.Add(grp);
+            return tlp;
+        }
+
+        /// <summary>
+        /// 标签（按资源键命名）+ 输入控件；unit 附在翻译后的标签文字后
+        /// </summary>
+        protected T AddField<T>(TableLayoutPanel tlp, string name, string en, string cn, T input, string unit = null) where T : Control
+        {
+            var label = new Label { Name = name, Text = Lang(en, cn), AutoSize = true, Anchor = AnchorStyles.Left };
+            tlp.Controls.Add(label);
+            tlp.Controls.Add(input);
+            if (unit != null)
+            {
+                units.Add(new KeyValuePair<Label, string>(label, unit));
+            }
+            return input;
+        }
+
+        protected CheckBox AddCheck(TableLayoutPanel tlp, string name, string en, string cn)
+        {
+            var chk = new CheckBox { Name = name, Text = Lang(en, cn), AutoSize = true };
+            tlp.Controls.Add(chk);
+            tlp.SetColumnSpan(chk, 2);
+            return chk;
+        }
+
+        protected static NumericUpDown Number(decimal min, decimal max, int decimals, string name = null)
+        {
+            return new NumericUpDown { Name = name ?? string.Empty, Minimum = min, Maximum = max, DecimalPlaces = decimals, Width = 90 };
+        }
+
+        protected static decimal Clamp(NumericUpDown num, decimal value)
+        {
+            return Math.Max(num.Minimum, Math.Min(num.Maximum, value));
+        }
+
+        protected static string Lang(string en, string cn)
+        {
+            return LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? cn : en;
+        }
+
+        /// <summary>
+        /// 定长数组 → 字符串（截到第一个 \0）
+        /// </summary>
+        protected static string GetText(byte[] bytes, Encoding encoding)
+        {
+            string s = bytes == null ? string.Empty : encoding.GetString(bytes);
+            int i = s.IndexOf('\0');
+            return i < 0 ? s : s.Substring(0, i);
+        }
+
+        /// <summary>
+        /// 字符串 → 定长数组（末尾保留 \0）
+        /// </summary>
+        protected static byte[] SetText(string text, int size, Encoding encoding)
+        {
+            byte[] bytes = new byte[size];
+            byte[] s = encoding.GetBytes(text ?? string.Empty);
+            Array.Copy(s, bytes, Math.Min(s.Length, size - encoding.GetByteCount("\0")));
+            return bytes;
+        }
+    }
+}
