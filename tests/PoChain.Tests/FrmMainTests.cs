@@ -1,0 +1,93 @@
+using Meltetix;
+using Meltetix.Business;
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PoChain.Tests
+{
+    /// <summary>The main window: the read job at start and the toolbar.</summary>
+    [Collection("logger")]
+    public class FrmMainTests
+    {
+        private static T Field<T>(FrmMain main, string name) => (T)typeof(FrmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+
+        private static Control Page(FrmMain main) => Field<Panel>(main, "pnlContainer").Controls.Cast<Control>().FirstOrDefault();
+
+        /// <summary>Shows the main window (its start reads the logger) and pumps until the report page is shown.</summary>
+        private static string Start(Action<FrmMain> then = null)
+        {
+            string id = null;
+            Ui.Run(() =>
+            {
+                FrmMain.currParametersID = string.Empty;
+                var main = new FrmMain();
+                main.Show();
+                var watch = Stopwatch.StartNew();
+                while (!(Page(main) is Meltetix.Forms.DataView.Base) && watch.ElapsedMilliseconds < 20000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                id = FrmMain.currParametersID;
+                then?.Invoke(main);
+                main.Dispose();
+            });
+            return id;
+        }
+
+        private static DataTable Records(string sn) => new DeviceHistoryBll().GetSeeting($"select id from tb_device_history_info_new where device_sn='{sn}'");
+
+        [Fact]
+        public void StartReadsTheLoggerStoresItsRecordOnceAndShowsIt()
+        {
+            string sn = "TS" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LoggerFile.Plug(string.Format(LoggerFile.TwoChannels, sn.Substring(2)));
+            string id = Start();
+            Assert.Equal(id, Records(sn).Rows[0]["id"].ToString());
+            var bll = new DeviceHistoryBll();
+            Assert.Equal(12, bll.GetSeeting($"select * from tb_device_history_data_new where info_id='{id}'").Rows.Count);
+            DataTable channels = bll.GetHistoryChannel(id);
+            Assert.Equal("9", channels.Select("channel_no='1'")[0]["max"].ToString());
+            Assert.Equal("1", channels.Select("channel_no='1'")[0]["alarm_flag_high"].ToString());
+            Assert.Equal(2, bll.GetSeeting($"select * from tb_device_history_marks where info_id='{id}'").Rows.Count);
+
+            Assert.Equal(id, Start());                       // the same logger again: found, not stored twice
+            Assert.Equal(1, Records(sn).Rows.Count);
+
+            LoggerFile.Unplug();                             // no logger: the newest stored record is shown
+            Assert.Equal(Online_mode.EquipmentFocus(string.Empty, 10, true).ID, Start());
+        }
+
+        [Fact]
+        public void ToolbarButtonsReachTheirScreens()
+        {
+            LoggerFile.Plug(string.Format(LoggerFile.TwoChannels, Guid.NewGuid().ToString("N").Substring(0, 8)));
+            Start(main =>
+            {
+                void Click(string button) { Field<ToolStripButton>(main, button).PerformClick(); Application.DoEvents(); }
+                Click("btn_history");
+                Assert.IsType<Meltetix.Forms.Other.FrmHistoricalData>(Page(main));
+                Click("btn_outline");
+                Assert.IsType<Meltetix.Forms.Summary.usiBase>(Page(main));
+                Click("btn_set_device");
+                Assert.IsType<Meltetix.Forms.Setting.Base>(Page(main));
+                Click("btn_setting");
+                Assert.IsType<Meltetix.Forms.PassWord.CannotCallRealMethodOnInterface>(Page(main));
+                Click("btn_chart");
+                Assert.IsType<Meltetix.Forms.DataView.Base>(Page(main));
+                Ui.After(300, () => Application.OpenForms.OfType<Meltetix.Forms.About.Frm>().Single().Close());
+                Click("btn_about");
+                Assert.IsType<Meltetix.Forms.DataView.Base>(Page(main));   // About keeps the page
+                int before = Ui.Messages;
+                var email = LoginInfo.SystemSettings.Email;
+                LoginInfo.SystemSettings.Email = null;
+                Click("btn_send_email");
+                LoginInfo.SystemSettings.Email = email;
+                Assert.Equal(before + 1, Ui.Messages);           // no e-mail settings: says so
+                Click("btn_exit");                               // confirm closed: Cancel keeps the window
+                Assert.False(main.IsDisposed);
+            });
+        }
+    }
+}
