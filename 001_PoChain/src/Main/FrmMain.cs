@@ -1053,7 +1053,7 @@ namespace Meltetix
     {
         try
         {
-            if (LoginInfo.SystemSettings.FDAModule && !LoginInfo.IsPermission(Permissions.CHANGE_OPTIONS))
+            if (sender != null && LoginInfo.SystemSettings.FDAModule && !LoginInfo.IsPermission(Permissions.CHANGE_OPTIONS))
             {
                 Tips.ShowWarning(FormExpansion.UITextLanguage("NonPermission"));
                 return;

@@ -77,7 +77,7 @@ namespace Meltetix.Forms.pda
             try
             {
                 // 加载所有用户
-                udgv.DataSource = user.GetUserInfoAll(languageName, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : ""), OnlinetherID);
+                udgv.DataSource = user.GetUserInfoAll(languageName, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), OnlinetherID);
                 if (udgv.Rows.Count > 0)
                 {
                     udgv.CurrentCell = udgv.Rows[0].Cells[1];
@@ -103,7 +103,7 @@ namespace Meltetix.Forms.pda
                 lvMeanings.Items.Clear();
 
                 // 先从数据源读取所有现有的数据
-                DataTable mdt = scb.GetSignConfigAll((LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : ""), OnlinetherID);
+                DataTable mdt = scb.GetSignConfigAll((LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), OnlinetherID);
                 if (mdt == null)
                 {
                     return;
@@ -154,7 +154,7 @@ namespace Meltetix.Forms.pda
                     return;
                 }
 
-                if (!scb.AddSignConfig(input, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString() : ""), OnlinetherID))
+                if (!scb.AddSignConfig(input, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), OnlinetherID))
                 {
                     Tips.ShowWarning(FormExpansion.UITextLanguage("Erro_sign", input));
                     return;

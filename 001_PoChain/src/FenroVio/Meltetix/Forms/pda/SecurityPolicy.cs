@@ -127,7 +127,7 @@ namespace Meltetix.Forms.pda
 					InactiveTimeout = Convert.ToInt32(this.tbNotActiveTime.Text),
 					PasswordExpire = Convert.ToInt32(this.tbPasswordExpireDay.Text)
 				};
-				string configUid = LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString()) : "";
+				string configUid = LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? string.Empty) : "";
 				bool flag = this.config.SaveConfig(configUid, JsonConvert.SerializeObject(securityPolicy), LoginInfo.SystemSettings.SysteModel == "离线模式");
 				if (flag)
 				{
@@ -149,7 +149,7 @@ namespace Meltetix.Forms.pda
 		{
 			try
 			{
-				string configUid = LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? LoginInfo.User.ViuserID.ToString()) : "";
+				string configUid = LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? string.Empty) : "";
 				MeltetixModel.SecurityPolicy securityPolicy = JsonConvert.DeserializeObject<MeltetixModel.SecurityPolicy>(this.config.GetConfig(configUid, LoginInfo.SystemSettings.SysteModel == "离线模式")) ?? MeltetixModel.SecurityPolicy.Default();
 				this.tbDoMaxLoginFailCount.Text = securityPolicy.MaxTryToLoginCount.ToString();
 				this.tbNotActiveTime.Text = securityPolicy.InactiveTimeout.ToString();
