@@ -87,6 +87,30 @@ namespace PoChain.Tests
                 Assert.Equal(before + 1, Ui.Messages);           // no e-mail settings: says so
                 Click("btn_exit");                               // confirm closed: Cancel keeps the window
                 Assert.False(main.IsDisposed);
+                var tray = Field<ContextMenuStrip>(main, "contextMenuStrip1");
+                void Tray(string item) => typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tray, new object[] { new ToolStripItemClickedEventArgs(tray.Items[item]) });
+                Tray("tsmlHidnMainForm");
+                Assert.False(main.Visible);
+                Tray("tsmlShowMainForm");
+                Assert.True(main.Visible);
+            });
+        }
+
+        [Fact]
+        public void SetUpDeviceAsksForTheLoggersPassword()
+        {
+            LoggerFile.Plug(string.Format(LoggerFile.TwoChannels, Guid.NewGuid().ToString("N").Substring(0, 8)) + "password=1234\n");
+            Start(main =>
+            {
+                Field<Panel>(main, "pnlContainer").Controls.Clear();
+                int before = Ui.Messages;
+                Ui.When<Meltetix.Forms.Common.FrmInuptBox>(box => { box.textBox1.Text = "9999"; box.AcceptButton.PerformClick(); });
+                Field<ToolStripButton>(main, "btn_set_device").PerformClick();
+                Assert.Null(Page(main));                          // wrong password: refused once, no prompt loop
+                Assert.Equal(before + 1, Ui.Messages);
+                Ui.When<Meltetix.Forms.Common.FrmInuptBox>(box => { box.textBox1.Text = "1234"; box.AcceptButton.PerformClick(); });
+                Field<ToolStripButton>(main, "btn_set_device").PerformClick();
+                Assert.IsType<Meltetix.Forms.Setting.Base>(Page(main));
             });
         }
     }

@@ -28,6 +28,14 @@ namespace PoChain.Tests
         /// <summary>Message boxes closed so far.</summary>
         public static int Messages;
 
+        /// <summary>Runs step once on the UI loop when a form of type T is open.</summary>
+        public static void When<T>(Action<T> step) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) => { T form = Application.OpenForms.OfType<T>().FirstOrDefault(); if (form != null) { timer.Dispose(); step(form); } };
+            timer.Start();
+        }
+
         /// <summary>Runs step on the UI loop after a delay.</summary>
         public static void After(int ms, Action step)
         {
