@@ -7,7 +7,7 @@ namespace Meltetix.Data
 
     public static class DataTableExtensions
     {
-        /// <summary>每行按列名映射为对象，值按属性类型转换</summary>
+        /// <summary>每行按列名（不区分大小写）映射为对象，值按属性类型转换</summary>
         public static List<T> ToList<T>(this DataTable dt) where T : new()
         {
             List<T> list = new List<T>();
@@ -16,7 +16,7 @@ namespace Meltetix.Data
                 T item = new T();
                 foreach (DataColumn column in dt.Columns)
                 {
-                    PropertyInfo p = typeof(T).GetProperty(column.ColumnName);
+                    PropertyInfo p = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                     object value = row[column];
                     if (p == null || !p.CanWrite || value is DBNull) { continue; }
                     Type type = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;

@@ -133,19 +133,7 @@ namespace Meltetix.Data
         /// <summary>第一行按列名（不区分大小写）映射为对象；无行时返回空对象</summary>
         public T ExecuteObject<T>(string sql, DbParameter[] parameters) where T : new()
         {
-            T item = new T();
-            DataTable dt = ExecuteDataTable(sql, parameters);
-            if (dt.Rows.Count == 0) { return item; }
-            foreach (DataColumn column in dt.Columns)
-            {
-                PropertyInfo p = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                object value = dt.Rows[0][column];
-                if (p != null && p.CanWrite && !(value is DBNull))
-                {
-                    p.SetValue(item, p.PropertyType == typeof(string) && value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ChangeType(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
-                }
-            }
-            return item;
+            return ExecuteDataTable(sql, parameters).ToList<T>().FirstOrDefault() ?? new T();
         }
 
         /// <summary>新连接上的事务；提交、回滚或释放时关闭连接</summary>
