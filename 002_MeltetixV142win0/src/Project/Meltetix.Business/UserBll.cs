@@ -703,8 +703,8 @@ namespace Meltetix.Business
                         if (status == "1")
                         {// 启用账户激活账户安全属性
                             StringBuilder strSql = new StringBuilder();
-                            strSql.Append("select  * from  tb_config  ");
-                            var dtSecurity = db.ExecuteDataTable(strSql.ToString(), null);
+                            strSql.Append("select  * from  tb_config where key in ((select ViuserID from tb_users where id=@id), 'SecurityPolicy') order by key='SecurityPolicy' ");
+                            var dtSecurity = db.ExecuteDataTable(strSql.ToString(), new DbParameter[] { db.CreateDbParameter("@id", id) });
                             var securitypolicy = Newtonsoft.Json.JsonConvert.DeserializeObject<MeltetixModel.SecurityPolicy>(dtSecurity.Rows[0]["value"].ToString());
                             strSql = new StringBuilder();
                             strSql.Append("Update  tb_userStrategy  set  MaxTryToLoginCount=@MaxTryToLoginCount,");
