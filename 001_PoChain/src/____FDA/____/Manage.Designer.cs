@@ -77,6 +77,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             this.chkSystemEvent.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chkSystemEvent.Name = "chkSystemEvent";
             this.chkSystemEvent.UseVisualStyleBackColor = true;
+            this.chkSystemEvent.CheckedChanged += new System.EventHandler(this.chkSystemAudit_CheckedChanged);
             // 
             // lblUsername
             // 
@@ -95,6 +96,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             this.chkAnalysisAudit.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chkAnalysisAudit.Name = "chkAnalysisAudit";
             this.chkAnalysisAudit.UseVisualStyleBackColor = true;
+            this.chkAnalysisAudit.CheckedChanged += new System.EventHandler(this.chkSystemAudit_CheckedChanged);
             // 
             // chkSystemAudit
             // 
@@ -103,6 +105,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             this.chkSystemAudit.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chkSystemAudit.Name = "chkSystemAudit";
             this.chkSystemAudit.UseVisualStyleBackColor = true;
+            this.chkSystemAudit.CheckedChanged += new System.EventHandler(this.chkSystemAudit_CheckedChanged);
             // 
             // lblEndTime
             // 
@@ -152,12 +155,14 @@ namespace Meltetix.Forms.FDA.AuditTrail
             resources.ApplyResources(this.dateTimePicker2, "dateTimePicker2");
             this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker2.Name = "dateTimePicker2";
+            this.dateTimePicker2.ValueChanged += new System.EventHandler(this.dateTimePicker1_ValueChanged);
             // 
             // dateTimePicker1
             // 
             resources.ApplyResources(this.dateTimePicker1, "dateTimePicker1");
             this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker1.Name = "dateTimePicker1";
+            this.dateTimePicker1.ValueChanged += new System.EventHandler(this.dateTimePicker1_ValueChanged);
             // 
             // groupBox3
             // 

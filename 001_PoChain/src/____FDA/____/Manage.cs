@@ -290,7 +290,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             {
                 foreach (DataRow item in dt.Rows)
                 {
-                    item["log_action"] = keyValuePairs.Where(a => a.Key.ToString().Trim() == item["log_action"].ToString().Trim()).FirstOrDefault().Value.ToString().Trim();
+                    item["log_action"] = keyValuePairs.Where(a => a.Key.ToString().Trim() == item["log_action"].ToString().Trim()).Select(a => a.Value.Trim()).FirstOrDefault() ?? item["log_action"];
                 }
             }
 

@@ -202,13 +202,13 @@ namespace Meltetix.Forms.DataView
                 var paramterid = FrmMain.currParametersID;
                 var title = Online_mode.MediaWikiTitle(paramterid, showOffline);
                 var model = title.Rows[0]["model"].ToString();
-                if (Online_mode.Evma_get_subprocess_status(paramterid, showOffline) > 0)
-                {
-                    Online_mode.AddtbDeviceHistorySign(LoginInfo.User.UserName, paramterid, model,
+                if (Online_mode.AddtbDeviceHistorySign(LoginInfo.User.UserName, paramterid, model,
                         FormExpansion.UITextLanguage(
                             "Signature_data", title.Rows[0]["data_name"].ToString(),
                             comboxSignlist.Text),
-                        LoginInfo.SystemSettings.SysteModel == "离线模式");
+                        LoginInfo.SystemSettings.SysteModel == "离线模式")
+                    && Online_mode.Evma_get_subprocess_status(paramterid, showOffline) > 0)
+                {
                     MessageBox.Show(FormExpansion.UITextLanguage("messSignature"), "");
 
                     _Sing_Data();
@@ -218,9 +218,14 @@ namespace Meltetix.Forms.DataView
                             comboxSignlist.Text), LoggerType.StandardOp, true);
                     Close();
                 }
+                else
+                {
+                    MessageBox.Show(FormExpansion.UITextLanguage("add_sign_err"), "");
+                }
             }
             catch (Exception ef)
             {
+                MessageBox.Show(FormExpansion.UITextLanguage("add_sign_err"), "");
             }
         }
 
