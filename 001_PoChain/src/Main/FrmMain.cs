@@ -1427,7 +1427,6 @@ namespace Meltetix
         try
         {
             toolStrip1.Enabled = false;
-            StartKiller();
             var allFor = Application.OpenForms;
             var index = allFor.Count;
             while (index-- > 0)

@@ -62,147 +62,14 @@ namespace Meltetix.Forms.PassWord
              {
                  try
                  {
-                     if (fileOnline.Checked)
+                     if (SaveMode())
                      {
-
-                         #region
-                         string Yuan = LoginInfo.SystemSettings.SysteModel;
-                         IScheck();
-                         LoginInfo.SystemSettings.SysteModel = "在线模式";
-                         LoginInfo.SystemSettings.SEServer_address = SEServer_address.Text;
-                         LoginInfo.SystemSettings.SEServer_addressPort = SEServer_addressPort.Text;
-                         XDocument xDoc1 = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-                         xDoc1.Descendants("OnlineIP").FirstOrDefault().Value = SEServer_address.Text;
-                         xDoc1.Descendants("Ports").FirstOrDefault().Value = SEServer_addressPort.Text;
-                         xDoc1.Descendants("IsAgentOnline").FirstOrDefault().Value = "True";
-                         FileStream xmlStream1 = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
-                         xDoc1.Save(xmlStream1);
-                         LoginInfo.SystemSettings.LastLogin = string.Empty;
-                         xmlStream1.Dispose();
-                         LoginInfo.SystemSettings.SaveSystemSettings();
-                         if (Yuan != "在线模式")
-                         {
-                             string AdminCode, AdminName;
-                             AdminCode = Online_mode.GetAdminUser(out AdminName);
-                             if (AdminCode != string.Empty)
-                             {
-                                 int code = Online_mode.IsNotSyncing(AdminCode, AdminName);
-                                 if (code == 1)
-                                 {
-                                     if (code == 1)
-                                     {
-                                         MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", AdminCode));
-
-                                         string Re = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting4123213"), FormExpansion.UITextLanguage("no_speakers_english"), string.Empty, false).Trim();
-                                         if (string.IsNullOrWhiteSpace(Re))
-                                         {
-                                             Offline.Checked = true;
-                                             LoginInfo.SystemSettings.SysteModel = "离线模式";
-                                             LoginInfo.SystemSettings.SEServer_address = string.Empty;
-                                             LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
-                                             XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-                                             xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
-                                             FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
-                                             xDoc.Save(xmlStream);
-                                             LoginInfo.SystemSettings.LastLogin = string.Empty;
-                                             xmlStream.Dispose();
-                                             LoginInfo.SystemSettings.SaveSystemSettings();
-                                             return;
-                                         }
-                                         else
-                                         {
-                                             code = Online_mode.IsNotSyncing(Re, AdminName);
-                                             if (code == 1)
-                                             {
-                                                 return;
-                                             }
-                                             else
-                                             {
-                                                 Online_mode.UpdateUnitTransformer(Re);
-                                             }
-                                         }
-                                     }
-                                 }
-                                 else if (code == 5)
-                                 {
-                                     MessageBox.Show("Connection to server failed", "");
-                                     Offline.Checked = true;
-                                     LoginInfo.SystemSettings.SysteModel = "离线模式";
-                                     LoginInfo.SystemSettings.SEServer_address = string.Empty;
-                                     LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
-                                     XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-                                     xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
-                                     FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
-                                     xDoc.Save(xmlStream);
-                                     LoginInfo.SystemSettings.LastLogin = string.Empty;
-                                     xmlStream.Dispose();
-                                     LoginInfo.SystemSettings.SaveSystemSettings();
-                                     return;
-                                 }
-                                 if (code != 1)
-                                 {
-                                     if (MessageBox.Show(Reston ? "是否上传本地用户信息?" : "Whether or not to upload local user information?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
-                                     {
-                                         EventHandler<EventArgs> evenuser = (object objx, EventArgs argsx) =>
-                                         {
-                                             DataSet dataSetxt = Online_mode.Re_uploadCountUser(true);
-                                             int kli = 1;
-                                             foreach (DataTable dataTable in dataSetxt.Tables)
-                                             {
-                                                 if (dataTable.TableName == "tb_users")
-                                                 {
-                                                     foreach (DataRow item in dataTable.Rows)
-                                                     {
-                                                         if (item["ImgSrc"].ToString() != string.Empty)
-                                                         {
-                                                             item["ImgSrc"] = ImageSessionData(item["ImgSrc"].ToString());
-                                                         }
-                                                     }
-                                                 }
-                                                 Online_mode.SaveLogin(dataTable, kli);
-                                                 kli++;
-                                             }
-                                             StringBuilder sqldd = new StringBuilder();
-                                             Database db = new Database("DbFileName2");
-                                             sqldd.Append(" update tb_users SET  remark='1' where type='1' ");
-                                             ((IDatabase)db).ExecuteNonQuery(sqldd.ToString(), null);
-                                         };
-                                         frmWaitingBox User_warning = new frmWaitingBox(evenuser, 1000000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen, };
-                                         User_warning.ShowDialog(this);
-                                     }
-                                     else
-                                     {
-                                         LoginInfo.SystemSettings.SaveSystemSettings();
-                                         Win32.Restart();
-                                         return;
-                                     }
-                                 }
-                             }
-                         }
-
-                         LoginInfo.SystemSettings.SaveSystemSettings();
-                         Win32.Restart();
-
-
-                         #endregion
-                     }
-                     else
-                     {
-                         LoginInfo.SystemSettings.SysteModel = "离线模式";
-                         LoginInfo.SystemSettings.SEServer_address = string.Empty;
-                         LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
-                         XDocument xDoc1 = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-                         xDoc1.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
-                         FileStream xmlStream1 = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
-                         xDoc1.Save(xmlStream1);
-                         LoginInfo.SystemSettings.LastLogin = string.Empty;
-                         xmlStream1.Dispose();
-                         LoginInfo.SystemSettings.SaveSystemSettings();
                          Win32.Restart();
                      }
                  }
-                 catch (Exception)
+                 catch (Exception ex)
                  {
+                     MessageBox.Show(ex.Message, "");
                  }
              };
             Testacular.Click += (object gomovem, EventArgs ling) =>
@@ -216,6 +83,123 @@ namespace Meltetix.Forms.PassWord
                      MessageBox.Show(FormExpansion.UITextLanguage("southAmerica"), "");
                  }
              };
+        }
+
+        /// <summary>
+        /// 保存工作模式：在线时先检测服务器、核对账户代码并上传本地管理员；返回 true 时重启
+        /// </summary>
+        private bool SaveMode()
+        {
+            if (!fileOnline.Checked)
+            {
+                SetOffline();
+                return true;
+            }
+            string Yuan = LoginInfo.SystemSettings.SysteModel;
+            IScheck();
+            if (Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) == string.Empty)
+            {
+                MessageBox.Show("Connection to server failed", "");
+                return false;
+            }
+            LoginInfo.SystemSettings.SysteModel = "在线模式";
+            LoginInfo.SystemSettings.SEServer_address = SEServer_address.Text;
+            LoginInfo.SystemSettings.SEServer_addressPort = SEServer_addressPort.Text;
+            XDocument xDoc1 = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
+            xDoc1.Descendants("OnlineIP").FirstOrDefault().Value = SEServer_address.Text;
+            xDoc1.Descendants("Ports").FirstOrDefault().Value = SEServer_addressPort.Text;
+            xDoc1.Descendants("IsAgentOnline").FirstOrDefault().Value = "True";
+            using (FileStream xmlStream1 = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create))
+            {
+                xDoc1.Save(xmlStream1);
+            }
+            LoginInfo.SystemSettings.LastLogin = string.Empty;
+            LoginInfo.SystemSettings.SaveSystemSettings();
+            if (Yuan != "在线模式")
+            {
+                string AdminCode, AdminName;
+                AdminCode = Online_mode.GetAdminUser(out AdminName);
+                if (AdminCode != string.Empty)
+                {
+                    int code = Online_mode.IsNotSyncing(AdminCode, AdminName);
+                    if (code == 1)
+                    {
+                        MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", AdminCode));
+                        string Re = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting4123213"), FormExpansion.UITextLanguage("no_speakers_english"), string.Empty, false).Trim();
+                        if (!string.IsNullOrWhiteSpace(Re))
+                        {
+                            code = Online_mode.IsNotSyncing(Re, AdminName);
+                            if (code == 1)
+                            {
+                                MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", Re));
+                            }
+                            else if (code != 5)
+                            {
+                                Online_mode.UpdateUnitTransformer(Re);
+                            }
+                        }
+                    }
+                    if (code == 1 || code == 5)
+                    {
+                        if (code == 5)
+                        {
+                            MessageBox.Show("Connection to server failed", "");
+                        }
+                        Offline.Checked = true;
+                        SetOffline();
+                        return false;
+                    }
+                    if (MessageBox.Show(Reston ? "是否上传本地用户信息?" : "Whether or not to upload local user information?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                    {
+                        EventHandler<EventArgs> evenuser = (object objx, EventArgs argsx) =>
+                        {
+                            DataSet dataSetxt = Online_mode.Re_uploadCountUser(true);
+                            int kli = 1;
+                            foreach (DataTable dataTable in dataSetxt.Tables)
+                            {
+                                if (dataTable.TableName == "tb_users")
+                                {
+                                    foreach (DataRow item in dataTable.Rows)
+                                    {
+                                        if (item["ImgSrc"].ToString() != string.Empty)
+                                        {
+                                            item["ImgSrc"] = ImageSessionData(item["ImgSrc"].ToString());
+                                        }
+                                    }
+                                }
+                                Online_mode.SaveLogin(dataTable, kli);
+                                kli++;
+                            }
+                            StringBuilder sqldd = new StringBuilder();
+                            Database db = new Database("DbFileName2");
+                            sqldd.Append(" update tb_users SET  remark='1' where type='1' ");
+                            ((IDatabase)db).ExecuteNonQuery(sqldd.ToString(), null);
+                        };
+                        frmWaitingBox User_warning = new frmWaitingBox(evenuser, 1000000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen, };
+                        User_warning.ShowDialog(this);
+                    }
+                }
+            }
+            LoginInfo.SystemSettings.SaveSystemSettings();
+            return true;
+        }
+
+        /// <summary>
+        /// 恢复离线模式
+        /// </summary>
+        private void SetOffline()
+        {
+            LoginInfo.SystemSettings.SysteModel = "离线模式";
+            LoginInfo.SystemSettings.SEServer_address = string.Empty;
+            LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
+            XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
+            xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
+            using (FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create))
+            {
+                xDoc.Save(xmlStream);
+            }
+            LoginInfo.SystemSettings.LastLogin = string.Empty;
+            LoginInfo.SystemSettings.SaveSystemSettings();
         }
 
         private void Systemlayout_Load(object sender, EventArgs e)
@@ -286,10 +270,7 @@ namespace Meltetix.Forms.PassWord
         /// </summary>
         private void LinggGetString()
         {
-            if (Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) != string.Empty)
-            {
-                MessageBox.Show(FormExpansion.UITextLanguage("connection"));
-            }
+            MessageBox.Show(Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) != string.Empty ? FormExpansion.UITextLanguage("connection") : "Connection to server failed");
         }
 
         string ImageSessionData(string ImgSrc)
@@ -357,6 +338,11 @@ namespace Meltetix.Forms.PassWord
             this.skinPanel1.Controls.Add(this.save15);
             this.skinPanel1.Controls.Add(this.close);
             this.skinPanel1.Controls.Add(this.Selection);
+            this.skinPanel1.Controls.Add(this.address);
+            this.skinPanel1.Controls.Add(this.SEServer_address);
+            this.skinPanel1.Controls.Add(this.re_enter);
+            this.skinPanel1.Controls.Add(this.SEServer_addressPort);
+            this.skinPanel1.Controls.Add(this.Testacular);
             this.skinPanel1.ControlState = CCWin.SkinClass.ControlState.Normal;
             this.skinPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.skinPanel1.DownBack = null;
@@ -364,7 +350,7 @@ namespace Meltetix.Forms.PassWord
             this.skinPanel1.MouseBack = null;
             this.skinPanel1.Name = "skinPanel1";
             this.skinPanel1.NormlBack = null;
-            this.skinPanel1.Size = new System.Drawing.Size(343, 193);
+            this.skinPanel1.Size = new System.Drawing.Size(343, 350);
             this.skinPanel1.TabIndex = 0;
             // 
             // fileOnline
@@ -402,7 +388,7 @@ namespace Meltetix.Forms.PassWord
             this.save15.DrawType = CCWin.SkinControl.DrawStyle.Img;
             this.save15.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.save15.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(27)))), ((int)(((byte)(47)))));
-            this.save15.Location = new System.Drawing.Point(12, 142);
+            this.save15.Location = new System.Drawing.Point(12, 300);
             this.save15.MouseBack = ((System.Drawing.Image)(resources.GetObject("save15.MouseBack")));
             this.save15.Name = "save15";
             this.save15.NormlBack = ((System.Drawing.Image)(resources.GetObject("save15.NormlBack")));
@@ -421,7 +407,7 @@ namespace Meltetix.Forms.PassWord
             this.close.DrawType = CCWin.SkinControl.DrawStyle.Img;
             this.close.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.close.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(27)))), ((int)(((byte)(47)))));
-            this.close.Location = new System.Drawing.Point(243, 142);
+            this.close.Location = new System.Drawing.Point(243, 300);
             this.close.MouseBack = ((System.Drawing.Image)(resources.GetObject("close.MouseBack")));
             this.close.Name = "close";
             this.close.NormlBack = ((System.Drawing.Image)(resources.GetObject("close.NormlBack")));
@@ -461,7 +447,7 @@ namespace Meltetix.Forms.PassWord
             this.SEServer_addressPort.IsPasswordChat = '\0';
             this.SEServer_addressPort.IsSystemPasswordChar = false;
             this.SEServer_addressPort.Lines = new string[0];
-            this.SEServer_addressPort.Location = new System.Drawing.Point(652, 151);
+            this.SEServer_addressPort.Location = new System.Drawing.Point(20, 212);
             this.SEServer_addressPort.Margin = new System.Windows.Forms.Padding(0);
             this.SEServer_addressPort.MaxLength = 32767;
             this.SEServer_addressPort.MinimumSize = new System.Drawing.Size(28, 28);
@@ -488,7 +474,6 @@ namespace Meltetix.Forms.PassWord
             this.SEServer_addressPort.SkinTxt.WaterText = "";
             this.SEServer_addressPort.TabIndex = 8;
             this.SEServer_addressPort.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.SEServer_addressPort.Visible = false;
             this.SEServer_addressPort.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
             this.SEServer_addressPort.WaterText = "";
             this.SEServer_addressPort.WordWrap = true;
@@ -504,7 +489,7 @@ namespace Meltetix.Forms.PassWord
             this.SEServer_address.IsPasswordChat = '\0';
             this.SEServer_address.IsSystemPasswordChar = false;
             this.SEServer_address.Lines = new string[0];
-            this.SEServer_address.Location = new System.Drawing.Point(652, 105);
+            this.SEServer_address.Location = new System.Drawing.Point(20, 158);
             this.SEServer_address.Margin = new System.Windows.Forms.Padding(0);
             this.SEServer_address.MaxLength = 32767;
             this.SEServer_address.MinimumSize = new System.Drawing.Size(28, 28);
@@ -531,7 +516,6 @@ namespace Meltetix.Forms.PassWord
             this.SEServer_address.SkinTxt.WaterText = "";
             this.SEServer_address.TabIndex = 8;
             this.SEServer_address.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.SEServer_address.Visible = false;
             this.SEServer_address.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
             this.SEServer_address.WaterText = "";
             this.SEServer_address.WordWrap = true;
@@ -540,12 +524,11 @@ namespace Meltetix.Forms.PassWord
             // 
             this.re_enter.AutoSize = true;
             this.re_enter.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.re_enter.Location = new System.Drawing.Point(348, 159);
+            this.re_enter.Location = new System.Drawing.Point(20, 194);
             this.re_enter.Name = "re_enter";
             this.re_enter.Size = new System.Drawing.Size(127, 15);
             this.re_enter.TabIndex = 133;
             this.re_enter.Text = "请输入服务器地址端口";
-            this.re_enter.Visible = false;
             // 
             // Testacular
             // 
@@ -556,7 +539,7 @@ namespace Meltetix.Forms.PassWord
             this.Testacular.DrawType = CCWin.SkinControl.DrawStyle.Img;
             this.Testacular.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Testacular.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(27)))), ((int)(((byte)(47)))));
-            this.Testacular.Location = new System.Drawing.Point(541, 201);
+            this.Testacular.Location = new System.Drawing.Point(94, 250);
             this.Testacular.MouseBack = ((System.Drawing.Image)(resources.GetObject("Testacular.MouseBack")));
             this.Testacular.Name = "Testacular";
             this.Testacular.NormlBack = ((System.Drawing.Image)(resources.GetObject("Testacular.NormlBack")));
@@ -565,31 +548,24 @@ namespace Meltetix.Forms.PassWord
             this.Testacular.TabIndex = 132;
             this.Testacular.Text = "连接检测";
             this.Testacular.UseVisualStyleBackColor = false;
-            this.Testacular.Visible = false;
             // 
             // address
             // 
             this.address.AutoSize = true;
             this.address.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.address.Location = new System.Drawing.Point(348, 111);
+            this.address.Location = new System.Drawing.Point(20, 140);
             this.address.Name = "address";
             this.address.Size = new System.Drawing.Size(103, 15);
             this.address.TabIndex = 125;
             this.address.Text = "请输入服务器地址";
-            this.address.Visible = false;
             // 
             // Systemlayout
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(343, 193);
+            this.ClientSize = new System.Drawing.Size(343, 350);
             this.Controls.Add(this.skinPanel1);
             this.Controls.Add(this.pictureBox1);
-            this.Controls.Add(this.SEServer_address);
-            this.Controls.Add(this.address);
-            this.Controls.Add(this.Testacular);
-            this.Controls.Add(this.re_enter);
-            this.Controls.Add(this.SEServer_addressPort);
             this.Cursor = System.Windows.Forms.Cursors.Hand;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
