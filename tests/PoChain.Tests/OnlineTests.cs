@@ -97,26 +97,7 @@ namespace PoChain.Tests
         private static List<string> Answering(Action action)
         {
             List<string> texts = new List<string>();
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                var answer = new System.Windows.Forms.Timer { Interval = 50 };
-                answer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox") && f.Visible).ToList())
-                    {
-                        texts.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box).ToString());
-                        ((Button)box.AcceptButton).PerformClick();
-                    }
-                };
-                answer.Start();
-                try { action(); } catch (Exception ex) { error = ex; }
-                answer.Dispose();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) { throw new Exception(error.Message, error); }
+            Ui.Run(action, texts);
             return texts;
         }
 

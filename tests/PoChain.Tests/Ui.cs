@@ -1,27 +1,51 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
 namespace PoChain.Tests
 {
-    /// <summary>Runs WinForms code on its own STA thread and closes any message box it raises.</summary>
+    /// <summary>The tests' one WinForms thread.</summary>
     internal static class Ui
     {
-        public static void Run(Action action)
+        private static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+
+        static Ui()
         {
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                var closer = new System.Windows.Forms.Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) { Messages++; f.Close(); } };
-                closer.Start();
-                try { action(); } catch (Exception ex) { error = ex; }
-                closer.Dispose();
-            });
+            Thread thread = new Thread(() => { foreach (Action work in Queue.GetConsumingEnumerable()) { work(); } }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            thread.Join();
+        }
+
+        /// <summary>Runs WinForms code on the one UI thread. Message boxes it raises are closed (Cancel), or, when answers is given, accepted with OK and their texts collected.</summary>
+        public static void Run(Action action, List<string> answers = null)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Queue.Add(() =>
+                {
+                    var closer = new System.Windows.Forms.Timer { Interval = answers == null ? 200 : 50 };
+                    closer.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox") && f.Visible).ToList())
+                        {
+                            Messages++;
+                            if (answers == null) { box.Close(); continue; }
+                            answers.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box).ToString());
+                            ((Button)box.AcceptButton).PerformClick();
+                        }
+                    };
+                    closer.Start();
+                    try { action(); } catch (Exception ex) { error = ex; }
+                    closer.Dispose();
+                    done.Set();
+                });
+                done.Wait();
+            }
             if (error != null) { throw new Exception(error.Message, error); }
         }
 
