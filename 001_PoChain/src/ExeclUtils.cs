@@ -156,13 +156,12 @@ namespace Meltetix
 
             foreach (Process proc in Process.GetProcesses())
             {
-                if (proc.ProcessName == "System" || proc.ProcessName == "Idle")
-                {
-                    continue;
-                }
-
                 try
                 {
+                    if (proc.ProcessName == "System" || proc.ProcessName == "Idle")
+                    {
+                        continue;
+                    }
                     EmptyWorkingSet(proc.Handle);
                 }
                 catch
