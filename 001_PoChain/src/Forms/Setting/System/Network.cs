@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
-using System.IO;
-using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Linq;
 
 namespace Meltetix.Forms.PassWord
 {
@@ -42,17 +39,7 @@ namespace Meltetix.Forms.PassWord
         /// </summary>
         private void BtnOffline_Click(object sender, EventArgs e)
         {
-            LoginInfo.SystemSettings.SysteModel = "离线模式";
-            LoginInfo.SystemSettings.SEServer_address = string.Empty;
-            LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
-            XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-            xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
-            using (FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create))
-            {
-                xDoc.Save(xmlStream);
-            }
-            LoginInfo.SystemSettings.LastLogin = string.Empty;
-            LoginInfo.SystemSettings.SaveSystemSettings();
+            Systemlayout.SetOffline();
             Win32.Restart();
         }
     }

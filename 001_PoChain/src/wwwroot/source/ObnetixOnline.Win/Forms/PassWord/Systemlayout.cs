@@ -187,7 +187,8 @@ namespace Meltetix.Forms.PassWord
         /// <summary>
         /// 恢复离线模式
         /// </summary>
-        private void SetOffline()
+        /// <summary>恢复本地（离线）模式</summary>
+        internal static void SetOffline()
         {
             LoginInfo.SystemSettings.SysteModel = "离线模式";
             LoginInfo.SystemSettings.SEServer_address = string.Empty;
