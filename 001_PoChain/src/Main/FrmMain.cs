@@ -1213,15 +1213,17 @@ namespace Meltetix
                         Meltetix.Tools.Message.ShowInfo(FormExpansion.UITextLanguage("Already_exists_and_cannot_be_imported"));
                         is_load = 3; return;
                     }
+                    bool saved = false;
                     frmWaitingBox frmWait = new frmWaitingBox((objx, argsx) =>
                     {
-                        bll.InserInfoAndData(Info_New, Device_Channel_Info, Data_New, tb_Device_History_Marks);
+                        saved = bll.InserInfoAndData(Info_New, Device_Channel_Info, Data_New, tb_Device_History_Marks);
 
                     }, 1000000, "Plase Wait...", false, false)
                     {
 
                     };
                     frmWait.ShowDialog(this);
+                    if (!saved) { throw new Exception("Insert error"); }
                     string Title_File = Info_New.data_name.ToString();
                     is_load = 1;
                     Logger.LogStandard(LoginInfo.User.UserName ?? "System", "Import Data", FormExpansion.UITextLanguage("MesG", Title_File), LoggerType.Data, true);
