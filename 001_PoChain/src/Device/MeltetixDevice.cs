@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 using Meltetix.API;
+using Meltetix.Foundation;
 
 namespace Meltetix.Utils
 {
@@ -83,9 +84,9 @@ namespace Meltetix.Utils
             SCSI.Get_format(ref format, devsta);
             sum_format = new sum_format_stru
             {
-                Model_no_s = Text(format.model_no_pu8),
-                Sn_s = Text(format.sn_pu8),
-                Website_s = Text(format.website_pu8),
+                Model_no_s = Common.Text(format.model_no_pu8, Encoding.ASCII),
+                Sn_s = Common.Text(format.sn_pu8, Encoding.ASCII),
+                Website_s = Common.Text(format.website_pu8, Encoding.ASCII),
                 use_times_uc = format.use_times_u8
             };
 
@@ -93,9 +94,9 @@ namespace Meltetix.Utils
             SCSI.Get_setsum_m(ref m, devsta);
             sum_set = new sum_set_stru
             {
-                Title_s = Text(m.Title_pu8),
-                Trip_no_s = Text(m.Trip_no_pu8),
-                Trip_des_s = Text(m.Trip_des_pu8),
+                Title_s = Common.Text(m.Title_pu8, Encoding.ASCII),
+                Trip_no_s = Common.Text(m.Trip_no_pu8, Encoding.ASCII),
+                Trip_des_s = Common.Text(m.Trip_des_pu8, Encoding.ASCII),
                 sample_interval_ul = m.Sample_interval_u32,
                 start_delay_ul = m.Start_delay_u32,
                 file_output_type_stru = new fileoutputtype_stru { txt = m.File_type_s.Txt, xls = m.File_type_s.Xls, pdf = m.File_type_s.Pdf, dlg = m.File_type_s.Dlg, csv = m.File_type_s.Csv },
@@ -145,8 +146,8 @@ namespace Meltetix.Utils
                 Channel channel = new Channel
                 {
                     chno = ch,
-                    channel_name = Unicode(c.channel_name_wc),
-                    unit_name = Unicode(c.channel_unitname_wc),
+                    channel_name = Common.Text(c.channel_name_wc, Encoding.Unicode),
+                    unit_name = Common.Text(c.channel_unitname_wc, Encoding.Unicode),
                     sensor_location = c.sensor_location_u8,
                     alarmlimit_high = c.alarmlimit_high_f,
                     alarmlimit_low = c.alarmlimit_low_f,
@@ -214,23 +215,6 @@ namespace Meltetix.Utils
         private static DateTime Time(STRUCT_TIMESTAMP1 t)
         {
             return new DateTime(t.Year + 1980, t.Month, t.Day, t.Hour, t.Minute, t.Second);
-        }
-
-        private static string Text(byte[] b)
-        {
-            if (b == null)
-            {
-                return string.Empty;
-            }
-            int n = Array.IndexOf(b, (byte)0);
-            return Encoding.ASCII.GetString(b, 0, n < 0 ? b.Length : n);
-        }
-
-        private static string Unicode(byte[] b)
-        {
-            string s = b == null ? string.Empty : Encoding.Unicode.GetString(b);
-            int n = s.IndexOf('\0');
-            return n < 0 ? s : s.Substring(0, n);
         }
     }
 }

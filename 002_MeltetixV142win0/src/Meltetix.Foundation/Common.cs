@@ -23,6 +23,14 @@ namespace Meltetix.Foundation
             return Encoding.UTF8.GetString(value);
         }
 
+        /// <summary>设备的定长字节串 → 字符串（截到第一个 \0）</summary>
+        public static string Text(byte[] value, Encoding encoding)
+        {
+            string s = value == null ? string.Empty : encoding.GetString(value);
+            int i = s.IndexOf('\0');
+            return i < 0 ? s : s.Substring(0, i);
+        }
+
         public static string Name(Enum value)
         {
             return Enum.GetName(value.GetType(), value);

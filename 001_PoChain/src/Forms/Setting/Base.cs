@@ -133,10 +133,10 @@ namespace Meltetix.Forms.Setting
             {
                 return false;
             }
-            lblModelSn.Text = GetText(Format.model_no_pu8, Encoding.Default) + " / " + GetText(Format.sn_pu8, Encoding.Default);
-            txtTitle.Text = GetText(SetsumM.Title_pu8, Encoding.Default);
-            txtTripNo.Text = GetText(SetsumM.Trip_no_pu8, Encoding.Default);
-            txtTripDes.Text = GetText(SetsumM.Trip_des_pu8, Encoding.Default);
+            lblModelSn.Text = Foundation.Common.Text(Format.model_no_pu8, Encoding.Default) + " / " + Foundation.Common.Text(Format.sn_pu8, Encoding.Default);
+            txtTitle.Text = Foundation.Common.Text(SetsumM.Title_pu8, Encoding.Default);
+            txtTripNo.Text = Foundation.Common.Text(SetsumM.Trip_no_pu8, Encoding.Default);
+            txtTripDes.Text = Foundation.Common.Text(SetsumM.Trip_des_pu8, Encoding.Default);
             numInterval.Value = Clamp(numInterval, SetsumM.Sample_interval_u32);
             numStartDelay.Value = Clamp(numStartDelay, SetsumM.Start_delay_u32 / 60);
             cboStartMode.SelectedIndex = SetsumM.Startrec_mode_u8 < cboStartMode.Items.Count ? SetsumM.Startrec_mode_u8 : -1;
@@ -256,7 +256,7 @@ namespace Meltetix.Forms.Setting
             string[] types = { Lang("Single", "单次"), Lang("Cumulative", "累积") };
             var r = new ChannelRow
             {
-                ChannelName = new TextBox { Name = "txtName" + chno, MaxLength = 15, Text = GetText(c.channel_name_wc, Encoding.Unicode) },
+                ChannelName = new TextBox { Name = "txtName" + chno, MaxLength = 15, Text = Foundation.Common.Text(c.channel_name_wc, Encoding.Unicode) },
                 High = Number(-1000, 1000, 1, "numHigh" + chno),
                 HighDelay = Number(0, 71582788, 0, "numHighDelay" + chno),
                 HighType = new ComboBox { Name = "cboHighType" + chno, DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 },
@@ -282,13 +282,13 @@ namespace Meltetix.Forms.Setting
                 {
                     byte[] name = new byte[12];
                     Buffer.BlockCopy(names, i * 12, name, 0, 12);
-                    r.Unit.Items.Add(GetText(name, Encoding.Unicode));
+                    r.Unit.Items.Add(Foundation.Common.Text(name, Encoding.Unicode));
                 }
                 r.Unit.SelectedIndex = c.sub_unit_u8 < r.Unit.Items.Count ? c.sub_unit_u8 : -1;
             }
             else
             {
-                r.Unit.Items.Add(GetText(c.channel_unitname_wc, Encoding.Unicode));
+                r.Unit.Items.Add(Foundation.Common.Text(c.channel_unitname_wc, Encoding.Unicode));
                 r.Unit.SelectedIndex = 0;
             }
             r.Sensor.Items.AddRange(new object[] { Lang("Internal", "内置"), Lang("External", "外置"), Lang("External (short)", "外置短探头"), Lang("Separated", "分离") });
@@ -349,16 +349,6 @@ namespace Meltetix.Forms.Setting
         protected static string Lang(string en, string cn)
         {
             return LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? cn : en;
-        }
-
-        /// <summary>
-        /// 定长数组 → 字符串（截到第一个 \0）
-        /// </summary>
-        protected static string GetText(byte[] bytes, Encoding encoding)
-        {
-            string s = bytes == null ? string.Empty : encoding.GetString(bytes);
-            int i = s.IndexOf('\0');
-            return i < 0 ? s : s.Substring(0, i);
         }
 
         /// <summary>

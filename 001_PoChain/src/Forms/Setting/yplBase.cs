@@ -80,11 +80,11 @@ namespace Meltetix.Forms.Setting
             }
             lblIdFlag.Text = idflag.ToString();
             chkWifi.Checked = owfi.Wifienablectl_u8 != 0;
-            txtSsid.Text = GetText(owfi.wifiname, Encoding.Default);
-            txtWifiPsw.Text = GetText(owfi.wifipsw, Encoding.Default);
-            txtMac.Text = GetText(owfi.wifimac_addr, Encoding.Default);
-            txtAccount.Text = GetText(owfi.accountid, Encoding.Default);
-            txtServer.Text = GetText(owfi.server_addr, Encoding.Default);
+            txtSsid.Text = Foundation.Common.Text(owfi.wifiname, Encoding.Default);
+            txtWifiPsw.Text = Foundation.Common.Text(owfi.wifipsw, Encoding.Default);
+            txtMac.Text = Foundation.Common.Text(owfi.wifimac_addr, Encoding.Default);
+            txtAccount.Text = Foundation.Common.Text(owfi.accountid, Encoding.Default);
+            txtServer.Text = Foundation.Common.Text(owfi.server_addr, Encoding.Default);
             numPort.Value = owfi.server_port;
             numSync.Value = owfi.wifi_synctime_u16;
             return true;
