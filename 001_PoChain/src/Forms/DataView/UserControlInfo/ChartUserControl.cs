@@ -1,4 +1,5 @@
 using Meltetix.Business;
+using Meltetix.Data;
 using MeltetixModel;
 using System;
 using System.Collections.Generic;
@@ -20,7 +21,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
         private readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
         private readonly DataTable channels;
         private readonly bool isHTC;
-        private readonly DataGridView dgvData = new DataGridView { Name = "dgvData", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, BackgroundColor = Color.White, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+        private readonly DataGridView dgvData = new DataGridView { Name = "dgvData", Dock = DockStyle.Fill, BackgroundColor = Color.White };
         private readonly Button btnPrevious = new Button { Name = "previous_page", Text = "<", Size = new Size(110, 28) };
         private readonly Button btnNext = new Button { Name = "next_page", Text = ">", Size = new Size(110, 28) };
         private readonly Label lblPage = new Label { Name = "lblPage", Size = new Size(120, 28), TextAlign = ContentAlignment.MiddleCenter };
@@ -32,6 +33,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
         public ChartUserControl(string infoId)
         {
             this.infoId = infoId;
+            DateGridStyle.Instance().Style(dgvData, false);
             DeviceHistoryBll bll = new DeviceHistoryBll();
             channels = bll.GetHistoryChannel(infoId, offline);
             DataTable info = bll.GetHistoryInfo(infoId, offline);
@@ -98,8 +100,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
             }
             string startTime = start == null ? string.Empty : start.Value.ToString("yyyy-MM-dd HH:mm:ss");
             string endTime = stop == null ? string.Empty : stop.Value.ToString("yyyy-MM-dd HH:mm:ss");
-            DataTable dt = Online_mode.Master_slave_table(infoId, channelNo, PageSize, curPage, out count, startTime, endTime);
-            return dt.AsEnumerable().Select(r => new HisModel { data_time = r["data_time"].ToString(), data_point = r["data_point"].ToString() }).ToList();
+            return Online_mode.Master_slave_table(infoId, channelNo, PageSize, curPage, out count, startTime, endTime).ToList<HisModel>();
         }
 
         /// <summary>

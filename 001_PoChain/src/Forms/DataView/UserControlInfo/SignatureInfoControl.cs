@@ -13,10 +13,11 @@ namespace Meltetix.Forms.DataView.UserControlInfo
     /// </summary>
     public class SignatureInfoControl : UserControl
     {
-        private readonly DataGridView dgvSign = new DataGridView { Name = "dgvSign", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, BackgroundColor = Color.White, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+        private readonly DataGridView dgvSign = new DataGridView { Name = "dgvSign", Dock = DockStyle.Fill, BackgroundColor = Color.White };
 
         public SignatureInfoControl()
         {
+            DateGridStyle.Instance().Style(dgvSign, false);
             string[] columns = { "username", "model", "detailed", "createdate", "timezone" };
             string[] headers = { "User name", "Model", "Details", "Creation date", "Time zone" };
             for (int i = 0; i < columns.Length; i++)

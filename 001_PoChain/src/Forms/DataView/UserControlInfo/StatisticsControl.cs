@@ -72,7 +72,9 @@ namespace Meltetix.Forms.DataView.UserControlInfo
 
         private static DataGridView Grid(string name, DockStyle dock)
         {
-            return new DataGridView { Name = name, Dock = dock, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, BackgroundColor = Color.White, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            DataGridView grid = new DataGridView { Name = name, Dock = dock, BackgroundColor = Color.White };
+            DateGridStyle.Instance().Style(grid, false);
+            return grid;
         }
 
         private static string SummaryValue(DataRow row, string column)
