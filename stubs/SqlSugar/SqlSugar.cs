@@ -64,11 +64,9 @@ namespace SqlSugar
             {
                 throw new NotSupportedException("Only DbType.SqlServer is supported.");
             }
-            CurrentConnectionConfig = config;
             Ado = new AdoProvider(config.ConnectionString);
         }
 
-        public ConnectionConfig CurrentConnectionConfig { get; }
         public AdoProvider Ado { get; }
 
         public QueryableProvider<T> Queryable<T>() where T : class, new()

@@ -20,7 +20,6 @@ typedef struct { TS start, stop; TIMEDAY elapsed; u8 device_sta[16], batsta, rec
     u32 sample_points, mark_points, mark_location[6]; } GETSUM;
 typedef struct { u8 name[32], unit[12], sensor, main_unit, sub_unit, rev1; float high, low; u32 high_delay, low_delay;
     u8 high_type, low_type, rev2[2]; } SETCHN;
-typedef struct { int32_t proid, chnnum; u8 ch1main, ch1sub, rev1, rev2; int32_t ch1data; u8 ch2main, ch2sub, rev3, rev4; int32_t ch2data; } ACTDATA;
 enum { OALL_SZ = 16, OBLE_SZ = 4, OWFI_SZ = 120, OGSM_SZ = 100, NODATA = 4821, USBDATA = 10000 };
 
 _Static_assert(sizeof(DEVSTA) == 36 && offsetof(DEVSTA, name) == 4, "DEVSTA");
@@ -39,7 +38,6 @@ _Static_assert(sizeof(SETCHN) == 68 && offsetof(SETCHN, unit) == 32 && offsetof(
     && offsetof(SETCHN, main_unit) == 45 && offsetof(SETCHN, sub_unit) == 46 && offsetof(SETCHN, high) == 48
     && offsetof(SETCHN, low) == 52 && offsetof(SETCHN, high_delay) == 56 && offsetof(SETCHN, low_delay) == 60
     && offsetof(SETCHN, high_type) == 64 && offsetof(SETCHN, low_type) == 65, "SETCHN");
-_Static_assert(sizeof(ACTDATA) == 24 && offsetof(ACTDATA, ch1data) == 12 && offsetof(ACTDATA, ch2data) == 20, "ACTDATA");
 
 static char **L; static int NL;
 
@@ -209,14 +207,6 @@ int get_format(SETFORMAT *f, DEVSTA d)
     return 1;
 }
 
-int set_format(SETFORMAT *f, DEVSTA d)
-{
-    if (!load()) return 0;
-    setfld("model", f->model, 12); setfld("sn", f->sn, 20); setfld("website", f->website, 20);
-    seti("use_times", f->use_times); seti("calibrate", f->calibrate_sta);
-    return save();
-}
-
 int get_password(u8 *sta, u8 *pwd, DEVSTA d)
 {
     if (!load()) return 0;
@@ -320,46 +310,6 @@ int set_setowfi_end(DEVSTA d) { return 1; }
 int set_setogsm_end(DEVSTA d) { return 1; }
 int get_idflag_owfi(u32 *id, DEVSTA d) { if (!load()) return 0; *id = gi("owfi_idflag", 0); return 1; }
 
-int get_cal(u8 ch, u8 *n, float *data, DEVSTA d)
-{
-    if (!load()) return 0;
-    const char *p = gs(ck(ch, "cal"), "");
-    for (*n = 0; *p && *n < 255; ) {
-        char *q; double v = strtod(p, &q);
-        if (q == p) break;
-        data[(*n)++] = v;
-        p = *q == ',' ? q + 1 : q;
-    }
-    return 1;
-}
-
-int set_cal(u8 ch, u8 *n, float *data, DEVSTA d)
-{
-    char b[255 * 16 + 1] = "";
-    if (!load()) return 0;
-    for (int i = 0; i < *n; i++) sprintf(b + strlen(b), i ? ",%.7g" : "%.7g", data[i]);
-    set(ck(ch, "cal"), b);
-    return save();
-}
-
-int get_actdata(ACTDATA *a, DEVSTA d)
-{
-    int32_t last[2] = { -1, -1 };
-    if (!load()) return 0;
-    int n = nch(), m = mul();
-    for (int ch = 1; ch <= n && ch <= 2; ch++) {
-        int16_t *v; int k = vals(ch, m, &v);
-        while (k > 0 && (v[k - 1] == NODATA || v[k - 1] == USBDATA)) k--;
-        if (k) last[ch - 1] = v[k - 1];
-        free(v);
-    }
-    memset(a, 0, sizeof *a);
-    a->proid = gi("devproid", 1001); a->chnnum = n;
-    a->ch1main = gi("ch1.main_unit", 0); a->ch1sub = gi("ch1.sub_unit", 0); a->ch1data = last[0];
-    a->ch2main = gi("ch2.main_unit", 0); a->ch2sub = gi("ch2.sub_unit", 0); a->ch2data = last[1];
-    return 1;
-}
-
 int get_datalength(u8 ch, u16 *len, DEVSTA d) { if (!load()) return 0; *len = 2; return 1; }
 int get_datamul(u8 ch, u16 *m, DEVSTA d) { if (!load()) return 0; *m = mul(); return 1; }
 
@@ -427,11 +377,3 @@ int get_getunitname(u8 mainunit, u8 *num, u8 *names)
     return *num != 0;
 }
 
-int get_cnvlocaltime(TS *t, int tzh, int tzm)
-{
-    struct tm tm = { .tm_year = t->year + 80, .tm_mon = t->month - 1, .tm_mday = t->day,
-        .tm_hour = t->hour, .tm_min = t->minute, .tm_sec = t->second };
-    time_t x = timegm(&tm) + tzh * 3600 + (tzh < 0 ? -tzm : tzm) * 60;
-    ttots(x, t);
-    return 1;
-}
