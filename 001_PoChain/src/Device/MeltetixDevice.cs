@@ -1,4 +1,3 @@
-// The plugged-in logger as read over Meltetix.API.SCSI (MeltetixDevice), and the one in use (SR.DeviceInfo).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -8,11 +7,17 @@ using Meltetix.Foundation;
 
 namespace Meltetix.Utils
 {
+    /// <summary>
+    /// 当前使用的设备
+    /// </summary>
     public static class SR
     {
         public static MeltetixDevice DeviceInfo { get; set; } = new MeltetixDevice();
     }
 
+    /// <summary>
+    /// 记录仪信息(经SCSI读取)
+    /// </summary>
     public class MeltetixDevice
     {
         public class Channel

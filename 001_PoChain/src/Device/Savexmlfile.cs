@@ -1,4 +1,3 @@
-// Savexmlfile: writes a record table as XML and gives the default export paths (extension -> file).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,6 +9,9 @@ using System.Xml.Linq;
 
 namespace Meltetix.Utils
 {
+    /// <summary>
+    /// 导出XML文件及默认导出路径
+    /// </summary>
     public static class Savexmlfile
     {
         public static void WriteToXml(DataTable dt, string path)

@@ -1,10 +1,12 @@
-// Zip: writes the text files of a .cin archive and zips/unzips folders (System.IO.Compression).
 using System.IO;
 using System.IO.Compression;
 using System.Text;
 
 namespace Meltetix.Utils
 {
+    /// <summary>
+    /// .cin文件的写入与压缩解压
+    /// </summary>
     public static class Zip
     {
         public static void FileStreamWirt(string path, string text)

@@ -1,4 +1,3 @@
-// EmailHelper: sends an EmailModel over SMTP with MailKit (receivers = mailTos keys, attachments = name -> file path).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +8,9 @@ using MimeKit;
 
 namespace Meltetix.WriteLog
 {
+    /// <summary>
+    /// 发送邮件(SMTP)
+    /// </summary>
     public static class EmailHelper
     {
         public static bool SendEmail(EmailModel model)

@@ -14,7 +14,7 @@ namespace Meltetix
     /// <summary>
     /// FDA 模式登录
     /// </summary>
-    public class FrmLogin : Form
+    public class FrmLogin : LoginDialog
     {
         private readonly UserBll userBll = new UserBll();
         private readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
@@ -23,7 +23,6 @@ namespace Meltetix
         private TextBox txt_password;
         private TextBox txt_ViuserID;
         private Button login;
-        private Button btn_exit;
 
         /// <summary>
         /// 登录成功
@@ -32,43 +31,21 @@ namespace Meltetix
 
         public FrmLogin()
         {
-            AddLabel("lblUsername", "用户名:", 20);
-            txt_username = AddTextBox("txt_username", 40);
-            AddLabel("lblPassword_user", "登录密码:", 75);
-            txt_password = AddTextBox("txt_password", 95);
-            txt_password.UseSystemPasswordChar = true;
-            AddLabel("sddSubordinateUnitinfo", "域名:", 130);
-            txt_ViuserID = AddTextBox("txt_ViuserID", 150);
-            login = new Button { Name = "login", Text = "登录", Location = new Point(104, 195), Size = new Size(90, 30) };
-            btn_exit = new Button { Name = "btn_exit", Text = "退出", Location = new Point(204, 195), Size = new Size(90, 30) };
+            AddLabel("lblUsername", "用户名:", 20, 20);
+            txt_username = AddBox(new TextBox(), "txt_username", 40, 272);
+            AddLabel("lblPassword_user", "登录密码:", 20, 75);
+            txt_password = AddBox(new TextBox { UseSystemPasswordChar = true }, "txt_password", 95, 272);
+            AddLabel("sddSubordinateUnitinfo", "域名:", 20, 130);
+            txt_ViuserID = AddBox(new TextBox(), "txt_ViuserID", 150, 272);
+            login = new Button { Name = "login", Text = "登录" };
             login.Click += Login_Click;
-            btn_exit.Click += (s, e) => Close();
-            Controls.Add(login);
-            Controls.Add(btn_exit);
-            AcceptButton = login;
-            CancelButton = btn_exit;
-            ClientSize = new Size(314, 245);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
             Name = "FrmLogin";
-            this.UITextLanguage();
+            AddButtons(login, "退出", 104, 195, new Size(314, 245));
             Text = "DalvoVik - " + FormExpansion.UITextLanguage("login");
             txt_username.Text = LoginInfo.SystemSettings.LastLogin ?? string.Empty;
             ActiveControl = txt_username.Text.Length == 0 ? txt_username : txt_password;
             Shown += FrmLogin_Shown;
-        }
-
-        private void AddLabel(string name, string text, int y)
-        {
-            Controls.Add(new Label { Name = name, Text = text, AutoSize = true, Location = new Point(20, y) });
-        }
-
-        private TextBox AddTextBox(string name, int y)
-        {
-            TextBox box = new TextBox { Name = name, Location = new Point(22, y), Size = new Size(272, 21) };
-            Controls.Add(box);
-            return box;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace Meltetix.Forms.PassWord
     /// <summary>
     /// 注册管理员时设置域的初始安全策略
     /// </summary>
-    public class ShardStrategy : Form
+    public class ShardStrategy : LoginDialog
     {
         public delegate void StrategyJsonDelegate(string json);
 
@@ -21,7 +21,6 @@ namespace Meltetix.Forms.PassWord
         private NumericUpDown tbNotActiveTime;
         private NumericUpDown tbPasswordExpireDay;
         private Button btnSave;
-        private Button btn_exit;
 
         /// <param name="viuserId">新管理员的域名</param>
         public ShardStrategy(string viuserId)
@@ -37,33 +36,17 @@ namespace Meltetix.Forms.PassWord
             AddLabel("lblpassword_time", "强制密码过期时间", 20, 150);
             tbPasswordExpireDay = AddNumber("tbPasswordExpireDay", policy.PasswordExpire, 100, 175);
             AddLabel("lblDay", "天", 110, 177);
-            btnSave = new Button { Name = "btnSave", Text = languageName ? "保存" : "Save", Location = new Point(150, 220), Size = new Size(90, 30) };
-            btn_exit = new Button { Name = "btn_exit", Text = languageName ? "退出" : "Exit", Location = new Point(250, 220), Size = new Size(90, 30) };
+            btnSave = new Button { Name = "btnSave", Text = languageName ? "保存" : "Save" };
             btnSave.Click += BtnSave_Click;
-            btn_exit.Click += (s, e) => Close();
-            Controls.Add(btnSave);
-            Controls.Add(btn_exit);
-            AcceptButton = btnSave;
-            CancelButton = btn_exit;
-            ClientSize = new Size(360, 270);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             ShowInTaskbar = false;
             Name = "ShardStrategy";
-            this.UITextLanguage();
+            AddButtons(btnSave, languageName ? "退出" : "Exit", 150, 220, new Size(360, 270));
             Text = (languageName ? "安全策略" : "Security policy") + " - " + viuserId;
-        }
-
-        private void AddLabel(string name, string text, int x, int y)
-        {
-            Controls.Add(new Label { Name = name, Text = text, AutoSize = true, Location = new Point(x, y) });
         }
 
         private NumericUpDown AddNumber(string name, int value, int max, int y)
         {
-            NumericUpDown box = new NumericUpDown { Name = name, Minimum = 1, Maximum = max, Value = Math.Min(value, max), Location = new Point(22, y), Size = new Size(80, 21) };
-            Controls.Add(box);
-            return box;
+            return AddBox(new NumericUpDown { Minimum = 1, Maximum = max, Value = Math.Min(value, max) }, name, y, 80);
         }
 
         private void BtnSave_Click(object sender, EventArgs e)

@@ -1,10 +1,12 @@
-// DataScreening dialog: pick a start/stop date range and raise SaveClke.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Meltetix.Forms.PassWord
 {
+    /// <summary>
+    /// 数据筛选：选择开始/结束时间
+    /// </summary>
     public class DataScreening : Form
     {
         private readonly DateTimePicker dtpStart = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm:ss", Value = DateTime.Today, Location = new Point(100, 14), Size = new Size(160, 24) };

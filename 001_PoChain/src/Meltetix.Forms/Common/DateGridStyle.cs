@@ -1,9 +1,11 @@
-// DateGridStyle: the shared look of the read-only list grids.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Meltetix
 {
+    /// <summary>
+    /// 列表表格样式
+    /// </summary>
     public class DateGridStyle
     {
         private static readonly DateGridStyle instance = new DateGridStyle();

@@ -1,10 +1,12 @@
-// Prompt dialog (FrmInuptBox): one text box, OK/Cancel, optional regex check.
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Meltetix.Forms.Common
 {
+    /// <summary>
+    /// 输入框
+    /// </summary>
     public class FrmInuptBox : Form
     {
         public TextBox textBox1;

@@ -1,6 +1,8 @@
-// InputBox helper: shows FrmInuptBox and returns the typed text ("" when cancelled).
 namespace Meltetix.Forms.Common
 {
+    /// <summary>
+    /// 显示输入框并返回输入内容
+    /// </summary>
     public static class InputBox
     {
         public static string CustomerController(string title, string prompt, string defaultValue)

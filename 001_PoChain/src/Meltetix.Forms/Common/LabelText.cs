@@ -1,9 +1,11 @@
-// LabelText control: a caption and a value side by side.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Meltetix.Controls
 {
+    /// <summary>
+    /// 标题与值并排显示的控件
+    /// </summary>
     public class LabelText : UserControl
     {
         private readonly Label lblCaption = new Label { AutoSize = true, Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(0, 0, 6, 0) };

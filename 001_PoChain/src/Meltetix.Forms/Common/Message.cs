@@ -1,8 +1,10 @@
-// Meltetix.Tools.Message: the same message boxes as Meltetix.Tips.
 using System.Windows.Forms;
 
 namespace Meltetix.Tools
 {
+    /// <summary>
+    /// 消息提示框
+    /// </summary>
     internal static class Message
     {
         public static void ShowInfo(string message)

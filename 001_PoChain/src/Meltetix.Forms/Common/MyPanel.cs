@@ -1,8 +1,10 @@
-// Content host panel of FrmMain (MyPanel): a double-buffered Panel.
 using System.Windows.Forms;
 
 namespace Meltetix.Controls
 {
+    /// <summary>
+    /// 主窗体内容面板(双缓冲)
+    /// </summary>
     public class MyPanel : Panel
     {
         public MyPanel()

@@ -1,6 +1,8 @@
-// RegisteredChannelListEnum: where user_base was opened from.
 namespace Meltetix
 {
+    /// <summary>
+    /// 用户信息界面的打开来源
+    /// </summary>
     public enum RegisteredChannelListEnum
     {
         Homepage,

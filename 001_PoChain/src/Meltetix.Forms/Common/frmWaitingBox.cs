@@ -1,4 +1,3 @@
-// Modal "please wait" box that runs a job off the UI thread (frmWaitingBox).
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -7,6 +6,9 @@ using System.Windows.Forms;
 
 namespace Meltetix.Forms.WinForm_Test
 {
+    /// <summary>
+    /// 等待框：后台执行任务
+    /// </summary>
     public class frmWaitingBox : Form
     {
         private readonly EventHandler<EventArgs> method;
