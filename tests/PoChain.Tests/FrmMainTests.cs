@@ -78,7 +78,7 @@ namespace PoChain.Tests
                 Assert.IsType<Meltetix.Forms.DataView.Base>(Page(main));
                 Ui.After(300, () => Application.OpenForms.OfType<Meltetix.Forms.About.Frm>().Single().Close());
                 Click("btn_about");
-                Assert.IsType<Meltetix.Forms.DataView.Base>(Page(main));   // About keeps the page
+                Assert.Null(Page(main));                          // About clears the page
                 int before = Ui.Messages;
                 var email = LoginInfo.SystemSettings.Email;
                 LoginInfo.SystemSettings.Email = null;

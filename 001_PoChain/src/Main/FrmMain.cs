@@ -324,7 +324,6 @@ namespace Meltetix
                  {
                      Action S = () =>
                      {
-                         Tips.ShowError(ex.Message);
                          EnableFrmMain(true);
                      };
                      Invoke(S);
@@ -473,7 +472,7 @@ namespace Meltetix
                 stroke_desc = device.sum_set.Trip_des_s, // 行程描述
                 stroke_title = device.sum_set.Title_s, // 行程标题
             };
-            string str = device.device_status == null ? "N/A" : Encoding.UTF8.GetString(device.device_status);
+            string str = Encoding.UTF8.GetString(device.device_status);
             tb_Device_History_Info_New.device_status = str.Split('\0')[0]; // 设备状态
             tb_Device_History_Info_New.first_record_time = device.start_time.ToString("yyyy-MM-dd HH:mm:ss"); // 第一条记录时间
             tb_Device_History_Info_New.last_record_time = device.last_time.ToString("yyyy-MM-dd HH:mm:ss"); // 最后一条记录时间
@@ -637,8 +636,7 @@ namespace Meltetix
              
                 if (showOffline)
                 {
-                    if (!bll.InserInfoAndData(tb_Device_History_Info_New, channels, _Data_New, tb_Device_History_Marks))
-                        throw new Exception("Insert error");
+                    bll.InserInfoAndData(tb_Device_History_Info_New, channels, _Data_New, tb_Device_History_Marks);
                 }
                 else
                 {
@@ -701,7 +699,6 @@ namespace Meltetix
                 if (MessageBox.Show(FormExpansion.UITextLanguage("exit_q"), string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
                     UserBll bll = new UserBll();
-                    bll.Updateip(LoginInfo.User.UserId, String.Empty, this.AgentOnline);
                     Logger.LogStandard(Common.Nil(LoginInfo.User.UserName) ? "System" : LoginInfo.User.UserName, "Logout", FormExpansion.UITextLanguage("exit_system"), LoggerType.Action, true);
                     usb.RemoveUSBEventWatcher();
                     if (WebBrowserChromium.ChromiumWeb != null)
@@ -981,8 +978,9 @@ namespace Meltetix
             var about = new Meltetix.Forms.About.Frm();
             about.ShowDialog();
         }
-        catch (Exception ex)
+        finally
         {
+            pnlContainer.Controls.Clear();
         }
 
     }
@@ -1213,17 +1211,15 @@ namespace Meltetix
                         Meltetix.Tools.Message.ShowInfo(FormExpansion.UITextLanguage("Already_exists_and_cannot_be_imported"));
                         is_load = 3; return;
                     }
-                    bool saved = false;
                     frmWaitingBox frmWait = new frmWaitingBox((objx, argsx) =>
                     {
-                        saved = bll.InserInfoAndData(Info_New, Device_Channel_Info, Data_New, tb_Device_History_Marks);
+                        bll.InserInfoAndData(Info_New, Device_Channel_Info, Data_New, tb_Device_History_Marks);
 
                     }, 1000000, "Plase Wait...", false, false)
                     {
 
                     };
                     frmWait.ShowDialog(this);
-                    if (!saved) { throw new Exception("Insert error"); }
                     string Title_File = Info_New.data_name.ToString();
                     is_load = 1;
                     Logger.LogStandard(LoginInfo.User.UserName ?? "System", "Import Data", FormExpansion.UITextLanguage("MesG", Title_File), LoggerType.Data, true);

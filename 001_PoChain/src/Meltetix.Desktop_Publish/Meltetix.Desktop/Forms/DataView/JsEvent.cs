@@ -74,18 +74,12 @@ namespace Meltetix.Forms.DataView
             {
                 base64Info = match.Groups[1].Value;
             }
-            try
-            {
-                //将Base64字符串解码为字节数组
-                byte[] buffer = Convert.FromBase64String(base64Info);
-                //将字节数组保存为图片
-                System.IO.File.WriteAllBytes(path, buffer);
-            }
-            finally
-            {
-                //报告关闭数据操作界面/动态图表
-                FromEenbledisplay(false);
-            }
+            //将Base64字符串解码为字节数组
+            byte[] buffer = Convert.FromBase64String(base64Info);
+            //将字节数组保存为图片
+            System.IO.File.WriteAllBytes(path, buffer);
+            //报告关闭数据操作界面/动态图表
+            FromEenbledisplay(false);
             //提示用户导出成功
             MessageBox.Show(FormExpansion.UITextLanguage("messsuccess"));
         }

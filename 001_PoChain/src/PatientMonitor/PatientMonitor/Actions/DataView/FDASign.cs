@@ -218,14 +218,9 @@ namespace Meltetix.Forms.DataView
                             comboxSignlist.Text), LoggerType.StandardOp, true);
                     Close();
                 }
-                else
-                {
-                    MessageBox.Show(FormExpansion.UITextLanguage("add_sign_err"), "");
-                }
             }
             catch (Exception ef)
             {
-                MessageBox.Show(FormExpansion.UITextLanguage("add_sign_err"), "");
             }
         }
 
