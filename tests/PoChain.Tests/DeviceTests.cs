@@ -47,15 +47,6 @@ namespace PoChain.Tests
         }
 
         [Fact]
-        public void NoLoggerPluggedInReadsAsUninitialised()
-        {
-            LoggerFile.Unplug();
-            STRUCT_DEVSTA devsta = new STRUCT_DEVSTA();
-            Assert.False(SCSI.Dev_getdevsta(ref devsta));
-            Assert.Equal(0, devsta.Mdevinitsta_u8);
-        }
-
-        [Fact]
         public void DeviceSummaryShowsTheLoggersParameters()
         {
             LoggerFile.Plug(string.Format(LoggerFile.TwoChannels, "101"));

@@ -2,7 +2,6 @@ using Meltetix;
 using Meltetix.Business;
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -16,19 +15,13 @@ namespace PoChain.Tests
     {
         private static T Field<T>(FrmMain main, string name) => (T)typeof(FrmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
 
-        private static Control Page(FrmMain main) => Field<Panel>(main, "pnlContainer").Controls.Cast<Control>().FirstOrDefault();
-
-        /// <summary>Shows the main window (its start reads the logger) and pumps until the report page is shown.</summary>
+        /// <summary>Starts the main window; returns the id of the record it shows.</summary>
         private static string Start(Action<FrmMain> then = null)
         {
             string id = null;
             Ui.Run(() =>
             {
-                FrmMain.currParametersID = string.Empty;
-                var main = new FrmMain();
-                main.Show();
-                var watch = Stopwatch.StartNew();
-                while (!(Page(main) is Meltetix.Forms.DataView.Base) && watch.ElapsedMilliseconds < 20000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                var main = Ui.ShowMain();
                 id = FrmMain.currParametersID;
                 then?.Invoke(main);
                 main.Dispose();
@@ -67,18 +60,18 @@ namespace PoChain.Tests
             {
                 void Click(string button) { Field<ToolStripButton>(main, button).PerformClick(); Application.DoEvents(); }
                 Click("btn_history");
-                Assert.IsType<Meltetix.Forms.Other.FrmHistoricalData>(Page(main));
+                Assert.IsType<Meltetix.Forms.Other.FrmHistoricalData>(Ui.Page(main));
                 Click("btn_outline");
-                Assert.IsType<Meltetix.Forms.Summary.usiBase>(Page(main));
+                Assert.IsType<Meltetix.Forms.Summary.usiBase>(Ui.Page(main));
                 Click("btn_set_device");
-                Assert.IsType<Meltetix.Forms.Setting.Base>(Page(main));
+                Assert.IsType<Meltetix.Forms.Setting.Base>(Ui.Page(main));
                 Click("btn_setting");
-                Assert.IsType<Meltetix.Forms.PassWord.CannotCallRealMethodOnInterface>(Page(main));
+                Assert.IsType<Meltetix.Forms.PassWord.CannotCallRealMethodOnInterface>(Ui.Page(main));
                 Click("btn_chart");
-                Assert.IsType<Meltetix.Forms.DataView.Base>(Page(main));
+                Assert.IsType<Meltetix.Forms.DataView.Base>(Ui.Page(main));
                 Ui.After(300, () => Application.OpenForms.OfType<Meltetix.Forms.About.Frm>().Single().Close());
                 Click("btn_about");
-                Assert.Null(Page(main));                          // About clears the page
+                Assert.Null(Ui.Page(main));                       // About clears the page
                 int before = Ui.Messages;
                 var email = LoginInfo.SystemSettings.Email;
                 LoginInfo.SystemSettings.Email = null;
@@ -106,11 +99,11 @@ namespace PoChain.Tests
                 int before = Ui.Messages;
                 Ui.When<Meltetix.Forms.Common.FrmInuptBox>(box => { box.textBox1.Text = "9999"; box.AcceptButton.PerformClick(); });
                 Field<ToolStripButton>(main, "btn_set_device").PerformClick();
-                Assert.Null(Page(main));                          // wrong password: refused once, no prompt loop
+                Assert.Null(Ui.Page(main));                       // wrong password: refused once, no prompt loop
                 Assert.Equal(before + 1, Ui.Messages);
                 Ui.When<Meltetix.Forms.Common.FrmInuptBox>(box => { box.textBox1.Text = "1234"; box.AcceptButton.PerformClick(); });
                 Field<ToolStripButton>(main, "btn_set_device").PerformClick();
-                Assert.IsType<Meltetix.Forms.Setting.Base>(Page(main));
+                Assert.IsType<Meltetix.Forms.Setting.Base>(Ui.Page(main));
             });
         }
     }

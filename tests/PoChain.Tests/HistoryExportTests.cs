@@ -25,8 +25,6 @@ namespace PoChain.Tests
 
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
 
-        private static Control Page(FrmMain main) => Field<Panel>(main, "pnlContainer").Controls.Cast<Control>().FirstOrDefault();
-
         private static void Click(Control page, string button) { ((Button)page.Controls.Find(button, true).Single()).PerformClick(); Application.DoEvents(); }
 
         private static DataTable Query(string sql) => new DeviceHistoryBll().GetSeeting(sql);
@@ -41,11 +39,7 @@ namespace PoChain.Tests
             string viuser = LoginInfo.User.ViuserID;
             Ui.Run(() =>
             {
-                FrmMain.currParametersID = string.Empty;
-                var main = new FrmMain();
-                main.Show();
-                var watch = Stopwatch.StartNew();
-                while (!(Page(main) is Meltetix.Forms.DataView.Base) && watch.ElapsedMilliseconds < 20000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                var main = Ui.ShowMain();
                 string id = FrmMain.currParametersID;
                 LoginInfo.User.ViuserID = null;                       // FDA off: no one logged in
                 try { then(main, History(main, sn), id, sn); } finally { main.Dispose(); LoginInfo.User.ViuserID = viuser; }
@@ -58,7 +52,7 @@ namespace PoChain.Tests
         {
             Field<ToolStripButton>(main, "btn_history").PerformClick();
             Application.DoEvents();
-            var history = (FrmHistoricalData)Page(main);
+            var history = (FrmHistoricalData)Ui.Page(main);
             Field<TextBox>(history, "txtSn").Text = sn;
             Field<DateTimePicker>(history, "dtpStart").Value = Field<DateTimePicker>(history, "dtpEnd").Value = new DateTime(2024, 3, 1);
             Click(history, "screening");
@@ -88,7 +82,7 @@ namespace PoChain.Tests
                 ((Button)dialog.Controls["export"]).PerformClick();
                 dialog.Close();                                   // still open when the export failed
             });
-            Field<Button>(Page(main), "export").PerformClick();
+            Field<Button>(Ui.Page(main), "export").PerformClick();
             return path;
         }
 
@@ -116,7 +110,7 @@ namespace PoChain.Tests
                 Click(history, "btnViewDetils1");
                 Assert.Equal(id, FrmMain.currParametersID);
                 Assert.Equal(12, redis.GetHistoryData(id).Count);
-                Assert.IsType<Meltetix.Forms.DataView.Base>(Page(main));
+                Assert.IsType<Meltetix.Forms.DataView.Base>(Ui.Page(main));
             });
         }
 

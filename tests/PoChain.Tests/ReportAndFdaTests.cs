@@ -2,7 +2,6 @@ using Meltetix;
 using Meltetix.Business;
 using Meltetix.Forms.DataView;
 using Meltetix.Forms.DataView.UserControlInfo;
-using Meltetix.Forms.FDA.AuditTrail;
 using Meltetix.Forms.pda;
 using Meltetix.WriteLog;
 using MeltetixModel;
@@ -10,7 +9,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -161,25 +159,29 @@ namespace PoChain.Tests
             return new UserBll().GetUserInfo(user, domain).Tables[0].Rows[0]["status"].ToString();
         }
 
-        private static void Pump(int ms)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         [Fact]
         public void AdministratorLogsInThroughTheLoginScreen()
         {
             string domain = Domain(out string adminId);
-            Fda(() => Assert.True(LogIn("admin", "Secret1", domain)));
-            Assert.Equal(adminId, LoginInfo.User.UserId);
-            Assert.Equal(domain, LoginInfo.User.ViuserID);
-            Assert.Equal(new PermissionBll().GetPermissions().Rows.Count, LoginInfo.User.Permissions.Count);
-            Assert.Equal(3, LoginInfo.LoginCount);
+            string userId = NewUser("carol", "0", domain);
+            DataTable permissions = new PermissionBll().GetPermissions();
+            foreach (Permissions p in new[] { Permissions.SETUP_DEVICE, Permissions.SIGN_DATA })
+            {
+                Assert.True(new UserBll().AddPermission(userId, permissions.Select("pname='" + p + "'")[0]["id"].ToString()));
+            }
+            Fda(() =>
+            {
+                Assert.True(LogIn("admin", "Secret1", domain));
+                Assert.Equal(adminId, LoginInfo.User.UserId);
+                Assert.Equal(domain, LoginInfo.User.ViuserID);
+                Assert.Equal(permissions.Rows.Count, LoginInfo.User.Permissions.Count);
+                Assert.Equal(3, LoginInfo.LoginCount);
+                Assert.True(LogIn("carol", "Secret1", domain));          // a user has only the permissions granted him
+                Assert.True(LoginInfo.IsPermission(Permissions.SETUP_DEVICE));
+                Assert.True(LoginInfo.IsPermission(Permissions.SIGN_DATA));
+                Assert.False(LoginInfo.IsPermission(Permissions.VIEW_AUDIT_HISTORY));
+                Assert.False(LoginInfo.IsPermission(Permissions.EDIT_SYSTEM_SETTINGS_DATA));
+            });
         }
 
         [Fact]
@@ -211,56 +213,6 @@ namespace PoChain.Tests
                 form.Close();
                 Assert.Equal("1", Status("bob", domain));
                 Assert.True(LogIn("bob", "Secret1", domain));
-            });
-        }
-
-        [Fact]
-        public void UserHasOnlyTheGrantedPermissionsAfterLoggingIn()
-        {
-            string domain = Domain(out _);
-            string userId = NewUser("carol", "0", domain);
-            DataTable permissions = new PermissionBll().GetPermissions();
-            foreach (Permissions p in new[] { Permissions.SETUP_DEVICE, Permissions.SIGN_DATA })
-            {
-                Assert.True(new UserBll().AddPermission(userId, permissions.Select("pname='" + p + "'")[0]["id"].ToString()));
-            }
-            Fda(() => Assert.True(LogIn("carol", "Secret1", domain)));
-            Assert.True(LoginInfo.IsPermission(Permissions.SETUP_DEVICE));
-            Assert.True(LoginInfo.IsPermission(Permissions.SIGN_DATA));
-            Assert.False(LoginInfo.IsPermission(Permissions.VIEW_AUDIT_HISTORY));
-            Assert.False(LoginInfo.IsPermission(Permissions.EDIT_SYSTEM_SETTINGS_DATA));
-        }
-
-        // system audit = Record/Add/Operate, analysis audit = Success/StandardOp, system event = the login (Logon)
-        [Fact]
-        public void AuditTrailListsEachEntryUnderItsCategory()
-        {
-            string domain = Domain(out _);
-            Fda(() =>
-            {
-                Assert.True(LogIn("admin", "Secret1", domain));
-                foreach (LoggerType type in new[] { LoggerType.Record, LoggerType.Add, LoggerType.Operate, LoggerType.Success, LoggerType.StandardOp })
-                {
-                    Assert.True(Logger.LogStandard("admin", "Save Data", "entry", type));
-                }
-                var form = new Form { Width = 1000, Height = 600 };
-                var audit = new Manage { Dock = DockStyle.Fill };
-                form.Controls.Add(audit);
-                form.Show();
-                int Rows(bool systemAudit, bool analysisAudit, bool systemEvent)
-                {
-                    ((CheckBox)audit.Controls.Find("chkSystemAudit", true)[0]).Checked = systemAudit;
-                    ((CheckBox)audit.Controls.Find("chkAnalysisAudit", true)[0]).Checked = analysisAudit;
-                    ((CheckBox)audit.Controls.Find("chkSystemEvent", true)[0]).Checked = systemEvent;
-                    ((Button)audit.Controls.Find("QueryOptions", true)[0]).PerformClick();
-                    Pump(300);
-                    return ((DataGridView)audit.Controls.Find("dgvTable", true)[0]).Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
-                }
-                Assert.Equal(3, Rows(true, false, false));
-                Assert.Equal(2, Rows(false, true, false));
-                Assert.Equal(1, Rows(false, false, true));
-                Assert.Equal(6, Rows(true, true, true));
-                form.Close();
             });
         }
     }

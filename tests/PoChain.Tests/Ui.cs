@@ -60,6 +60,20 @@ namespace PoChain.Tests
             timer.Start();
         }
 
+        /// <summary>The main window's page.</summary>
+        public static Control Page(Meltetix.FrmMain main) => ((Panel)typeof(Meltetix.FrmMain).GetField("pnlContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).Controls.Cast<Control>().FirstOrDefault();
+
+        /// <summary>Shows the main window (its start reads the logger) and pumps until the report page is shown.</summary>
+        public static Meltetix.FrmMain ShowMain()
+        {
+            Meltetix.FrmMain.currParametersID = string.Empty;
+            var main = new Meltetix.FrmMain();
+            main.Show();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!(Page(main) is Meltetix.Forms.DataView.Base) && watch.ElapsedMilliseconds < 20000) { Application.DoEvents(); Thread.Sleep(20); }
+            return main;
+        }
+
         /// <summary>Runs step on the UI loop after a delay.</summary>
         public static void After(int ms, Action step)
         {
