@@ -348,6 +348,7 @@ namespace Meltetix
         {
             if (LoginInfo.SystemSettings.Language.Trim() == "简体中文")
             {
+                tlsn_ReadData.Text = Resourcecn.tlsn_ReadData;
                 btn_outline.Text = Resourcecn.btn_outline;
                 btn_set_device.Text = Resourcecn.btn_set_device;
                 btn_chart.Text = Resourcecn.btn_chart;

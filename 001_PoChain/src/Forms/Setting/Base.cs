@@ -43,9 +43,9 @@ namespace Meltetix.Forms.Setting
 
         public Base()
         {
-            save = new Button { Name = "save", Text = Lang("Save", "保存"), AutoSize = true };
+            save = new Button { Name = "save", Text = FormExpansion.UITextLanguage("save"), AutoSize = true };
             save.Click += Save_Click;
-            var password = new Button { Name = "FrmChangePassword", Text = Lang("Change password", "修改密码"), AutoSize = true };
+            var password = new Button { Name = "FrmChangePassword", Text = FormExpansion.UITextLanguage("FrmChangePassword"), AutoSize = true };
             password.Click += Password_Click;
             var pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             pnlButtons.Controls.AddRange(new Control[] { save, password });
@@ -53,27 +53,27 @@ namespace Meltetix.Forms.Setting
             Controls.Add(pnlBody);
             Controls.Add(pnlButtons);
 
-            var tlp = AddGroup("tabPage_Settings", "Settings", "设置");
-            lblModelSn = AddField(tlp, "lblMode_sn", "Model / SN", "型号 / 序列号", new Label { AutoSize = true });
-            txtTitle = AddField(tlp, "lblReportTitle", "Report title", "报告标题", new TextBox { Name = "txtTitle", MaxLength = 31, Width = 200 });
-            txtTripNo = AddField(tlp, "lboxTravelId", "Travel ID", "行程编号", new TextBox { Name = "txtTripNo", MaxLength = 11, Width = 200 });
-            txtTripDes = AddField(tlp, "lblTravelDesc2", "Travel description", "行程描述", new TextBox { Name = "txtTripDes", MaxLength = 31, Width = 200 });
-            numInterval = AddField(tlp, "ltxtInterval", "Interval", "间隔时间", Number(1, 86400, 0, "numInterval"), " (s)");
-            numStartDelay = AddField(tlp, "lblstartdelay", "Start delay", "开始延时", Number(0, 71582788, 0, "numStartDelay"), " (min)");
-            cboStartMode = AddField(tlp, "ltxtStartMode", "Start mode", "启动模式", new ComboBox { Name = "cboStartMode", DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 });
+            var tlp = AddGroup("tabPage_Settings");
+            lblModelSn = AddField(tlp, "lblMode_sn", new Label { AutoSize = true });
+            txtTitle = AddField(tlp, "lblReportTitle", new TextBox { Name = "txtTitle", MaxLength = 31, Width = 200 });
+            txtTripNo = AddField(tlp, "lboxTravelId", new TextBox { Name = "txtTripNo", MaxLength = 11, Width = 200 });
+            txtTripDes = AddField(tlp, "lblTravelDesc2", new TextBox { Name = "txtTripDes", MaxLength = 31, Width = 200 });
+            numInterval = AddField(tlp, "ltxtInterval", Number(1, 86400, 0, "numInterval"), " (s)");
+            numStartDelay = AddField(tlp, "lblstartdelay", Number(0, 71582788, 0, "numStartDelay"), " (min)");
+            cboStartMode = AddField(tlp, "ltxtStartMode", new ComboBox { Name = "cboStartMode", DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 });
             for (int i = 0; i <= 4; i++)
             {
                 cboStartMode.Items.Add(FormExpansion.UITextLanguage("start_mode_" + i));
             }
-            dtpStartAt = AddField(tlp, "Timingstartup", "Timed start", "定时启动", new DateTimePicker { Name = "dtpStartAt", Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm:ss", Width = 200 });
-            numLcd = AddField(tlp, "lblLCD_on", "Screen wake-up time", "屏幕唤醒时间", Number(0, 255, 0, "numLcd"));
-            var pnlZone = AddField(tlp, "ltxtTimeZone", "Time zone", "时区", new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = new Padding(0) });
+            dtpStartAt = AddField(tlp, "Timingstartup", new DateTimePicker { Name = "dtpStartAt", Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm:ss", Width = 200 });
+            numLcd = AddField(tlp, "lblLCD_on", Number(0, 255, 0, "numLcd"));
+            var pnlZone = AddField(tlp, "ltxtTimeZone", new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = new Padding(0) });
             numZoneH = Number(-12, 14, 0, "numZoneH");
             numZoneM = Number(0, 59, 0, "numZoneM");
             pnlZone.Controls.AddRange(new Control[] { numZoneH, new Label { Text = ":", AutoSize = true, Anchor = AnchorStyles.Left }, numZoneM });
-            chkStopByButton = AddCheck(tlp, "chkStopByButton", "Stop by button", "按键停止");
-            chkRestart = AddCheck(tlp, "Multipleboot", "Multiple start", "重复启动");
-            var pnlFile = AddField(tlp, "lblFileext1", "File type", "文件类型", new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = new Padding(0) });
+            chkStopByButton = AddCheck(tlp, "chkStopByButton");
+            chkRestart = AddCheck(tlp, "Multipleboot");
+            var pnlFile = AddField(tlp, "lblFileext1", new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = new Padding(0) });
             chkTxt = new CheckBox { Name = "chkTxt", Text = "TXT", AutoSize = true };
             chkXls = new CheckBox { Name = "chkXls", Text = "XLS", AutoSize = true };
             chkPdf = new CheckBox { Name = "chkPdf", Text = "PDF", AutoSize = true };
@@ -81,21 +81,14 @@ namespace Meltetix.Forms.Setting
             chkCsv = new CheckBox { Name = "chkCsv", Text = "CSV", AutoSize = true };
             pnlFile.Controls.AddRange(new Control[] { chkTxt, chkXls, chkPdf, chkDlg, chkCsv });
 
-            var grpChannels = new GroupBox { Name = "tabPage_alarmset", Text = Lang("Alarm settings", "报警设置"), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            var grpChannels = new GroupBox { Name = "tabPage_alarmset", Text = FormExpansion.UITextLanguage("tabPage_alarmset"), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             tlpChannels = new TableLayoutPanel { ColumnCount = 10, AutoSize = true, Location = new System.Drawing.Point(6, 18) };
             grpChannels.Controls.Add(tlpChannels);
             pnlBody.Controls.Add(grpChannels);
-            string[,] heads =
+            string[] heads = { "label43", "channel_name", "alarmlimit_high", "lblAlarmDelayH", "lblAlarmMode", "alarmlimit_low", "lblAlarmDelayL", "lblAlarmMode", "unit_name", "Probetype" };
+            foreach (string head in heads)
             {
-                { "label43", "Channel", "通道" }, { "channel_name", "Channel name", "通道名称" },
-                { "alarmlimit_high", "High alarm limit", "高限报警" }, { "lblAlarmDelayH", "Alarm delay (min)", "报警延时(分)" },
-                { "lblAlarmMode", "Alarm Mode", "模式" }, { "alarmlimit_low", "Low alarm limit", "低限报警" },
-                { "lblAlarmDelayL", "Alarm delay (min)", "报警延时(分)" }, { "lblAlarmMode", "Alarm Mode", "模式" },
-                { "unit_name", "Unit", "单位" }, { "Probetype", "Probe type", "探头类型" },
-            };
-            for (int i = 0; i < heads.GetLength(0); i++)
-            {
-                tlpChannels.Controls.Add(new Label { Name = heads[i, 0], Text = Lang(heads[i, 1], heads[i, 2]), AutoSize = true, Anchor = AnchorStyles.Left });
+                tlpChannels.Controls.Add(new Label { Name = head, Text = FormExpansion.UITextLanguage(head), AutoSize = true, Anchor = AnchorStyles.Left });
             }
             Load += Base_Load;
         }
@@ -253,7 +246,7 @@ namespace Meltetix.Forms.Setting
         /// </summary>
         private void AddChannel(int chno, STRUCT_SETCHN c)
         {
-            string[] types = { Lang("Single", "单次"), Lang("Cumulative", "累积") };
+            string[] types = { FormExpansion.UITextLanguage("alarmtype_0"), FormExpansion.UITextLanguage("alarmtype_1") };
             var r = new ChannelRow
             {
                 ChannelName = new TextBox { Name = "txtName" + chno, MaxLength = 15, Text = Foundation.Common.Text(c.channel_name_wc, Encoding.Unicode) },
@@ -291,7 +284,10 @@ namespace Meltetix.Forms.Setting
                 r.Unit.Items.Add(Foundation.Common.Text(c.channel_unitname_wc, Encoding.Unicode));
                 r.Unit.SelectedIndex = 0;
             }
-            r.Sensor.Items.AddRange(new object[] { Lang("Internal", "内置"), Lang("External", "外置"), Lang("External (short)", "外置短探头"), Lang("Separated", "分离") });
+            for (int i = 0; i <= 3; i++)
+            {
+                r.Sensor.Items.Add(FormExpansion.UITextLanguage("sensor_location_" + i));
+            }
             r.Sensor.SelectedIndex = c.sensor_location_u8 < r.Sensor.Items.Count ? c.sensor_location_u8 : -1;
             rows.Add(r);
             Control[] cells = { new Label { Text = chno.ToString(), AutoSize = true, Margin = new Padding(3, 6, 3, 0) }, r.ChannelName, r.High, r.HighDelay, r.HighType, r.Low, r.LowDelay, r.LowType, r.Unit, r.Sensor };
@@ -304,9 +300,9 @@ namespace Meltetix.Forms.Setting
         /// <summary>
         /// 新增一组设置（派生界面用）
         /// </summary>
-        protected TableLayoutPanel AddGroup(string name, string en, string cn)
+        protected TableLayoutPanel AddGroup(string name)
         {
-            var grp = new GroupBox { Name = name, Text = Lang(en, cn), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            var grp = new GroupBox { Name = name, Text = FormExpansion.UITextLanguage(name), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             var tlp = new TableLayoutPanel { ColumnCount = 4, AutoSize = true, Location = new System.Drawing.Point(6, 18) };
             grp.Controls.Add(tlp);
             pnlBody.Controls.Add(grp);
@@ -316,9 +312,9 @@ namespace Meltetix.Forms.Setting
         /// <summary>
         /// 标签（按资源键命名）+ 输入控件；unit 附在翻译后的标签文字后
         /// </summary>
-        protected T AddField<T>(TableLayoutPanel tlp, string name, string en, string cn, T input, string unit = null) where T : Control
+        protected T AddField<T>(TableLayoutPanel tlp, string name, T input, string unit = null) where T : Control
         {
-            var label = new Label { Name = name, Text = Lang(en, cn), AutoSize = true, Anchor = AnchorStyles.Left };
+            var label = new Label { Name = name, Text = FormExpansion.UITextLanguage(name), AutoSize = true, Anchor = AnchorStyles.Left };
             tlp.Controls.Add(label);
             tlp.Controls.Add(input);
             if (unit != null)
@@ -328,9 +324,9 @@ namespace Meltetix.Forms.Setting
             return input;
         }
 
-        protected CheckBox AddCheck(TableLayoutPanel tlp, string name, string en, string cn)
+        protected CheckBox AddCheck(TableLayoutPanel tlp, string name)
         {
-            var chk = new CheckBox { Name = name, Text = Lang(en, cn), AutoSize = true };
+            var chk = new CheckBox { Name = name, Text = FormExpansion.UITextLanguage(name), AutoSize = true };
             tlp.Controls.Add(chk);
             tlp.SetColumnSpan(chk, 2);
             return chk;
@@ -344,11 +340,6 @@ namespace Meltetix.Forms.Setting
         protected static decimal Clamp(NumericUpDown num, decimal value)
         {
             return Math.Max(num.Minimum, Math.Min(num.Maximum, value));
-        }
-
-        protected static string Lang(string en, string cn)
-        {
-            return LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? cn : en;
         }
 
         /// <summary>

@@ -15,10 +15,10 @@ namespace Meltetix.Forms.Setting
 
         public BuleControles()
         {
-            var tlp = AddGroup("Bluetooth", "Bluetooth", "蓝牙");
-            chkBleEnable = AddCheck(tlp, "chkBleEnable", "Enable Bluetooth", "启用蓝牙");
-            chkBleSleep = AddCheck(tlp, "DeviceSleep", "Device sleep", "设备休眠");
-            numBleWake = AddField(tlp, "label59", "Sleep wake-up", "休眠唤醒", Number(0, 255, 0, "numBleWake"));
+            var tlp = AddGroup("Bluetooth");
+            chkBleEnable = AddCheck(tlp, "chkBleEnable");
+            chkBleSleep = AddCheck(tlp, "DeviceSleep");
+            numBleWake = AddField(tlp, "label59", Number(0, 255, 0, "numBleWake"));
         }
 
         protected override bool ReadSettings()

@@ -28,27 +28,27 @@ namespace Meltetix.Forms.Setting
             gsm = sm.Devproid_pu32 == 1004;
             if (gsm)
             {
-                var tlp = AddGroup("grpGsm", "GPRS", "GPRS");
-                chkGsm = AddCheck(tlp, "chkGsm", "Enable GSM", "启用 GSM");
+                var tlp = AddGroup("grpGsm");
+                chkGsm = AddCheck(tlp, "chkGsm");
                 tlp.SetColumnSpan(chkGsm, 4);
                 for (int i = 0; i < 3; i++)
                 {
-                    txtPhones[i] = AddField(tlp, "ContactTelphone", "Contact phone", "联系电话", new TextBox { Name = "txtPhone" + (i + 1), MaxLength = 19, Width = 200 }, " " + (i + 1));
-                    chkPhoneAlarms[i] = AddCheck(tlp, "chkisAlarm", "Alarm", "报警");
+                    txtPhones[i] = AddField(tlp, "ContactTelphone", new TextBox { Name = "txtPhone" + (i + 1), MaxLength = 19, Width = 200 }, " " + (i + 1));
+                    chkPhoneAlarms[i] = AddCheck(tlp, "chkisAlarm");
                 }
             }
             else
             {
-                var tlp = AddGroup("WIFI", "WiFi", "WiFi");
-                chkWifi = AddCheck(tlp, "chkWifi", "Enable WiFi", "启用 WiFi");
-                lblIdFlag = AddField(tlp, "status", "Status", "状态", new Label { Name = "lblIdFlag", AutoSize = true });
-                txtSsid = AddField(tlp, "lblSsid", "SSID", "SSID", new TextBox { Name = "txtSsid", MaxLength = 31, Width = 200 });
-                txtWifiPsw = AddField(tlp, "lblWifiPsw", "WiFi password", "WiFi 密码", new TextBox { Name = "txtWifiPsw", MaxLength = 15, Width = 200 });
-                txtMac = AddField(tlp, "MacAddress", "MAC address", "MAC地址", new TextBox { Name = "txtMac", ReadOnly = true, Width = 200 });
-                txtAccount = AddField(tlp, "OnlineUsername", "Connection user", "连接用户", new TextBox { Name = "txtAccount", MaxLength = 15, Width = 200 });
-                txtServer = AddField(tlp, "address", "Address", "地址", new TextBox { Name = "txtServer", MaxLength = 15, Width = 200 });
-                numPort = AddField(tlp, "lb_emailPort", "Port", "端口", Number(0, 65535, 0, "numPort"));
-                numSync = AddField(tlp, "SyncTime", "Time synchronization", "时间同步", Number(0, 65535, 0, "numSync"), " (min)");
+                var tlp = AddGroup("WIFI");
+                chkWifi = AddCheck(tlp, "chkWifi");
+                lblIdFlag = AddField(tlp, "status", new Label { Name = "lblIdFlag", AutoSize = true });
+                txtSsid = AddField(tlp, "lblSsid", new TextBox { Name = "txtSsid", MaxLength = 31, Width = 200 });
+                txtWifiPsw = AddField(tlp, "lblWifiPsw", new TextBox { Name = "txtWifiPsw", MaxLength = 15, Width = 200 });
+                txtMac = AddField(tlp, "MacAddress", new TextBox { Name = "txtMac", ReadOnly = true, Width = 200 });
+                txtAccount = AddField(tlp, "OnlineUsername", new TextBox { Name = "txtAccount", MaxLength = 15, Width = 200 });
+                txtServer = AddField(tlp, "address", new TextBox { Name = "txtServer", MaxLength = 15, Width = 200 });
+                numPort = AddField(tlp, "lb_emailPort", Number(0, 65535, 0, "numPort"));
+                numSync = AddField(tlp, "SyncTime", Number(0, 65535, 0, "numSync"), " (min)");
             }
         }
 

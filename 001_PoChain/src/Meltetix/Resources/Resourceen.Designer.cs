@@ -3631,5 +3631,230 @@ namespace Meltetix {
                 return ResourceManager.GetString("ZenTest", resourceCulture);
             }
         }
+        /// <summary>
+        ///   Looks up a localized string similar to High alarm.
+        /// </summary>
+        internal static string alarm_flag_high {
+            get {
+                return ResourceManager.GetString("alarm_flag_high", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Low alarm.
+        /// </summary>
+        internal static string alarm_flag_low {
+            get {
+                return ResourceManager.GetString("alarm_flag_low", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Single.
+        /// </summary>
+        internal static string alarmtype_0 {
+            get {
+                return ResourceManager.GetString("alarmtype_0", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cumulative.
+        /// </summary>
+        internal static string alarmtype_1 {
+            get {
+                return ResourceManager.GetString("alarmtype_1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Low.
+        /// </summary>
+        internal static string batsta_0 {
+            get {
+                return ResourceManager.GetString("batsta_0", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Normal.
+        /// </summary>
+        internal static string batsta_1 {
+            get {
+                return ResourceManager.GetString("batsta_1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No battery.
+        /// </summary>
+        internal static string batsta_2 {
+            get {
+                return ResourceManager.GetString("batsta_2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enable Bluetooth.
+        /// </summary>
+        internal static string chkBleEnable {
+            get {
+                return ResourceManager.GetString("chkBleEnable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enable GSM.
+        /// </summary>
+        internal static string chkGsm {
+            get {
+                return ResourceManager.GetString("chkGsm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enable WiFi.
+        /// </summary>
+        internal static string chkWifi {
+            get {
+                return ResourceManager.GetString("chkWifi", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start delay.
+        /// </summary>
+        internal static string devicestatus_Delay {
+            get {
+                return ResourceManager.GetString("devicestatus_Delay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Recording.
+        /// </summary>
+        internal static string devicestatus_Recording {
+            get {
+                return ResourceManager.GetString("devicestatus_Recording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stopped.
+        /// </summary>
+        internal static string devicestatus_Stopped {
+            get {
+                return ResourceManager.GetString("devicestatus_Stopped", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Waiting to start.
+        /// </summary>
+        internal static string devicestatus_Waiting {
+            get {
+                return ResourceManager.GetString("devicestatus_Waiting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to GPRS.
+        /// </summary>
+        internal static string grpGsm {
+            get {
+                return ResourceManager.GetString("grpGsm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string is_alarm_0 {
+            get {
+                return ResourceManager.GetString("is_alarm_0", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Alarm.
+        /// </summary>
+        internal static string is_alarm_1 {
+            get {
+                return ResourceManager.GetString("is_alarm_1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to SSID.
+        /// </summary>
+        internal static string lblSsid {
+            get {
+                return ResourceManager.GetString("lblSsid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WiFi password.
+        /// </summary>
+        internal static string lblWifiPsw {
+            get {
+                return ResourceManager.GetString("lblWifiPsw", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Log level.
+        /// </summary>
+        internal static string log_level_type {
+            get {
+                return ResourceManager.GetString("log_level_type", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Internal.
+        /// </summary>
+        internal static string sensor_location_0 {
+            get {
+                return ResourceManager.GetString("sensor_location_0", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to External.
+        /// </summary>
+        internal static string sensor_location_1 {
+            get {
+                return ResourceManager.GetString("sensor_location_1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to External (short).
+        /// </summary>
+        internal static string sensor_location_2 {
+            get {
+                return ResourceManager.GetString("sensor_location_2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Separated.
+        /// </summary>
+        internal static string sensor_location_3 {
+            get {
+                return ResourceManager.GetString("sensor_location_3", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User.
+        /// </summary>
+        internal static string user_base {
+            get {
+                return ResourceManager.GetString("user_base", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -65,7 +65,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
             }
             foreach (DataRow dr in channels.Select(string.Empty, "channel_no"))
             {
-                dgvChannel.Rows.Add("CH" + dr["channel_no"], dr["channel_name"], dr["unit_name"], dr["max"], dr["min"], dr["avg"], dr["mkt"],
+                dgvChannel.Rows.Add("CH" + dr["channel_no"], dr["channel_name"], dr["unit_name"], dr["max"], dr["min"], dr["avg"], Export.Getmkt(dr["unit_name"].ToString(), dr["mkt"].ToString(), 0, 0) ? dr["mkt"].ToString() : "N/A",
                     dr["alarmlimit_high"], dr["alarmlimit_low"], Alarm(dr["alarm_flag_high"]), Alarm(dr["alarm_flag_low"]));
             }
         }
@@ -88,7 +88,9 @@ namespace Meltetix.Forms.DataView.UserControlInfo
                 case "is_alarm":
                     return Alarm(value);
                 case "is_sign":
-                    return value == "1" ? "Yes" : "No";
+                    return FormExpansion.UITextLanguage(value == "1" ? "Yes" : "No");
+                case "device_status":
+                    return FormExpansion.UITextLanguage("devicestatus_" + value);
                 case "first_record_time":
                 case "last_record_time":
                     return DateTime.TryParse(value, out time) ? time.ToString(LoginInfo.SystemSettings.DateFormat + " " + LoginInfo.SystemSettings.TimeFormat) : value;
@@ -99,7 +101,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
 
         private static string Alarm(object flag)
         {
-            return Convert.ToString(flag) == "1" ? "Alarm" : "OK";
+            return FormExpansion.UITextLanguage("is_alarm_" + (Convert.ToString(flag) == "1" ? "1" : "0"));
         }
     }
 }

@@ -761,7 +761,7 @@ namespace Meltetix.Forms.Summary
             STRUCT_GETSUM GetSum = new STRUCT_GETSUM();
             SCSI.Get_getsum(ref GetSum, StructModel.STRUCT_DEVSTA);
 
-            ltxtDeviceStatus.Value = FormExpansion.UITextLanguage(string.Format("devicestatus_{0}", GetSum.device_sta_pu8));
+            ltxtDeviceStatus.Value = FormExpansion.UITextLanguage(string.Format("devicestatus_{0}", Foundation.Common.Text(GetSum.device_sta_pu8, Encoding.UTF8)));
             ltxtBatteryStatus.Value = FormExpansion.UITextLanguage(string.Format("batsta_{0}", GetSum.batsta_u8));
             ltxtDataSum.Value = GetSum.sample_points_u32.ToString();
             if (GetSum.sample_points_u32 != 0)

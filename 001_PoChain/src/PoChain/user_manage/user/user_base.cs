@@ -197,7 +197,7 @@ namespace Meltetix.Forms.pda
 
                     if (this.txt_password.Text.Length < 6)
                     {
-                        Tips.ShowInfo(string.Format(FormExpansion.UITextLanguage("username_length"), "6"));
+                        Tips.ShowInfo(FormExpansion.UITextLanguage("username_length", "6"));
                         txt_password.Focus();
                         return false;
                     }
