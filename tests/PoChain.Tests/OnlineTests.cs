@@ -101,7 +101,8 @@ namespace PoChain.Tests
             return texts;
         }
 
-        private static bool SaveMode(Systemlayout layout) => (bool)typeof(Systemlayout).GetMethod("SaveMode", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(layout, null);
+        /// <summary>Clicks the dialog's save button (its restart cannot start the test runner again: Application.Restart refuses in xunit's AppDomain, and the handler swallows that).</summary>
+        private static void Save(Systemlayout layout) => ((Button)layout.Controls.Find("save15", true)[0]).PerformClick();
 
         private static string SweetXml(string name) => XDocument.Load("SweetXML.xml").Descendants(name).First().Value;
 
@@ -180,7 +181,7 @@ namespace PoChain.Tests
                     address.Text = "127.0.0.1";
                     portBox.Text = port;
                     ((Button)test).PerformClick();
-                    Assert.True(SaveMode(layout));
+                    Save(layout);
                     layout.Close();
                 });
                 Assert.Equal(FormExpansion.UITextLanguage("connection"), boxes[0]);   // the test button reached the server
@@ -195,7 +196,7 @@ namespace PoChain.Tests
                     var layout = new Systemlayout();
                     layout.Show();
                     ((RadioButton)layout.Controls.Find("Offline", true)[0]).PerformClick();
-                    Assert.True(SaveMode(layout));
+                    Save(layout);
                     layout.Close();
                 });
                 Assert.Equal("离线模式", LoginInfo.SystemSettings.SysteModel);
@@ -209,22 +210,23 @@ namespace PoChain.Tests
             Online((server, port) =>
             {
                 LoginInfo.SystemSettings.SysteModel = "离线模式";
-                new Database("DbFileName2").ExecuteNonQuery("update tb_users set remark='1' where type='1'");   // nothing to upload
-                string before = File.ReadAllText("SweetXML.xml");
+                new Database("DbFileName2").ExecuteNonQuery("update tb_users set remark='1' where type='1'");
+                Assert.True(new UserBll().CreateUser(new tb_users { id = Meltetix.Foundation.Common.Guid, username = "owner", fullname = "Owner", password = "Secret1", position = "QA", type = "1", remark = "", ImgSrc = "", ViuserID = "J" + Meltetix.Foundation.Common.Guid.Substring(0, 8) }, false, Policy, true));   // an administrator to upload
                 server.Kill();
                 server.WaitForExit();
-                Answering(() =>
+                List<string> boxes = Answering(() =>
                 {
                     var layout = new Systemlayout();
                     layout.Show();
                     ((RadioButton)layout.Controls.Find("fileOnline", true)[0]).PerformClick();
                     layout.Controls.Find("SEServer_address", true)[0].Text = "127.0.0.1";
                     layout.Controls.Find("SEServer_addressPort", true)[0].Text = port;
-                    Assert.False(SaveMode(layout));
+                    Save(layout);
                     layout.Close();
                 });
+                Assert.Equal(new[] { "Connection to server failed" }, boxes);   // the administrator's account code could not be checked
                 Assert.Equal("离线模式", LoginInfo.SystemSettings.SysteModel);
-                Assert.Equal(before, File.ReadAllText("SweetXML.xml"));
+                Assert.Equal("False", SweetXml("IsAgentOnline"));
             });
         }
 
@@ -233,26 +235,34 @@ namespace PoChain.Tests
         {
             Online((server, port) =>
             {
-                string adminId = Admin("J" + Meltetix.Foundation.Common.Guid.Substring(0, 8));
-                UserBll users = new UserBll();
-                Assert.Equal("admin", users.Ip_Are_Consistent(adminId, false).username);
-                server.Kill();
-                server.WaitForExit();
-                Assert.ThrowsAny<Exception>(() => users.Ip_Are_Consistent(adminId, false));   // the 20 s status poll fails
-                Ui.Run(() =>
+                LoginInfo.User.UserId = Admin("J" + Meltetix.Foundation.Common.Guid.Substring(0, 8));
+                FieldInfo agent = typeof(ExeclUtils).GetField("AgentOnline");   // read once per process; this one may have started offline
+                object before = agent.GetValue(null);
+                agent.SetValue(null, false);
+                try
                 {
-                    var main = new FrmMain();
-                    main.IsNetworking();
-                    Panel page = (Panel)typeof(FrmMain).GetField("pnlContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-                    Assert.IsType<Network>(page.Controls[0]);
-                    Stopwatch watch = Stopwatch.StartNew();
-                    while (watch.ElapsedMilliseconds < 6000)
+                    Ui.Run(() =>
                     {
-                        Application.DoEvents();                                          // nothing left to fail later on the UI loop
-                        Thread.Sleep(20);
-                    }
-                    main.Dispose();
-                });
+                        var main = new FrmMain();
+                        main.Show();                                                     // an online FDA start runs the 20 s status poll
+                        server.Kill();
+                        server.WaitForExit();
+                        Panel page = (Panel)typeof(FrmMain).GetField("pnlContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                        Stopwatch watch = Stopwatch.StartNew();
+                        while (!(page.Controls.Count > 0 && page.Controls[0] is Network) && watch.ElapsedMilliseconds < 40000)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        Assert.IsType<Network>(page.Controls[0]);
+                        main.Dispose();
+                    });
+                }
+                finally
+                {
+                    agent.SetValue(null, before);
+                    ExeclUtils.Network = false;
+                }
             });
         }
     }

@@ -39,8 +39,10 @@ namespace Meltetix.Forms.PassWord
         /// </summary>
         private void BtnOffline_Click(object sender, EventArgs e)
         {
-            Systemlayout.SetOffline();
-            Win32.Restart();
+            Systemlayout layout = new Systemlayout();
+            layout.Show();
+            ((RadioButton)layout.Controls.Find("Offline", true)[0]).Checked = true;
+            ((Button)layout.Controls.Find("save15", true)[0]).PerformClick();
         }
     }
 }

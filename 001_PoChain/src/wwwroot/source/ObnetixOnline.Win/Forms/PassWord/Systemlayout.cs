@@ -62,14 +62,147 @@ namespace Meltetix.Forms.PassWord
              {
                  try
                  {
-                     if (SaveMode())
+                     if (fileOnline.Checked)
                      {
+
+                         #region
+                         string Yuan = LoginInfo.SystemSettings.SysteModel;
+                         IScheck();
+                         LoginInfo.SystemSettings.SysteModel = "在线模式";
+                         LoginInfo.SystemSettings.SEServer_address = SEServer_address.Text;
+                         LoginInfo.SystemSettings.SEServer_addressPort = SEServer_addressPort.Text;
+                         XDocument xDoc1 = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
+                         xDoc1.Descendants("OnlineIP").FirstOrDefault().Value = SEServer_address.Text;
+                         xDoc1.Descendants("Ports").FirstOrDefault().Value = SEServer_addressPort.Text;
+                         xDoc1.Descendants("IsAgentOnline").FirstOrDefault().Value = "True";
+                         FileStream xmlStream1 = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
+                         xDoc1.Save(xmlStream1);
+                         LoginInfo.SystemSettings.LastLogin = string.Empty;
+                         xmlStream1.Dispose();
+                         LoginInfo.SystemSettings.SaveSystemSettings();
+                         if (Yuan != "在线模式")
+                         {
+                             string AdminCode, AdminName;
+                             AdminCode = Online_mode.GetAdminUser(out AdminName);
+                             if (AdminCode != string.Empty)
+                             {
+                                 int code = Online_mode.IsNotSyncing(AdminCode, AdminName);
+                                 if (code == 1)
+                                 {
+                                     if (code == 1)
+                                     {
+                                         MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", AdminCode));
+
+                                         string Re = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting4123213"), FormExpansion.UITextLanguage("no_speakers_english"), string.Empty, false).Trim();
+                                         if (string.IsNullOrWhiteSpace(Re))
+                                         {
+                                             Offline.Checked = true;
+                                             LoginInfo.SystemSettings.SysteModel = "离线模式";
+                                             LoginInfo.SystemSettings.SEServer_address = string.Empty;
+                                             LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
+                                             XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
+                                             xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
+                                             FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
+                                             xDoc.Save(xmlStream);
+                                             LoginInfo.SystemSettings.LastLogin = string.Empty;
+                                             xmlStream.Dispose();
+                                             LoginInfo.SystemSettings.SaveSystemSettings();
+                                             return;
+                                         }
+                                         else
+                                         {
+                                             code = Online_mode.IsNotSyncing(Re, AdminName);
+                                             if (code == 1)
+                                             {
+                                                 return;
+                                             }
+                                             else
+                                             {
+                                                 Online_mode.UpdateUnitTransformer(Re);
+                                             }
+                                         }
+                                     }
+                                 }
+                                 else if (code == 5)
+                                 {
+                                     MessageBox.Show("Connection to server failed", "");
+                                     Offline.Checked = true;
+                                     LoginInfo.SystemSettings.SysteModel = "离线模式";
+                                     LoginInfo.SystemSettings.SEServer_address = string.Empty;
+                                     LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
+                                     XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
+                                     xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
+                                     FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
+                                     xDoc.Save(xmlStream);
+                                     LoginInfo.SystemSettings.LastLogin = string.Empty;
+                                     xmlStream.Dispose();
+                                     LoginInfo.SystemSettings.SaveSystemSettings();
+                                     return;
+                                 }
+                                 if (code != 1)
+                                 {
+                                     if (MessageBox.Show(Reston ? "是否上传本地用户信息?" : "Whether or not to upload local user information?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                                     {
+                                         EventHandler<EventArgs> evenuser = (object objx, EventArgs argsx) =>
+                                         {
+                                             DataSet dataSetxt = Online_mode.Re_uploadCountUser(true);
+                                             int kli = 1;
+                                             foreach (DataTable dataTable in dataSetxt.Tables)
+                                             {
+                                                 if (dataTable.TableName == "tb_users")
+                                                 {
+                                                     foreach (DataRow item in dataTable.Rows)
+                                                     {
+                                                         if (item["ImgSrc"].ToString() != string.Empty)
+                                                         {
+                                                             item["ImgSrc"] = ImageSessionData(item["ImgSrc"].ToString());
+                                                         }
+                                                     }
+                                                 }
+                                                 Online_mode.SaveLogin(dataTable, kli);
+                                                 kli++;
+                                             }
+                                             StringBuilder sqldd = new StringBuilder();
+                                             Database db = new Database("DbFileName2");
+                                             sqldd.Append(" update tb_users SET  remark='1' where type='1' ");
+                                             ((IDatabase)db).ExecuteNonQuery(sqldd.ToString(), null);
+                                         };
+                                         frmWaitingBox User_warning = new frmWaitingBox(evenuser, 1000000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen, };
+                                         User_warning.ShowDialog(this);
+                                     }
+                                     else
+                                     {
+                                         LoginInfo.SystemSettings.SaveSystemSettings();
+                                         Win32.Restart();
+                                         return;
+                                     }
+                                 }
+                             }
+                         }
+
+                         LoginInfo.SystemSettings.SaveSystemSettings();
+                         Win32.Restart();
+
+
+                         #endregion
+                     }
+                     else
+                     {
+                         LoginInfo.SystemSettings.SysteModel = "离线模式";
+                         LoginInfo.SystemSettings.SEServer_address = string.Empty;
+                         LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
+                         XDocument xDoc1 = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
+                         xDoc1.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
+                         FileStream xmlStream1 = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create);
+                         xDoc1.Save(xmlStream1);
+                         LoginInfo.SystemSettings.LastLogin = string.Empty;
+                         xmlStream1.Dispose();
+                         LoginInfo.SystemSettings.SaveSystemSettings();
                          Win32.Restart();
                      }
                  }
-                 catch (Exception ex)
+                 catch (Exception)
                  {
-                     MessageBox.Show(ex.Message, "");
                  }
              };
             Testacular.Click += (object gomovem, EventArgs ling) =>
@@ -83,124 +216,6 @@ namespace Meltetix.Forms.PassWord
                      MessageBox.Show(FormExpansion.UITextLanguage("southAmerica"), "");
                  }
              };
-        }
-
-        /// <summary>
-        /// 保存工作模式：在线时先检测服务器、核对账户代码并上传本地管理员；返回 true 时重启
-        /// </summary>
-        private bool SaveMode()
-        {
-            if (!fileOnline.Checked)
-            {
-                SetOffline();
-                return true;
-            }
-            string Yuan = LoginInfo.SystemSettings.SysteModel;
-            IScheck();
-            if (Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) == string.Empty)
-            {
-                MessageBox.Show("Connection to server failed", "");
-                return false;
-            }
-            LoginInfo.SystemSettings.SysteModel = "在线模式";
-            LoginInfo.SystemSettings.SEServer_address = SEServer_address.Text;
-            LoginInfo.SystemSettings.SEServer_addressPort = SEServer_addressPort.Text;
-            XDocument xDoc1 = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-            xDoc1.Descendants("OnlineIP").FirstOrDefault().Value = SEServer_address.Text;
-            xDoc1.Descendants("Ports").FirstOrDefault().Value = SEServer_addressPort.Text;
-            xDoc1.Descendants("IsAgentOnline").FirstOrDefault().Value = "True";
-            using (FileStream xmlStream1 = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create))
-            {
-                xDoc1.Save(xmlStream1);
-            }
-            LoginInfo.SystemSettings.LastLogin = string.Empty;
-            LoginInfo.SystemSettings.SaveSystemSettings();
-            if (Yuan != "在线模式")
-            {
-                string AdminCode, AdminName;
-                AdminCode = Online_mode.GetAdminUser(out AdminName);
-                if (AdminCode != string.Empty)
-                {
-                    int code = Online_mode.IsNotSyncing(AdminCode, AdminName);
-                    if (code == 1)
-                    {
-                        MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", AdminCode));
-                        string Re = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting4123213"), FormExpansion.UITextLanguage("no_speakers_english"), string.Empty, false).Trim();
-                        if (!string.IsNullOrWhiteSpace(Re))
-                        {
-                            code = Online_mode.IsNotSyncing(Re, AdminName);
-                            if (code == 1)
-                            {
-                                MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", Re));
-                            }
-                            else if (code != 5)
-                            {
-                                Online_mode.UpdateUnitTransformer(Re);
-                            }
-                        }
-                    }
-                    if (code == 1 || code == 5)
-                    {
-                        if (code == 5)
-                        {
-                            MessageBox.Show("Connection to server failed", "");
-                        }
-                        Offline.Checked = true;
-                        SetOffline();
-                        return false;
-                    }
-                    if (MessageBox.Show(Reston ? "是否上传本地用户信息?" : "Whether or not to upload local user information?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
-                    {
-                        EventHandler<EventArgs> evenuser = (object objx, EventArgs argsx) =>
-                        {
-                            DataSet dataSetxt = Online_mode.Re_uploadCountUser(true);
-                            int kli = 1;
-                            foreach (DataTable dataTable in dataSetxt.Tables)
-                            {
-                                if (dataTable.TableName == "tb_users")
-                                {
-                                    foreach (DataRow item in dataTable.Rows)
-                                    {
-                                        if (item["ImgSrc"].ToString() != string.Empty)
-                                        {
-                                            item["ImgSrc"] = ImageSessionData(item["ImgSrc"].ToString());
-                                        }
-                                    }
-                                }
-                                Online_mode.SaveLogin(dataTable, kli);
-                                kli++;
-                            }
-                            StringBuilder sqldd = new StringBuilder();
-                            Database db = new Database("DbFileName2");
-                            sqldd.Append(" update tb_users SET  remark='1' where type='1' ");
-                            ((IDatabase)db).ExecuteNonQuery(sqldd.ToString(), null);
-                        };
-                        frmWaitingBox User_warning = new frmWaitingBox(evenuser, 1000000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen, };
-                        User_warning.ShowDialog(this);
-                    }
-                }
-            }
-            LoginInfo.SystemSettings.SaveSystemSettings();
-            return true;
-        }
-
-        /// <summary>
-        /// 恢复离线模式
-        /// </summary>
-        /// <summary>恢复本地（离线）模式</summary>
-        internal static void SetOffline()
-        {
-            LoginInfo.SystemSettings.SysteModel = "离线模式";
-            LoginInfo.SystemSettings.SEServer_address = string.Empty;
-            LoginInfo.SystemSettings.SEServer_addressPort = string.Empty;
-            XDocument xDoc = XDocument.Load(Directory.GetCurrentDirectory() + "/SweetXML.xml");
-            xDoc.Descendants("IsAgentOnline").FirstOrDefault().Value = "False";
-            using (FileStream xmlStream = new FileStream(Directory.GetCurrentDirectory() + "/SweetXML.xml", FileMode.Create))
-            {
-                xDoc.Save(xmlStream);
-            }
-            LoginInfo.SystemSettings.LastLogin = string.Empty;
-            LoginInfo.SystemSettings.SaveSystemSettings();
         }
 
         private void Systemlayout_Load(object sender, EventArgs e)
@@ -271,7 +286,10 @@ namespace Meltetix.Forms.PassWord
         /// </summary>
         private void LinggGetString()
         {
-            MessageBox.Show(Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) != string.Empty ? FormExpansion.UITextLanguage("connection") : "Connection to server failed");
+            if (Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) != string.Empty)
+            {
+                MessageBox.Show(FormExpansion.UITextLanguage("connection"));
+            }
         }
 
         string ImageSessionData(string ImgSrc)
