@@ -71,6 +71,8 @@ namespace CCWin.SkinControl
         {
             BorderStyle = BorderStyle.FixedSingle;
             Controls.Add(SkinTxt);
+            // a click anywhere in the box edits its text, as in CSkin
+            MouseDown += (s, e) => SkinTxt.Focus();
         }
 
         public WaterTextBox SkinTxt { get; } = new WaterTextBox();
