@@ -156,65 +156,11 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 高限报警状态.
-        /// </summary>
-        internal static string alarm_flag_high {
-            get {
-                return ResourceManager.GetString("alarm_flag_high", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 低限报警状态.
-        /// </summary>
-        internal static string alarm_flag_low {
-            get {
-                return ResourceManager.GetString("alarm_flag_low", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 超过上限值或低于下限值会自动报警.
         /// </summary>
         internal static string AlarmCall {
             get {
                 return ResourceManager.GetString("AlarmCall", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 高限报警.
-        /// </summary>
-        internal static string alarmlimit_high {
-            get {
-                return ResourceManager.GetString("alarmlimit_high", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 低限报警.
-        /// </summary>
-        internal static string alarmlimit_low {
-            get {
-                return ResourceManager.GetString("alarmlimit_low", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 单次.
-        /// </summary>
-        internal static string alarmtype_0 {
-            get {
-                return ResourceManager.GetString("alarmtype_0", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 累积.
-        /// </summary>
-        internal static string alarmtype_1 {
-            get {
-                return ResourceManager.GetString("alarmtype_1", resourceCulture);
             }
         }
         
@@ -269,42 +215,6 @@ namespace Meltetix {
         internal static string attachment {
             get {
                 return ResourceManager.GetString("attachment", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 尾页.
-        /// </summary>
-        internal static string back {
-            get {
-                return ResourceManager.GetString("back", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 电量低.
-        /// </summary>
-        internal static string batsta_0 {
-            get {
-                return ResourceManager.GetString("batsta_0", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 正常.
-        /// </summary>
-        internal static string batsta_1 {
-            get {
-                return ResourceManager.GetString("batsta_1", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 无电池.
-        /// </summary>
-        internal static string batsta_2 {
-            get {
-                return ResourceManager.GetString("batsta_2", resourceCulture);
             }
         }
         
@@ -377,6 +287,15 @@ namespace Meltetix {
         internal static string btn_Import {
             get {
                 return ResourceManager.GetString("btn_Import", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 读取.
+        /// </summary>
+        internal static string tlsn_ReadData {
+            get {
+                return ResourceManager.GetString("tlsn_ReadData", resourceCulture);
             }
         }
         
@@ -579,15 +498,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 跳转.
-        /// </summary>
-        internal static string Button5 {
-            get {
-                return ResourceManager.GetString("Button5", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 退出.
         /// </summary>
         internal static string button_exit {
@@ -660,15 +570,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 通道名称.
-        /// </summary>
-        internal static string channel_name {
-            get {
-                return ResourceManager.GetString("channel_name", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 字符数据文本.
         /// </summary>
         internal static string CharacterDataText {
@@ -683,78 +584,6 @@ namespace Meltetix {
         internal static string CheckPassword {
             get {
                 return ResourceManager.GetString("CheckPassword", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 分析审计.
-        /// </summary>
-        internal static string chkAnalysisAudit {
-            get {
-                return ResourceManager.GetString("chkAnalysisAudit", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 启用蓝牙.
-        /// </summary>
-        internal static string chkBleEnable {
-            get {
-                return ResourceManager.GetString("chkBleEnable", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 启用 GSM.
-        /// </summary>
-        internal static string chkGsm {
-            get {
-                return ResourceManager.GetString("chkGsm", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 报警.
-        /// </summary>
-        internal static string chkisAlarm {
-            get {
-                return ResourceManager.GetString("chkisAlarm", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 按键停止.
-        /// </summary>
-        internal static string chkStopByButton {
-            get {
-                return ResourceManager.GetString("chkStopByButton", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 系统审计.
-        /// </summary>
-        internal static string chkSystemAudit {
-            get {
-                return ResourceManager.GetString("chkSystemAudit", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 系统事件.
-        /// </summary>
-        internal static string chkSystemEvent {
-            get {
-                return ResourceManager.GetString("chkSystemEvent", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 启用 WiFi.
-        /// </summary>
-        internal static string chkWifi {
-            get {
-                return ResourceManager.GetString("chkWifi", resourceCulture);
             }
         }
         
@@ -998,42 +827,6 @@ namespace Meltetix {
         internal static string DeviceSleep {
             get {
                 return ResourceManager.GetString("DeviceSleep", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 延时启动中.
-        /// </summary>
-        internal static string devicestatus_Delay {
-            get {
-                return ResourceManager.GetString("devicestatus_Delay", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 记录中.
-        /// </summary>
-        internal static string devicestatus_Recording {
-            get {
-                return ResourceManager.GetString("devicestatus_Recording", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 已停止.
-        /// </summary>
-        internal static string devicestatus_Stopped {
-            get {
-                return ResourceManager.GetString("devicestatus_Stopped", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 等待启动.
-        /// </summary>
-        internal static string devicestatus_Waiting {
-            get {
-                return ResourceManager.GetString("devicestatus_Waiting", resourceCulture);
             }
         }
         
@@ -1380,15 +1173,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to GPRS.
-        /// </summary>
-        internal static string grpGsm {
-            get {
-                return ResourceManager.GetString("grpGsm", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 指南.
         /// </summary>
         internal static string guidance {
@@ -1511,24 +1295,6 @@ namespace Meltetix {
         internal static string is_alarm {
             get {
                 return ResourceManager.GetString("is_alarm", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 正常.
-        /// </summary>
-        internal static string is_alarm_0 {
-            get {
-                return ResourceManager.GetString("is_alarm_0", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 报警.
-        /// </summary>
-        internal static string is_alarm_1 {
-            get {
-                return ResourceManager.GetString("is_alarm_1", resourceCulture);
             }
         }
         
@@ -2055,38 +1821,11 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 操作类型.
-        /// </summary>
-        internal static string lblActionType {
-            get {
-                return ResourceManager.GetString("lblActionType", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 启动延时.
         /// </summary>
         internal static string lblAlarmDelay {
             get {
                 return ResourceManager.GetString("lblAlarmDelay", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 报警延时(分).
-        /// </summary>
-        internal static string lblAlarmDelayH {
-            get {
-                return ResourceManager.GetString("lblAlarmDelayH", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 报警延时(分).
-        /// </summary>
-        internal static string lblAlarmDelayL {
-            get {
-                return ResourceManager.GetString("lblAlarmDelayL", resourceCulture);
             }
         }
         
@@ -2172,15 +1911,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 文件类型.
-        /// </summary>
-        internal static string lblFileext1 {
-            get {
-                return ResourceManager.GetString("lblFileext1", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 高温限制(℃).
         /// </summary>
         internal static string lblH1 {
@@ -2262,15 +1992,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 型号 / 序列号.
-        /// </summary>
-        internal static string lblMode_sn {
-            get {
-                return ResourceManager.GetString("lblMode_sn", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 超温次数.
         /// </summary>
         internal static string lblNoOfViolation {
@@ -2289,15 +2010,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 报告标题.
-        /// </summary>
-        internal static string lblReportTitle {
-            get {
-                return ResourceManager.GetString("lblReportTitle", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 不能启动超过.
         /// </summary>
         internal static string lblRestart_c {
@@ -2312,15 +2024,6 @@ namespace Meltetix {
         internal static string lblS1 {
             get {
                 return ResourceManager.GetString("lblS1", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to SSID.
-        /// </summary>
-        internal static string lblSsid {
-            get {
-                return ResourceManager.GetString("lblSsid", resourceCulture);
             }
         }
         
@@ -2384,42 +2087,6 @@ namespace Meltetix {
         internal static string lblTravelDesc {
             get {
                 return ResourceManager.GetString("lblTravelDesc", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 行程描述.
-        /// </summary>
-        internal static string lblTravelDesc2 {
-            get {
-                return ResourceManager.GetString("lblTravelDesc2", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 用户名:.
-        /// </summary>
-        internal static string lblUsername {
-            get {
-                return ResourceManager.GetString("lblUsername", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to WiFi 密码.
-        /// </summary>
-        internal static string lblWifiPsw {
-            get {
-                return ResourceManager.GetString("lblWifiPsw", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 行程编号.
-        /// </summary>
-        internal static string lboxTravelId {
-            get {
-                return ResourceManager.GetString("lboxTravelId", resourceCulture);
             }
         }
         
@@ -2501,24 +2168,6 @@ namespace Meltetix {
         internal static string lock_user_suc {
             get {
                 return ResourceManager.GetString("lock_user_suc", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 详情.
-        /// </summary>
-        internal static string log_details {
-            get {
-                return ResourceManager.GetString("log_details", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 日志级别.
-        /// </summary>
-        internal static string log_level_type {
-            get {
-                return ResourceManager.GetString("log_level_type", resourceCulture);
             }
         }
         
@@ -3000,15 +2649,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 重复启动.
-        /// </summary>
-        internal static string Multipleboot {
-            get {
-                return ResourceManager.GetString("Multipleboot", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 游标停止.
         /// </summary>
         internal static string MytimeStop {
@@ -3023,15 +2663,6 @@ namespace Meltetix {
         internal static string MytimeStop1 {
             get {
                 return ResourceManager.GetString("MytimeStop1", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 下一页.
-        /// </summary>
-        internal static string next_page {
-            get {
-                return ResourceManager.GetString("next_page", resourceCulture);
             }
         }
         
@@ -3270,29 +2901,11 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 上一页.
-        /// </summary>
-        internal static string previous_page {
-            get {
-                return ResourceManager.GetString("previous_page", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 打印文件.
         /// </summary>
         internal static string Print_flle {
             get {
                 return ResourceManager.GetString("Print_flle", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 探头类型.
-        /// </summary>
-        internal static string Probetype {
-            get {
-                return ResourceManager.GetString("Probetype", resourceCulture);
             }
         }
         
@@ -3738,42 +3351,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 内置.
-        /// </summary>
-        internal static string sensor_location_0 {
-            get {
-                return ResourceManager.GetString("sensor_location_0", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 外置.
-        /// </summary>
-        internal static string sensor_location_1 {
-            get {
-                return ResourceManager.GetString("sensor_location_1", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 外置短探头.
-        /// </summary>
-        internal static string sensor_location_2 {
-            get {
-                return ResourceManager.GetString("sensor_location_2", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 分离.
-        /// </summary>
-        internal static string sensor_location_3 {
-            get {
-                return ResourceManager.GetString("sensor_location_3", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 失败.
         /// </summary>
         internal static string ServerEeer {
@@ -4004,15 +3581,6 @@ namespace Meltetix {
         internal static string StartTime {
             get {
                 return ResourceManager.GetString("StartTime", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 状态.
-        /// </summary>
-        internal static string status {
-            get {
-                return ResourceManager.GetString("status", resourceCulture);
             }
         }
         
@@ -4296,24 +3864,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 报警设置.
-        /// </summary>
-        internal static string tabPage_alarmset {
-            get {
-                return ResourceManager.GetString("tabPage_alarmset", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 设置.
-        /// </summary>
-        internal static string tabPage_Settings {
-            get {
-                return ResourceManager.GetString("tabPage_Settings", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 记录.
         /// </summary>
         internal static string tabpChart {
@@ -4431,29 +3981,11 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 定时启动.
-        /// </summary>
-        internal static string Timingstartup {
-            get {
-                return ResourceManager.GetString("Timingstartup", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 停止.
         /// </summary>
         internal static string Tionfaomx {
             get {
                 return ResourceManager.GetString("Tionfaomx", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 读取.
-        /// </summary>
-        internal static string tlsn_ReadData {
-            get {
-                return ResourceManager.GetString("tlsn_ReadData", resourceCulture);
             }
         }
         
@@ -4539,24 +4071,6 @@ namespace Meltetix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 类型.
-        /// </summary>
-        internal static string Typelist {
-            get {
-                return ResourceManager.GetString("Typelist", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 单位.
-        /// </summary>
-        internal static string unit_name {
-            get {
-                return ResourceManager.GetString("unit_name", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to 用户帐号已解锁.
         /// </summary>
         internal static string unlock_user_suc {
@@ -4589,15 +4103,6 @@ namespace Meltetix {
         internal static string update_user {
             get {
                 return ResourceManager.GetString("update_user", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 用户.
-        /// </summary>
-        internal static string user_base {
-            get {
-                return ResourceManager.GetString("user_base", resourceCulture);
             }
         }
         
@@ -4760,15 +4265,6 @@ namespace Meltetix {
         internal static string WrongWifiAccount {
             get {
                 return ResourceManager.GetString("WrongWifiAccount", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to 序号.
-        /// </summary>
-        internal static string xh {
-            get {
-                return ResourceManager.GetString("xh", resourceCulture);
             }
         }
         
