@@ -182,6 +182,14 @@ namespace PoChain.Tests
                 Assert.Equal(3, is_load);
                 Assert.Equal(new[] { "Already_exists_and_cannot_be_imported".UITextLanguage() }, answers);
                 Assert.Equal(1, Query($"select id from tb_device_history_info_new where device_sn='{sn}'").Rows.Count);
+
+                answers.Clear();                                  // the toolbar's Import: the history screen's outcome
+                string bad = Path.Combine(Path.GetTempPath(), "bad-" + sn + ".cin");
+                File.WriteAllText(bad, "not a record");
+                AnswerFileDialog(bad);
+                Field<ToolStripButton>(main, "btn_Import").PerformClick();
+                Assert.Equal(new[] { "Importfailed".UITextLanguage() }, answers);
+                Assert.IsType<FrmHistoricalData>(Page(main));
             }, answers);
         }
 

@@ -1696,7 +1696,7 @@ namespace Meltetix
         this.btn_Import.Image = global::Meltetix.Properties.Resources.daori;
         resources.ApplyResources(this.btn_Import, "btn_Import");
         this.btn_Import.Name = "btn_Import";
-        this.btn_Import.Click += (s, e) => Btn_Import_Click(s, e, out int _);
+        this.btn_Import.Click += (s, e) => { Btn_history_Click(s, e); ((Meltetix.Forms.Other.FrmHistoricalData)pnlContainer.Controls[0]).ImportRecord(s, e); };
         //btn_send_email
         this.btn_send_email.Image = global::Meltetix.Properties.Resources.fasoingjianj;
         resources.ApplyResources(this.btn_send_email, "btn_send_email");

@@ -174,7 +174,7 @@ namespace Meltetix.Forms.Other
             Lset_list?.Invoke();
         }
 
-        private void ImportRecord(object sender, EventArgs e)
+        internal void ImportRecord(object sender, EventArgs e)
         {
             if (Lset == null)
             {
