@@ -709,6 +709,7 @@ namespace Meltetix
                         WebBrowserChromium.ChromiumWeb.GetBrowser().CloseBrowser(false);
                     }
                     SCSI.Dev_freelib();
+                    SuspendLayout(); // Mono: dialogs it owned, finalized at exit, must not lay it out
                     Environment.Exit(Environment.ExitCode);
                     base.Dispose();
                     Close();
@@ -746,6 +747,7 @@ namespace Meltetix
                             WebBrowserChromium.ChromiumWeb.GetBrowser().CloseBrowser(false);
                         }
                         SCSI.Dev_freelib();
+                        SuspendLayout(); // Mono: dialogs it owned, finalized at exit, must not lay it out
                         Environment.Exit(Environment.ExitCode);
                         base.Dispose();
                         Close();
