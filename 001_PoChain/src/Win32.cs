@@ -8,6 +8,7 @@ namespace Meltetix
         public static void Restart()
         {
             Application.Restart();
+            System.Environment.Exit(0); // Mono: Application.Exit does not end a modal dialog's loop
         }
     }
 }
