@@ -94,8 +94,13 @@ namespace Meltetix.API
 
         public static int pdf_file_create(StringBuilder path)
         {
+            CultureInfo culture = CultureInfo.CurrentCulture;
             try
             {
+                if (culture.IsNeutralCulture)
+                {
+                    CultureInfo.CurrentCulture = CultureInfo.CreateSpecificCulture(culture.Name); // a new PdfPage asks for RegionInfo.CurrentRegion, which Mono has not for a neutral culture (zh-Hans)
+                }
                 if (GlobalFontSettings.FontResolver == null)
                 {
                     GlobalFontSettings.FontResolver = new FontResolver();
@@ -149,6 +154,10 @@ namespace Meltetix.API
             catch (Exception)
             {
                 return 1;
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
