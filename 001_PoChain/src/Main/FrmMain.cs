@@ -707,6 +707,7 @@ namespace Meltetix
                         WebBrowserChromium.ChromiumWeb.GetBrowser().CloseBrowser(false);
                     }
                     SCSI.Dev_freelib();
+                    SuspendLayout(); // Mono: dialogs it owned, finalized at exit, must not lay it out
                     Environment.Exit(Environment.ExitCode);
                     base.Dispose();
                     Close();
@@ -744,6 +745,7 @@ namespace Meltetix
                             WebBrowserChromium.ChromiumWeb.GetBrowser().CloseBrowser(false);
                         }
                         SCSI.Dev_freelib();
+                        SuspendLayout(); // Mono: dialogs it owned, finalized at exit, must not lay it out
                         Environment.Exit(Environment.ExitCode);
                         base.Dispose();
                         Close();
@@ -1693,7 +1695,7 @@ namespace Meltetix
         this.btn_Import.Image = global::Meltetix.Properties.Resources.daori;
         resources.ApplyResources(this.btn_Import, "btn_Import");
         this.btn_Import.Name = "btn_Import";
-        this.btn_Import.Click += (s, e) => Btn_Import_Click(s, e, out int _);
+        this.btn_Import.Click += (s, e) => { Btn_history_Click(s, e); ((Meltetix.Forms.Other.FrmHistoricalData)pnlContainer.Controls[0]).ImportRecord(s, e); };
         //btn_send_email
         this.btn_send_email.Image = global::Meltetix.Properties.Resources.fasoingjianj;
         resources.ApplyResources(this.btn_send_email, "btn_send_email");
