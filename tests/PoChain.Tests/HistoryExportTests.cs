@@ -183,7 +183,7 @@ namespace PoChain.Tests
                 AnswerFileDialog(bad);
                 Field<ToolStripButton>(main, "btn_Import").PerformClick();
                 Assert.Equal(new[] { "Importfailed".UITextLanguage() }, answers);
-                Assert.IsType<FrmHistoricalData>(Page(main));
+                Assert.IsType<FrmHistoricalData>(Ui.Page(main));
             }, answers);
         }
 
