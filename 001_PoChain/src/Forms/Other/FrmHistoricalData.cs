@@ -183,7 +183,7 @@ namespace Meltetix.Forms.Other
             Lset(sender, e, out int is_load);
             if (is_load == 1)
             {
-                Reload();
+                FrmHistoricalData_Load(sender, e); // 日期范围从最早的记录起，导入的旧记录也在列表中
             }
             else if (is_load == 0)
             {
