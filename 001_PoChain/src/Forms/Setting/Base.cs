@@ -43,9 +43,9 @@ namespace Meltetix.Forms.Setting
 
         public Base()
         {
-            save = new Button { Name = "save", Text = FormExpansion.UITextLanguage("save"), AutoSize = true };
+            save = new Button { Name = "save", AutoSize = true };
             save.Click += Save_Click;
-            var password = new Button { Name = "FrmChangePassword", Text = FormExpansion.UITextLanguage("FrmChangePassword"), AutoSize = true };
+            var password = new Button { Name = "FrmChangePassword", AutoSize = true };
             password.Click += Password_Click;
             var pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             pnlButtons.Controls.AddRange(new Control[] { save, password });
@@ -81,14 +81,14 @@ namespace Meltetix.Forms.Setting
             chkCsv = new CheckBox { Name = "chkCsv", Text = "CSV", AutoSize = true };
             pnlFile.Controls.AddRange(new Control[] { chkTxt, chkXls, chkPdf, chkDlg, chkCsv });
 
-            var grpChannels = new GroupBox { Name = "tabPage_alarmset", Text = FormExpansion.UITextLanguage("tabPage_alarmset"), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            var grpChannels = new GroupBox { Name = "tabPage_alarmset", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             tlpChannels = new TableLayoutPanel { ColumnCount = 10, AutoSize = true, Location = new System.Drawing.Point(6, 18) };
             grpChannels.Controls.Add(tlpChannels);
             pnlBody.Controls.Add(grpChannels);
             string[] heads = { "label43", "channel_name", "alarmlimit_high", "lblAlarmDelayH", "lblAlarmMode", "alarmlimit_low", "lblAlarmDelayL", "lblAlarmMode", "unit_name", "Probetype" };
             foreach (string head in heads)
             {
-                tlpChannels.Controls.Add(new Label { Name = head, Text = FormExpansion.UITextLanguage(head), AutoSize = true, Anchor = AnchorStyles.Left });
+                tlpChannels.Controls.Add(new Label { Name = head, AutoSize = true, Anchor = AnchorStyles.Left });
             }
             Load += Base_Load;
         }
@@ -302,7 +302,7 @@ namespace Meltetix.Forms.Setting
         /// </summary>
         protected TableLayoutPanel AddGroup(string name)
         {
-            var grp = new GroupBox { Name = name, Text = FormExpansion.UITextLanguage(name), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            var grp = new GroupBox { Name = name, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             var tlp = new TableLayoutPanel { ColumnCount = 4, AutoSize = true, Location = new System.Drawing.Point(6, 18) };
             grp.Controls.Add(tlp);
             pnlBody.Controls.Add(grp);
@@ -314,7 +314,7 @@ namespace Meltetix.Forms.Setting
         /// </summary>
         protected T AddField<T>(TableLayoutPanel tlp, string name, T input, string unit = null) where T : Control
         {
-            var label = new Label { Name = name, Text = FormExpansion.UITextLanguage(name), AutoSize = true, Anchor = AnchorStyles.Left };
+            var label = new Label { Name = name, AutoSize = true, Anchor = AnchorStyles.Left };
             tlp.Controls.Add(label);
             tlp.Controls.Add(input);
             if (unit != null)
@@ -326,7 +326,7 @@ namespace Meltetix.Forms.Setting
 
         protected CheckBox AddCheck(TableLayoutPanel tlp, string name)
         {
-            var chk = new CheckBox { Name = name, Text = FormExpansion.UITextLanguage(name), AutoSize = true };
+            var chk = new CheckBox { Name = name, AutoSize = true };
             tlp.Controls.Add(chk);
             tlp.SetColumnSpan(chk, 2);
             return chk;
