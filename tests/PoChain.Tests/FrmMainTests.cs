@@ -66,6 +66,7 @@ namespace PoChain.Tests
                 Click("btn_set_device");
                 Assert.IsType<Meltetix.Forms.Setting.Base>(Ui.Page(main));
                 Click("btn_setting");
+                Assert.NotEqual(Field<ToolStripButton>(main, "btn_set_device").Text, Field<ToolStripButton>(main, "btn_setting").Text);
                 Assert.IsType<Meltetix.Forms.PassWord.CannotCallRealMethodOnInterface>(Ui.Page(main));
                 Click("btn_chart");
                 Assert.IsType<Meltetix.Forms.DataView.Base>(Ui.Page(main));

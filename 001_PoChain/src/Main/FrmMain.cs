@@ -708,6 +708,7 @@ namespace Meltetix
                     }
                     SCSI.Dev_freelib();
                     SuspendLayout(); // Mono: dialogs it owned, finalized at exit, must not lay it out
+                    notifyIcon1.Visible = false; // Mono: a tray icon finalized after its X connection is gone crashes the exit
                     Environment.Exit(Environment.ExitCode);
                     base.Dispose();
                     Close();
@@ -746,6 +747,7 @@ namespace Meltetix
                         }
                         SCSI.Dev_freelib();
                         SuspendLayout(); // Mono: dialogs it owned, finalized at exit, must not lay it out
+                        notifyIcon1.Visible = false; // Mono: a tray icon finalized after its X connection is gone crashes the exit
                         Environment.Exit(Environment.ExitCode);
                         base.Dispose();
                         Close();
