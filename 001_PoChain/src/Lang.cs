@@ -7,7 +7,7 @@ namespace Meltetix
 
     public static class Lang
     {
-        private static ICatalog iCatalog;
+        private static ICatalog iCatalog = new Catalog();
 
         public static void doLoadLangPack()
         {

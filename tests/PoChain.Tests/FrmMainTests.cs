@@ -1,5 +1,6 @@
 using Meltetix;
 using Meltetix.Business;
+using Meltetix.Data;
 using System;
 using System.Data;
 using System.Linq;
@@ -50,6 +51,22 @@ namespace PoChain.Tests
 
             LoggerFile.Unplug();                             // no logger: the newest stored record is shown
             Assert.Equal(Online_mode.EquipmentFocus(string.Empty, 10, true).ID, Start());
+
+            string refused = "TS" + Guid.NewGuid().ToString("N").Substring(0, 8);   // the database refuses the record: said, nothing shown, buttons usable
+            LoggerFile.Plug(string.Format(LoggerFile.TwoChannels, refused.Substring(2)));
+            IDatabase db = new Database("DbFileName2");
+            db.ExecuteNonQuery("create trigger refuse_record before insert on tb_device_history_info_new begin select raise(abort, 'disk full'); end");
+            int before = Ui.Messages;
+            try
+            {
+                Assert.Equal(string.Empty, Start(main => Assert.True(Field<ToolStripItem>(main, "tlsn_ReadData").Enabled && Field<ToolStripItem>(main, "btn_outline").Enabled)));
+            }
+            finally
+            {
+                db.ExecuteNonQuery("drop trigger refuse_record");
+            }
+            Assert.True(Ui.Messages > before);
+            Assert.Equal(0, Records(refused).Rows.Count);
         }
 
         [Fact]

@@ -217,6 +217,7 @@ namespace PoChain.Tests
                 XElement record = XDocument.Load(xml).Root.Elements().Single();
                 Assert.Equal(sn, (string)record.Element("device_sn"));
                 Assert.Equal("2024-03-01 10:00:00", (string)record.Element("first_record_time"));
+                Assert.True(Export.SaveXml(new DeviceHistoryBll().GetHistoryInfo(id), xml));   // a written file reports success
             });
         }
     }

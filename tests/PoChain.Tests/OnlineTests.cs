@@ -178,13 +178,15 @@ namespace PoChain.Tests
                     {
                         Assert.True(c.Visible && c.Enabled && layout.ClientRectangle.Contains(layout.RectangleToClient(c.Parent.RectangleToScreen(c.Bounds))));
                     }
+                    address.Text = portBox.Text = string.Empty;
+                    Save(layout);                                                        // an empty address is refused, and so said
                     address.Text = "127.0.0.1";
                     portBox.Text = port;
                     ((Button)test).PerformClick();
                     Save(layout);
                     layout.Close();
                 });
-                Assert.Equal(FormExpansion.UITextLanguage("connection"), boxes[0]);   // the test button reached the server
+                Assert.Equal(new[] { FormExpansion.UITextLanguage("legitimacy"), FormExpansion.UITextLanguage("connection") }, boxes.Take(2));   // the test button reached the server
                 Assert.Equal("在线模式", LoginInfo.SystemSettings.SysteModel);
                 Assert.Equal("True", SweetXml("IsAgentOnline"));
                 Assert.Equal(port, SweetXml("Ports"));

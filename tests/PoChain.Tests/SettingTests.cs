@@ -132,6 +132,24 @@ namespace PoChain.Tests
             Assert.Equal("1234", afterMismatch);
             Assert.Equal("777", Password());
             Assert.True(called);
+
+            List<string> boxes = new List<string>();               // unplugged before saving: the password is not set, and so said
+            Ui.Run(() =>
+            {
+                var screen = new Base();
+                using (Host(screen))
+                {
+                    Ui.After(300, () =>
+                    {
+                        Form up = Application.OpenForms.OfType<UpPassword>().Single();
+                        LoggerFile.Unplug();
+                        Find(up, "txtpwd").Text = Find(up, "txtpwd3").Text = "779";
+                        Click(up, "save");
+                    });
+                    Click(screen, "FrmChangePassword");
+                }
+            }, boxes);
+            Assert.Contains("Failed!", boxes);
         }
 
         [Fact]

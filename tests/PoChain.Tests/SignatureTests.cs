@@ -3,6 +3,7 @@ using Meltetix.Business;
 using Meltetix.Forms.DataView;
 using Meltetix.Forms.DataView.UserControlInfo;
 using Meltetix.Forms.FDA.AuditTrail;
+using Meltetix.Forms.pda;
 using Meltetix.WriteLog;
 using MeltetixModel;
 using System;
@@ -80,6 +81,38 @@ namespace PoChain.Tests
         }
 
         private static DataTable Signs(string id) => new DeviceHistoryBll().GetSeeting($"select * from tb_device_history_sign where deviceid='{id}'");
+
+        // a click in the meanings list that toggles no box, then another user: his meanings stay
+        [Fact]
+        public void SignMeaningScreenChangesOnlyTheUserWhoseBoxIsToggled()
+        {
+            AsUser("Reviewed " + Guid.NewGuid().ToString("N").Substring(0, 6), user =>
+            {
+                var users = new UserBll();
+                var other = new tb_users { id = Meltetix.Foundation.Common.Guid, username = "o" + Guid.NewGuid().ToString("N").Substring(0, 8), fullname = "Other", password = "Secret1", position = "QA", type = "2", remark = "", ImgSrc = "", ViuserID = user.ViuserID };
+                Assert.True(users.CreateUser(other, false));
+                Assert.True(users.AddSingConfig(other.id, new SignConfigBll().GetSignConfigAll(user.ViuserID).Rows[0]["id"].ToString()));
+                Ui.Run(() =>
+                {
+                    var screen = new Conifg_sign();
+                    using (var form = new Form())
+                    {
+                        form.Controls.Add(screen);
+                        form.Show();
+                        DataGridView grid = Field<DataGridView>(screen, "udgv");
+                        void Pick(string id)
+                        {
+                            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["id"].Value.ToString() == id).Cells[1];
+                            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, grid.CurrentCell.RowIndex) });
+                        }
+                        Pick(user.id);
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<ListView>(screen, "lvMeanings"), new object[] { EventArgs.Empty });
+                        Pick(other.id);
+                    }
+                });
+                Assert.Equal(1, users.GetSingConfig(other.id).Rows.Count);
+            });
+        }
 
         // the identity check passes with his password and .id file; the sign row carries the record name and the meaning
         [Fact]

@@ -137,7 +137,7 @@ namespace Meltetix.WriteLog
             try
             {
                 Savexmlfile.WriteToXml(dt, path);
-                return false;
+                return true;
             }
             catch (Exception ex)
             {

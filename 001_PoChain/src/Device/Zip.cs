@@ -30,7 +30,11 @@ namespace Meltetix.Utils
             {
                 foreach (ZipArchiveEntry entry in archive.Entries)
                 {
-                    string target = Path.Combine(destDir, entry.FullName.Replace('\\', '/'));
+                    string target = Path.GetFullPath(Path.Combine(destDir, entry.FullName.Replace('\\', '/')));
+                    if (!target.StartsWith(Path.GetFullPath(destDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                    {
+                        throw new IOException(entry.FullName);
+                    }
                     if (entry.Name.Length == 0)
                     {
                         Directory.CreateDirectory(target);

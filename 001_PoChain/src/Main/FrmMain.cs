@@ -324,6 +324,9 @@ namespace Meltetix
                  {
                      Action S = () =>
                      {
+                         currParametersID = string.Empty;
+                         btn_set_device.Enabled = btn_outline.Enabled = tlsn_ReadData.Enabled = true;
+                         Tips.ShowError(ex.Message);
                          EnableFrmMain(true);
                      };
                      Invoke(S);
@@ -637,7 +640,8 @@ namespace Meltetix
              
                 if (showOffline)
                 {
-                    bll.InserInfoAndData(tb_Device_History_Info_New, channels, _Data_New, tb_Device_History_Marks);
+                    if (!bll.InserInfoAndData(tb_Device_History_Info_New, channels, _Data_New, tb_Device_History_Marks))
+                        throw new Exception(FormExpansion.UITextLanguage("sys_save_err"));
                 }
                 else
                 {
@@ -700,6 +704,7 @@ namespace Meltetix
                 if (MessageBox.Show(FormExpansion.UITextLanguage("exit_q"), string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
                     UserBll bll = new UserBll();
+                    bll.Updateip(LoginInfo.User.UserId, String.Empty, this.AgentOnline);
                     Logger.LogStandard(Common.Nil(LoginInfo.User.UserName) ? "System" : LoginInfo.User.UserName, "Logout", FormExpansion.UITextLanguage("exit_system"), LoggerType.Action, true);
                     usb.RemoveUSBEventWatcher();
                     if (WebBrowserChromium.ChromiumWeb != null)
@@ -1216,15 +1221,17 @@ namespace Meltetix
                         Meltetix.Tools.Message.ShowInfo(FormExpansion.UITextLanguage("Already_exists_and_cannot_be_imported"));
                         is_load = 3; return;
                     }
+                    bool saved = false;
                     frmWaitingBox frmWait = new frmWaitingBox((objx, argsx) =>
                     {
-                        bll.InserInfoAndData(Info_New, Device_Channel_Info, Data_New, tb_Device_History_Marks);
+                        saved = bll.InserInfoAndData(Info_New, Device_Channel_Info, Data_New, tb_Device_History_Marks);
 
                     }, 1000000, "Plase Wait...", false, false)
                     {
 
                     };
                     frmWait.ShowDialog(this);
+                    if (!saved) { throw new Exception(FormExpansion.UITextLanguage("sys_save_err")); }
                     string Title_File = Info_New.data_name.ToString();
                     is_load = 1;
                     Logger.LogStandard(LoginInfo.User.UserName ?? "System", "Import Data", FormExpansion.UITextLanguage("MesG", Title_File), LoggerType.Data, true);

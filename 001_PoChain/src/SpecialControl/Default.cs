@@ -10,7 +10,7 @@ namespace Meltetix.Const
         public static Font CnFont = new Font("宋体", Control.DefaultFont.Size);
         public static Font EnFont = new Font("Times New Roman", Control.DefaultFont.Size);
 
-        public static string dateTimeFormat = dateType + " " + timeType;
+        public static string dateTimeFormat => dateType + " " + timeType;
         public static string[] availableDateFormats =
 {
             "yyyy-MM-dd",

@@ -52,6 +52,7 @@ namespace Meltetix.DAL
                 result = reader["value"].ToString();
                 
             }
+            reader.Close();
 
             return result;
         }

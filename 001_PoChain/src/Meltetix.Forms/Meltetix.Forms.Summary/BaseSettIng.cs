@@ -113,27 +113,27 @@ namespace Meltetix.Forms.Summary
             #region 语言
             if (LoginInfo.SystemSettings.Language.Trim() == "简体中文")
             {
-                this.lblDeviceInformation.Text = Resourceen.lblDeviceInformation;
-                this.ltxtSerialId.Caption = Resourceen.ltxtSerialId;
-                this.ltxtInterval.Caption = Resourceen.ltxtInterval;
-                this.ltxtBatteryStatus.Caption = Resourceen.ltxtBatteryStatus;
-                this.ltxtStartDelay.Caption = Resourceen.ltxtStartDelay;
-                this.ltxtTravelId.Caption = Resourceen.ltxtTravelId;
-                this.lblTravelDesc.Text = Resourceen.lblTravelDesc;
-                this.ltxtDeviceType.Caption = Resourceen.ltxtDeviceType;
-                this.ltxtTimeZone.Caption = Resourceen.ltxtTimeZone;
-                this.ltxtHardWareVersion.Caption = Resourceen.ltxtHardWareVersion;
-                this.ltxtCapacity.Caption = Resourceen.ltxtCapacity;
-                this.ltxtFirstPoint.Caption = Resourceen.ltxtFirstPoint;
-                this.lblLastPoint.Caption = Resourceen.lblLastPoint;
-                this.ltxtStopModeSet.Caption = Resourceen.ltxtStopModeSet;
-                this.ltxtElapsedTime.Caption = Resourceen.ltxtElapsedTime;
-                this.ltxtDataSum.Caption = Resourceen.ltxtDataSum;
-                this.btnStop.Text = Resourceen.btnStop;
-                this.btnDownShadowData.Text = Resourceen.btnDownShadowData;
-                this.btnParameter.Text = Resourceen.btnParameter;
-                this.lbAlarmZone.Text = Resourceen.lbAlarmZone;
-                this.lblLoggingSummary.Text = Resourceen.lblLoggingSummary;
+                this.lblDeviceInformation.Text = Resourcecn.lblDeviceInformation;
+                this.ltxtSerialId.Caption = Resourcecn.ltxtSerialId;
+                this.ltxtInterval.Caption = Resourcecn.ltxtInterval;
+                this.ltxtBatteryStatus.Caption = Resourcecn.ltxtBatteryStatus;
+                this.ltxtStartDelay.Caption = Resourcecn.ltxtStartDelay;
+                this.ltxtTravelId.Caption = Resourcecn.ltxtTravelId;
+                this.lblTravelDesc.Text = Resourcecn.lblTravelDesc;
+                this.ltxtDeviceType.Caption = Resourcecn.ltxtDeviceType;
+                this.ltxtTimeZone.Caption = Resourcecn.ltxtTimeZone;
+                this.ltxtHardWareVersion.Caption = Resourcecn.ltxtHardWareVersion;
+                this.ltxtCapacity.Caption = Resourcecn.ltxtCapacity;
+                this.ltxtFirstPoint.Caption = Resourcecn.ltxtFirstPoint;
+                this.lblLastPoint.Caption = Resourcecn.lblLastPoint;
+                this.ltxtStopModeSet.Caption = Resourcecn.ltxtStopModeSet;
+                this.ltxtElapsedTime.Caption = Resourcecn.ltxtElapsedTime;
+                this.ltxtDataSum.Caption = Resourcecn.ltxtDataSum;
+                this.btnStop.Text = Resourcecn.btnStop;
+                this.btnDownShadowData.Text = Resourcecn.btnDownShadowData;
+                this.btnParameter.Text = Resourcecn.btnParameter;
+                this.lbAlarmZone.Text = Resourcecn.lbAlarmZone;
+                this.lblLoggingSummary.Text = Resourcecn.lblLoggingSummary;
             }
             if (LoginInfo.SystemSettings.Language.Trim() == "English")
             {
@@ -227,7 +227,7 @@ namespace Meltetix.Forms.Summary
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            datagv = dhb.GetHistoryInfo(" and id='09D3AD75FAAC45F6902582F6B8A30D75'", true);
+            datagv = dhb.GetHistoryInfo(FrmMain.currParametersID, true);
             Dictionary<string, string> dic = Savexmlfile.ReturnDic();
             new config_import(datagv, dic).ShowDialog();
         }
@@ -824,6 +824,7 @@ namespace Meltetix.Forms.Summary
             this.MinimizeBox = false;
             this.Name = "BaseSettIng";
             this.Text = "BaseSettIng";
+            this.Load += new System.EventHandler(this.Base_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.tableLayoutPanel1.ResumeLayout(false);

@@ -214,7 +214,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
                     if (LoginInfo.SystemSettings.SysteModel == "离线模式")
                     {
                         string viuserid = LoginInfo.User.ViuserID == null ? string.Empty : LoginInfo.User.ViuserID.ToString();
-                        dt = HomeStyle(logger.GetLoggerData(_page.pageSize, _page.CurPage - 1, out int count, viuserid, SqlwhrerInfo));
+                        dt = HomeStyle(logger.GetLoggerData(_page.pageSize, _page.CurPage - 1, out int count, viuserid, (string)Invoke(new Func<string>(() => SqlwhrerInfo))));
                         _page.TooCount = count;
                         _page.pageNum = _page.TooCount / _page.pageSize + ((_page.TooCount % _page.pageSize) > 0 ? 1 : 0);
                     }

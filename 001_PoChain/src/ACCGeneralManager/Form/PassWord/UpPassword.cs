@@ -66,9 +66,9 @@ namespace Meltetix.Forms.PassWord
                         {
                             calflag = true;
                         }
-                        if (SCSI.Set_calend(StructModel.STRUCT_DEVSTA))
+                        if (!SCSI.Set_calend(StructModel.STRUCT_DEVSTA))
                         {
-                            calflag = true;
+                            calflag = false;
                         }
                     };
                     Invoke(action);

@@ -130,6 +130,7 @@ namespace Meltetix.Forms.pda
                 return;
             }
             string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
+            Comment_Single = false;
             LoadCombinedInformationAndNotify(selectId);
         }
 

@@ -27,7 +27,7 @@ namespace Meltetix
                 throw new ArgumentNullException("connString");
             }
             conn = new SQLiteConnection(connString);
-            if (Convert.ToBoolean(ConfigurationManager.AppSettings["DbPassword"]))
+            if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["DbPassword"]) && !bool.TryParse(ConfigurationManager.AppSettings["DbPassword"], out _))
             {
                 //添加Sqlite开启密码功能
                 string pwd = ConfigurationManager.AppSettings["DbPassword"] == null ? "" : ConfigurationManager.AppSettings["DbPassword"].ToString();

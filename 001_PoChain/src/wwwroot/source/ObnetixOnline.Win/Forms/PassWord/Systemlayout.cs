@@ -201,8 +201,9 @@ namespace Meltetix.Forms.PassWord
                          Win32.Restart();
                      }
                  }
-                 catch (Exception)
+                 catch (Exception ex)
                  {
+                     MessageBox.Show(ex.Message);
                  }
              };
             Testacular.Click += (object gomovem, EventArgs ling) =>
