@@ -155,6 +155,12 @@ namespace PoChain.Tests
                 Assert.Equal(new[] { "Add Signature", "Add User", "Change Rights", "Change Security Policy", "Login" }, trail.Rows.Cast<DataRow>().Select(r => r["log_action"].ToString()).OrderBy(a => a));
                 Assert.Equal(5, count);
                 Assert.Equal("bob + SIGN_DATA", trail.Select("log_action='Change Rights'")[0]["log_details"]);
+                Assert.Equal(new[] { "SIGN_DATA" }, users.RowsBaseGetSingConfigGetPermissionInfo(bobId, code, false).Tables["tb_user_permission"].Rows.Cast<DataRow>().Select(r => r["pname"].ToString()));   // another user's rights
+
+                server.Kill();                                                           // the server is gone: nothing is reported as done
+                server.WaitForExit();
+                Assert.False(users.UpdateUserPassword(bobId, "Secret3", string.Empty, false));
+                Assert.False(Online_mode.AddtbDeviceHistorySign("admin", Meltetix.Foundation.Common.Guid, "TT-100", "note", false));
             });
         }
 

@@ -9,8 +9,10 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,10 +24,10 @@ namespace PoChain.Tests
         private static readonly DateTime T0 = new DateTime(2024, 1, 1, 8, 0, 0);
 
         /// <summary>Stores a record of 2 channels x 20 points (CH1 20.0..29.5, CH2 40.0..49.5) and loads it like the report view does.</summary>
-        private static string StoreRecord()
+        private static string StoreRecord(string prefix = "SN")
         {
             string id = Meltetix.Foundation.Common.Guid;
-            string sn = "SN" + id.Substring(0, 8);
+            string sn = prefix + id.Substring(0, 8);
             var info = new tb_device_history_info_new { id = id, device_sn = sn, Sn_s = sn, model = "TT-100", stroke_code = "T001", stroke_desc = "Cold chain", first_record_time = Time(0), last_record_time = Time(19), sample_points = "20", is_sign = "0", is_alarm = "1", ViuserID = "" };
             var channels = new List<tb_device_channel_info>();
             var data = new List<tb_device_history_data_new>();
@@ -98,6 +100,19 @@ namespace PoChain.Tests
             Assert.Equal(Time(10), chart.XAxisData[0]);
             Assert.Equal(5, chart.XAxisData.Length);
             Assert.All(chart.YAxisData, s => Assert.Equal(5, s.data.Length));
+
+            FrmMain.currParametersID = StoreRecord("HTC");                 // an HTC logger stores tenfold values, read alike in a comma-decimal culture
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                chart = JsonConvert.DeserializeObject<CGraphCreateModelCopy>(new JsEvent().ShowTestArg(""));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal("2.05", chart.YAxisData[0].data[1]);
         }
     }
 

@@ -163,12 +163,13 @@ namespace Meltetix.Business
                     catch (Exception ex)
                     {
                         tran.Rollback();
+                        throw;
                     }
                 }
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
 

@@ -673,7 +673,7 @@ namespace Meltetix.Business
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
 
-                return true;
+                return result_Login.RspCode == 1 ? true : false;
             }
         }
         #endregion
@@ -1114,6 +1114,8 @@ namespace Meltetix.Business
                     AcTion = "RowsBaseGetSingConfigGetPermission",
                     PostData = new Dictionary<string, string>
                     {
+                        { "UserID", UserID},
+                        { "ViuserID", ViuserID}
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
 

@@ -1377,7 +1377,7 @@ namespace Meltetix.Business
                         return                        
                             Decimal.Parse(s, styles, provider) == 10000 ? string.Empty
                        : Decimal.Parse(s, styles, provider) == 4821 ? string.Empty
-                       : Convert.ToString(Math.Round(Convert.ToDecimal(Convert.ToDouble(s) / 10), 2, MidpointRounding.AwayFromZero));
+                       : Convert.ToString(Math.Round(Convert.ToDecimal(Convert.ToDouble(s, provider) / 10), 2, MidpointRounding.AwayFromZero), provider);
 
                     });
                         Dictionary<string, Decimal> AnonAggregateSym = new Dictionary<string, decimal>()
@@ -1487,7 +1487,7 @@ namespace Meltetix.Business
                     },
                 };
                 var bol = model.PostResponse<AjaxRspJson>();
-                return true;
+                return bol.RspCode == 1;
             }
 
             IDatabase Db = new Database("DbFileName2");
