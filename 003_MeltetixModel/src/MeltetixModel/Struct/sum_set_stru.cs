@@ -35,8 +35,9 @@ namespace Meltetix.API
             {
                 if (title_s == null)
                     title_s = new byte[32];
+                Array.Clear(title_s, 0, title_s.Length);
                 byte[] asciiBytes = Encoding.ASCII.GetBytes(value);
-                Array.Copy(asciiBytes, title_s, asciiBytes.Length);
+                Array.Copy(asciiBytes, title_s, Math.Min(asciiBytes.Length, title_s.Length - 1));
             }
         }
 
@@ -67,8 +68,9 @@ namespace Meltetix.API
             {
                 if (trip_des_s == null)
                     trip_des_s = new byte[32];
+                Array.Clear(trip_des_s, 0, trip_des_s.Length);
                 byte[] asciiBytes = Encoding.ASCII.GetBytes(value);
-                Array.Copy(asciiBytes, trip_des_s, asciiBytes.Length);
+                Array.Copy(asciiBytes, trip_des_s, Math.Min(asciiBytes.Length, trip_des_s.Length - 1));
             }
         }
 
@@ -93,8 +95,9 @@ namespace Meltetix.API
             {
                 if (trip_no_s == null)
                     trip_no_s = new byte[12];
+                Array.Clear(trip_no_s, 0, trip_no_s.Length);
                 byte[] asciiBytes = Encoding.ASCII.GetBytes(value);
-                Array.Copy(asciiBytes, trip_no_s, asciiBytes.Length);
+                Array.Copy(asciiBytes, trip_no_s, Math.Min(asciiBytes.Length, trip_no_s.Length - 1));
             }
         }
 
