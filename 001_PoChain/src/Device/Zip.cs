@@ -26,12 +26,13 @@ namespace Meltetix.Utils
         public static void UnZipFile(string zipPath, string destDir)
         {
             Directory.CreateDirectory(destDir);
+            string root = Path.GetFullPath(destDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             using (ZipArchive archive = System.IO.Compression.ZipFile.OpenRead(zipPath))
             {
                 foreach (ZipArchiveEntry entry in archive.Entries)
                 {
                     string target = Path.GetFullPath(Path.Combine(destDir, entry.FullName.Replace('\\', '/')));
-                    if (!target.StartsWith(Path.GetFullPath(destDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                    if (!target.StartsWith(root))
                     {
                         throw new IOException(entry.FullName);
                     }
