@@ -416,8 +416,8 @@ namespace Meltetix
                     {
                         Meltetix.Forms.DataView.Base fa = _UserControl as Meltetix.Forms.DataView.Base;
                         fa.Dock = System.Windows.Forms.DockStyle.Fill;
-                        fa.FromEenble = EnableFrmMain;
-                        fa.FromEenbleMOX = EnableFrmMain;
+                        fa.EnableMainFormAfterLoad = EnableFrmMain;
+                        fa.EnableMainForm = EnableFrmMain;
                         fa.Garbage = Garbage;
                         pnlContainer.Controls.Add(fa);
                         break;
@@ -433,10 +433,10 @@ namespace Meltetix
                     {
                         Meltetix.Forms.Other.FrmHistoricalData fa = _UserControl as Meltetix.Forms.Other.FrmHistoricalData;
                         fa.Dock = System.Windows.Forms.DockStyle.Fill;
-                        fa.Lset = Btn_Import_Click;
-                        fa.Lset_list = BtnInfoArraddInTion;
-                        fa.FromEenbleMOX = EnableFrmMain;
-                        fa.GoinfoLintAddServer = ToolStripButton1_Click_1;
+                        fa.ImportFile = Btn_Import_Click;
+                        fa.ShowChart = BtnInfoArraddInTion;
+                        fa.EnableMainForm = EnableFrmMain;
+                        fa.ReadDevice = ToolStripButton1_Click_1;
                         pnlContainer.Controls.Add(fa);
                         break;
                     }
@@ -964,7 +964,7 @@ namespace Meltetix
             new frmWaitingBox((obj, args) => { }, 3, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen }.ShowDialog(this);
             ToolStrip1_ItemClicked(null, new ToolStripItemClickedEventArgs(this.btn_setting));
             pnlContainer.Controls.Clear();
-            CannotCallRealMethodOnInterface usercontrol = new Meltetix.Forms.PassWord.CannotCallRealMethodOnInterface() { FromEenbleMOX = EnableFrmMain, Dock = DockStyle.Fill };
+            FrmSysSetting usercontrol = new Meltetix.Forms.PassWord.FrmSysSetting() { EnableMainForm = EnableFrmMain, Dock = DockStyle.Fill };
             pnlContainer.Controls.Add(usercontrol);
         }
         catch (Exception ex)
@@ -1505,8 +1505,8 @@ namespace Meltetix
     /// </summary>
     private void ToolStripButton2_Click(string str)
     {
-        BuleControles usercontrol;
-        yplBase usercontrol2;
+        BluetoothSettings usercontrol;
+        WifiGsmSettings usercontrol2;
         var sm = Meltetix.API.StructModel.Instance();
         sm.PassWord = str;
         switch (sm.Devproid_pu32)
@@ -1516,13 +1516,13 @@ namespace Meltetix
             case 1028:
             case 1029:
             case 1030:
-                usercontrol = new BuleControles() { Dock = DockStyle.Fill, PasswordChange = Password };
+                usercontrol = new BluetoothSettings() { Dock = DockStyle.Fill, PasswordChange = Password };
                 pnlContainer.Controls.Add(usercontrol);
                 break;
             case 1003: //WIFI
             case 1004: //GPRS
             case 1100:
-                usercontrol2 = new yplBase(str) { Dock = DockStyle.Fill, PasswordChange = Password };
+                usercontrol2 = new WifiGsmSettings(str) { Dock = DockStyle.Fill, PasswordChange = Password };
                 pnlContainer.Controls.Add(usercontrol2);
                 break;
             default:

@@ -84,7 +84,7 @@ namespace PoChain.Tests
                 Assert.IsType<Meltetix.Forms.Setting.Base>(Ui.Page(main));
                 Click("btn_setting");
                 Assert.NotEqual(Field<ToolStripButton>(main, "btn_set_device").Text, Field<ToolStripButton>(main, "btn_setting").Text);
-                Assert.IsType<Meltetix.Forms.PassWord.CannotCallRealMethodOnInterface>(Ui.Page(main));
+                Assert.IsType<Meltetix.Forms.PassWord.FrmSysSetting>(Ui.Page(main));
                 Click("btn_chart");
                 Assert.IsType<Meltetix.Forms.DataView.Base>(Ui.Page(main));
                 Ui.After(300, () => Application.OpenForms.OfType<Meltetix.Forms.About.Frm>().Single().Close());

@@ -172,7 +172,7 @@ namespace PoChain.Tests
 
                 answers.Clear();
                 AnswerFileDialog(path);
-                history.Lset(null, EventArgs.Empty, out int is_load);
+                history.ImportFile(null, EventArgs.Empty, out int is_load);
                 Assert.Equal(3, is_load);
                 Assert.Equal(new[] { "Already_exists_and_cannot_be_imported".UITextLanguage() }, answers);
                 Assert.Equal(1, Query($"select id from tb_device_history_info_new where device_sn='{sn}'").Rows.Count);

@@ -158,7 +158,7 @@ namespace PoChain.Tests
             Plug("302", "1027");
             Ui.Run(() =>
             {
-                var screen = new BuleControles();
+                var screen = new BluetoothSettings();
                 using (Host(screen))
                 {
                     ((CheckBox)Find(screen, "chkBleEnable")).Checked = true;
@@ -180,7 +180,7 @@ namespace PoChain.Tests
             Plug("303", "1003", "owfi=" + new string('0', 104) + "41413a42423a43433a44443a45453a4646\n");
             Ui.Run(() =>
             {
-                var screen = new yplBase("1234");
+                var screen = new WifiGsmSettings("1234");
                 using (Host(screen))
                 {
                     ((CheckBox)Find(screen, "chkWifi")).Checked = true;
@@ -211,7 +211,7 @@ namespace PoChain.Tests
             {
                 Ui.Run(() =>
                 {
-                    var page = new CannotCallRealMethodOnInterface { FromEenbleMOX = b => restarting = true };
+                    var page = new FrmSysSetting { EnableMainForm = b => restarting = true };
                     using (Host(page))
                     {
                         ((ComboBox)Find(page, "cmbLanguage")).SelectedItem = LoginInfo.SystemSettings.Language.Trim() == "English" ? "简体中文" : "English";

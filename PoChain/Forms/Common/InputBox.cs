@@ -5,12 +5,12 @@ namespace Meltetix.Forms.Common
     /// </summary>
     public static class InputBox
     {
-        public static string CustomerController(string title, string prompt, string defaultValue)
+        public static string Show(string title, string prompt, string defaultValue)
         {
-            return CustomerController(title, prompt, defaultValue, false);
+            return Show(title, prompt, defaultValue, false);
         }
 
-        public static string CustomerController(string title, string prompt, string defaultValue, bool password)
+        public static string Show(string title, string prompt, string defaultValue, bool password)
         {
             using (FrmInuptBox box = new FrmInuptBox(title, prompt, defaultValue, password))
             {

@@ -41,14 +41,14 @@ namespace Meltetix.Forms.DataView
 
         DeviceHistoryBll bll = new DeviceHistoryBll();
 
-        public AddNumGirod FromEenbleMOX;
+        public EnableMainFormHandler EnableMainForm;
 
-        public AddNumGirod1 Garbage;
+        public GarbageHandler Garbage;
 
-        public AddNum FromEenble;
+        public EnableHandler EnableMainFormAfterLoad;
 
         private UserControlInfo.SignatureInfoControl Signature;
-        bool DeviceNotFound = LoginInfo.SystemSettings.SysteModel == "离线模式";
+        bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
 
         public Base(int Width, int Height)
         {
@@ -73,7 +73,7 @@ namespace Meltetix.Forms.DataView
             {
                 signature.Enabled = false;
             }
-            RenameFileChange(new UserControlInfo.ChartUserControl(FrmMain.currParametersID), EnumerationString.tabpRecordsList);
+            AddToTabPage(new UserControlInfo.ChartUserControl(FrmMain.currParametersID), DataViewTab.tabpRecordsList);
 
         }
 
@@ -83,7 +83,7 @@ namespace Meltetix.Forms.DataView
             {
                 Action action = new Action(() =>
                 {
-                    FromEenble.Invoke(true);
+                    EnableMainFormAfterLoad.Invoke(true);
                     if (frmWaiting != null)
                     {
                         frmWaiting.Dispose();
@@ -99,19 +99,19 @@ namespace Meltetix.Forms.DataView
             }
             finally
             {
-                FromEenble.Invoke(true);
+                EnableMainFormAfterLoad.Invoke(true);
             }
         }
 
         /// <summary>
         /// 启用和禁用右部菜单
         /// </summary>
-        /// <param name="big"></param>
-        private void EnableFrmMain(bool big)
+        /// <param name="hidden"></param>
+        private void SetChartHidden(bool hidden)
         {
             Action action = new Action(() =>
             {
-                if (big)
+                if (hidden)
                 {
                     panel6.Visible = false;
                     tabcDataView.Selected -= TabcDataView_Selected;
@@ -134,7 +134,7 @@ namespace Meltetix.Forms.DataView
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
 
-                    EnableFrmMain(true);
+                    SetChartHidden(true);
                     WebBrowserChromium.ChromiumWeb.ExecuteScriptAsync("SaveImageBase64('" + saveFileDialog.FileName.Replace('\\', '/').Replace("'", "\\'") + "')");
                 }
             }
@@ -143,11 +143,11 @@ namespace Meltetix.Forms.DataView
             }
         }
 
-        private void Enisnt(bool big)
+        private void Export_EnableMainForm(bool enabled)
         {
             try
             {
-                FromEenbleMOX(big);
+                EnableMainForm(enabled);
             }
             catch (Exception ex)
             {
@@ -157,7 +157,7 @@ namespace Meltetix.Forms.DataView
         private void BtnExport_Click(object sender, EventArgs e)
         {
             config_import config_Import = new pda.config_import(Redis.RedisInstance().GetSummery(FrmMain.currParametersID), new Dictionary<string, string>());
-            config_Import.FromEenble += Enisnt;
+            config_Import.EnableMainForm += Export_EnableMainForm;
             config_Import.ShowDialog();
         }
 
@@ -189,7 +189,7 @@ namespace Meltetix.Forms.DataView
             }
         }
 
-        private void KoreanWarPowsTories()
+        private void HideChartButtons()
         {
             this.Data.Visible = pictureBox1.Visible = EchartsRefresh.Visible = Export_img.Visible = false;
         }
@@ -198,24 +198,24 @@ namespace Meltetix.Forms.DataView
         /// <summary>
         /// 文件不一致修改
         /// </summary>
-        /// <param name="_import"></param>
-        /// <param name="EnumerationThe"></param>
-        private void RenameFileChange(UserControl _import, EnumerationString EnumerationThe)
+        /// <param name="control"></param>
+        /// <param name="tab"></param>
+        private void AddToTabPage(UserControl control, DataViewTab tab)
         {
-            _import.Dock = DockStyle.Fill;
-            switch (EnumerationThe)
+            control.Dock = DockStyle.Fill;
+            switch (tab)
             {
-                case EnumerationString.tabpParameterList:
-                    tabpParameterList.Controls.Add(_import);
+                case DataViewTab.tabpParameterList:
+                    tabpParameterList.Controls.Add(control);
                     break;
-                case EnumerationString.tabpRecordsList:
-                    tabpRecordsList.Controls.Add(_import);
+                case DataViewTab.tabpRecordsList:
+                    tabpRecordsList.Controls.Add(control);
                     break;
-                case EnumerationString.tpageSignData:
-                    tpageSignData.Controls.Add(_import);
+                case DataViewTab.tpageSignData:
+                    tpageSignData.Controls.Add(control);
                     break;
-                case EnumerationString.tabpLog:
-                    tabpLog.Controls.Add(_import);
+                case DataViewTab.tabpLog:
+                    tabpLog.Controls.Add(control);
                     break;
                 default:
                     break;
@@ -231,25 +231,24 @@ namespace Meltetix.Forms.DataView
         {
             try
             {
-                var _Repeat = e.TabPage.Name;
-                switch (_Repeat)
+                switch (e.TabPage.Name)
                 {
                     case "tabpChart":
                         if (panel6.Controls.Count == 0)
                         {
-                            LoadTick();
+                            LoadChart();
                         }
                         this.Data.Visible = Export_img.Visible = EchartsRefresh.Visible = true;
                         break;
                     case "tabpRecordsList":
                         if (tabpRecordsList.Controls.Count == 0)
                         {
-                            RenameFileChange(new UserControlInfo.ChartUserControl(FrmMain.currParametersID), EnumerationString.tabpRecordsList);
+                            AddToTabPage(new UserControlInfo.ChartUserControl(FrmMain.currParametersID), DataViewTab.tabpRecordsList);
                             Export_img.Visible = EchartsRefresh.Visible = false;
                         }
                         else
                         {
-                            KoreanWarPowsTories();
+                            HideChartButtons();
                             this.Data.Visible = true;
                         }
                         break;
@@ -259,36 +258,36 @@ namespace Meltetix.Forms.DataView
                             this.Refresh();
                             var _cue = new StatisticsControl(FrmMain.currParametersID);
                             this.Data.Visible = Export_img.Visible = EchartsRefresh.Visible = false;
-                            RenameFileChange(_cue, EnumerationString.tabpParameterList);
+                            AddToTabPage(_cue, DataViewTab.tabpParameterList);
                             _cue.Visible = true;
                         }
                         else
                         {
-                            KoreanWarPowsTories();
+                            HideChartButtons();
                         }
                         break;
                     case "tpageSignData":
                         if (tpageSignData.Controls.Count == 0)
                         {
                             var _cus = Signature = new SignatureInfoControl();
-                            RenameFileChange(_cus, EnumerationString.tpageSignData);
+                            AddToTabPage(_cus, DataViewTab.tpageSignData);
                             this.Data.Visible = Export_img.Visible = EchartsRefresh.Visible = false;
                         }
                         else
                         {
-                            KoreanWarPowsTories();
+                            HideChartButtons();
                         }
                         break;
                     case "tabpLog":
                         if (tabpLog.Controls.Count == 0)
                         {
                             var _cus = new ImportlogsControl();
-                            RenameFileChange(_cus, EnumerationString.tabpLog);
+                            AddToTabPage(_cus, DataViewTab.tabpLog);
                             this.Data.Visible = Export_img.Visible = EchartsRefresh.Visible = false;
                         }
                         else
                         {
-                            KoreanWarPowsTories();
+                            HideChartButtons();
                         }
                         break;
                     default:
@@ -343,7 +342,7 @@ namespace Meltetix.Forms.DataView
             {
                 DataScreening DataScreen = new DataScreening();
                 DataScreen.StartPosition = FormStartPosition.CenterScreen;
-                if (((this.Controls[0].Controls.Owner as TabControl).SelectedTab as TabPage).Name== "tabpRecordsList")
+                if ((this.Controls[0].Controls.Owner as TabControl).SelectedTab.Name== "tabpRecordsList")
                 {
                     DataScreen.SaveClke += FilterDataTable;
                 }
@@ -413,7 +412,7 @@ namespace Meltetix.Forms.DataView
             }
         }
 
-        private void LoadTick()
+        private void LoadChart()
         {
             panel6.Visible = false;
             string htmlAppPath = (Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "\\Htmls\\HTMLPage1.html"));
@@ -425,7 +424,7 @@ namespace Meltetix.Forms.DataView
             WebBrowserChromium.ChromiumWeb.Dock = DockStyle.Fill;
             WebBrowserChromium.ChromiumWeb.MenuHandler = new MenuHandler();
             JsEvent _jsEvent = new JsEvent();
-            _jsEvent.FromEenbledisplay = EnableFrmMain;
+            _jsEvent.SetChartHidden = SetChartHidden;
             WebBrowserChromium.ChromiumWeb.RegisterJsObject("boud", _jsEvent, new BindingOptions { CamelCaseJavascriptNames = false });
             WebBrowserChromium.ChromiumWeb.FrameLoadEnd += Wb_FrameLoadEnd;
             WebBrowserChromium.ChromiumWeb.Dock = DockStyle.Fill;

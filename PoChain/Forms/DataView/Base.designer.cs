@@ -10,9 +10,9 @@ namespace Meltetix.Forms.DataView
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        public delegate void AddNum(bool big);
-        public delegate void AddNumGirod(bool big);
-        public delegate void AddNumGirod1();
+        public delegate void EnableHandler(bool enabled);
+        public delegate void EnableMainFormHandler(bool enabled);
+        public delegate void GarbageHandler();
         private System.Windows.Forms.TabPage tabpLog;
         private System.Windows.Forms.TabControl tabcDataView;
         private System.Windows.Forms.TabPage tabpRecordsList;

@@ -125,11 +125,11 @@ namespace Meltetix.Forms.DataView
                 }
 
                 var dt = OpenIDFile(file.FileName);
-                var guanidss = DesFDA.DesDecrypt(dt.Rows[0][1].ToString(), LoginInfo.User.UserId);
-                var wlkid = DesFDA.DesDecrypt(dt.Rows[0][0].ToString(), LoginInfo.User.UserId);
+                var fileUserId = DesFDA.DesDecrypt(dt.Rows[0][1].ToString(), LoginInfo.User.UserId);
+                var fileMac = DesFDA.DesDecrypt(dt.Rows[0][0].ToString(), LoginInfo.User.UserId);
                 var Mac = Identifier("Win32_NetworkAdapterConfiguration", "MACAddress", "IPEnabled");
 
-                if (guanidss == LoginInfo.User.UserId && wlkid == Mac)
+                if (fileUserId == LoginInfo.User.UserId && fileMac == Mac)
                 {
                     tabControl1.SelectedTab = tabControl1.TabPages[1];
                     tabControl1.TabPages[1].Enabled = true;

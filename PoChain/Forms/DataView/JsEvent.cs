@@ -20,7 +20,7 @@ namespace Meltetix.Forms.DataView
         /// <summary>
         /// C的WrodJS接口类     委托声明
         /// </summary>
-        public DisPlay FromEenbledisplay;
+        public DisPlay SetChartHidden;
 
         /// <summary>
         /// 获取当前设备的曲线图数据
@@ -79,7 +79,7 @@ namespace Meltetix.Forms.DataView
             //将字节数组保存为图片
             System.IO.File.WriteAllBytes(path, buffer);
             //报告关闭数据操作界面/动态图表
-            FromEenbledisplay(false);
+            SetChartHidden(false);
             //提示用户导出成功
             MessageBox.Show(FormExpansion.UITextLanguage("messsuccess"));
         }
@@ -89,7 +89,7 @@ namespace Meltetix.Forms.DataView
         /// <param name="Display"></param>
         public void XCloseDisplayintXCloseDisplay(bool Display)
         {
-            FromEenbledisplay(Display);
+            SetChartHidden(Display);
         }
 
     }

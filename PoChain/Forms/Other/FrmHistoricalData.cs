@@ -16,13 +16,13 @@ namespace Meltetix.Forms.Other
     {
         public delegate void ImportData(object sender, EventArgs e, out int is_load);
 
-        public ImportData Lset;
+        public ImportData ImportFile;
 
-        public Action Lset_list;
+        public Action ShowChart;
 
-        public Action<bool> FromEenbleMOX;
+        public Action<bool> EnableMainForm;
 
-        public EventHandler GoinfoLintAddServer;
+        public EventHandler ReadDevice;
 
         private readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
         private readonly bool chinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
@@ -48,7 +48,7 @@ namespace Meltetix.Forms.Other
             top.Controls.Add(NewButton("screening", "Filter", (s, e) => Reload()));
             top.Controls.Add(NewButton("btnViewDetils1", "Open", OpenRecord));
             top.Controls.Add(NewButton("btn_Import", "Import", ImportRecord));
-            top.Controls.Add(NewButton("tlsn_ReadData", chinese ? "读取" : "Read", (s, e) => GoinfoLintAddServer?.Invoke(s, e)));
+            top.Controls.Add(NewButton("tlsn_ReadData", chinese ? "读取" : "Read", (s, e) => ReadDevice?.Invoke(s, e)));
             top.Controls.Add(NewButton("Delete_data", "Delete", DeleteRecord));
 
             FlowLayoutPanel bottom = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, Padding = new Padding(4) };
@@ -161,7 +161,7 @@ namespace Meltetix.Forms.Other
             }
             string id = row.Cells["id"].Value.ToString();
             FrmMain.currParametersID = id;
-            FromEenbleMOX?.Invoke(false);
+            EnableMainForm?.Invoke(false);
             try
             {
                 new frmWaitingBox((obj, args) => WirtData.Wirt(id, offline), 10000000, "Plase Wait...", false, false)
@@ -169,18 +169,18 @@ namespace Meltetix.Forms.Other
             }
             finally
             {
-                FromEenbleMOX?.Invoke(true);
+                EnableMainForm?.Invoke(true);
             }
-            Lset_list?.Invoke();
+            ShowChart?.Invoke();
         }
 
         internal void ImportRecord(object sender, EventArgs e)
         {
-            if (Lset == null)
+            if (ImportFile == null)
             {
                 return;
             }
-            Lset(sender, e, out int is_load);
+            ImportFile(sender, e, out int is_load);
             if (is_load == 1)
             {
                 FrmHistoricalData_Load(sender, e); // 日期范围从最早的记录起，导入的旧记录也在列表中

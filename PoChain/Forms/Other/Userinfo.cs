@@ -24,11 +24,11 @@ namespace Meltetix.Forms.Other
         #region 字段
         private IDatabase db = new Database("DbFileName2");
         private UserBll userbll = new UserBll();
-        private readonly bool numberOfChannels = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
+        private readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
         /// <summary>
         /// 是否是中文
         /// </summary>
-        public readonly bool HetLanguageNames = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
+        public readonly bool IsChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
         private DataTable DataTable = new DataTable();
         #endregion
 
@@ -56,13 +56,13 @@ namespace Meltetix.Forms.Other
                 txtusername.Text = LoginInfo.User.UserName;
                 txtname.Text = LoginInfo.User.FullName;
                 DataSet ds = new DataSet();
-                ds = userbll.GetUserInfo(this.txtusername.Text, LoginInfo.User.ViuserID == null ? string.Empty : LoginInfo.User.ViuserID.ToString(), numberOfChannels);
+                ds = userbll.GetUserInfo(this.txtusername.Text, LoginInfo.User.ViuserID == null ? string.Empty : LoginInfo.User.ViuserID.ToString(), offline);
                 DataTable = ds.Tables[0];
                 this.txtpwd.SkinTxt.KeyPress += SkinTxt_KeyPress;
 
                 if (DataTable.Rows[0]["ImgSrc"].ToString() != string.Empty)
                 {
-                    if (numberOfChannels)
+                    if (offline)
                     {
                         MemoryStream mStream1 = new MemoryStream(Convert.FromBase64String(DataTable.Rows[0]["ImgSrc"].ToString().ToString()));
                         Image image = Image.FromStream(mStream1);
@@ -109,7 +109,7 @@ namespace Meltetix.Forms.Other
                 if (pictureBox_HoverTree.Image != null)
                 {
                     Image image = pictureBox_HoverTree.Image;
-                    if (numberOfChannels)
+                    if (offline)
                     {
                         using (MemoryStream mStream = new MemoryStream())
                         {
@@ -127,7 +127,7 @@ namespace Meltetix.Forms.Other
                     }
                 }
 
-                if (userbll.UpdateUserPassword(LoginInfo.User.UserId, txtpwd3.Text, _stream, numberOfChannels))
+                if (userbll.UpdateUserPassword(LoginInfo.User.UserId, txtpwd3.Text, _stream, offline))
                 {
                     MessageBox.Show(FormExpansion.UITextLanguage("messsuccess"));
                     Logger.LogStandard(LoginInfo.User.UserName, "Channge Password", FormExpansion.UITextLanguage("Modifysuccess", LoginInfo.User.UserName), LoggerType.Logon, isWriteLogToFile: true);
@@ -192,7 +192,7 @@ namespace Meltetix.Forms.Other
             try
             {
                 OpenFileDialog file = new OpenFileDialog();
-                file.Filter = this.HetLanguageNames ? "图片(*.jpg;*.png)|*.jpg;*.png" : "picture(*.jpg;*.png)|*.jpg;*.png";
+                file.Filter = this.IsChinese ? "图片(*.jpg;*.png)|*.jpg;*.png" : "picture(*.jpg;*.png)|*.jpg;*.png";
                 file.ShowDialog();
                 if (file.FileName != string.Empty)
                 {
@@ -210,7 +210,7 @@ namespace Meltetix.Forms.Other
             try
             {
                 //判断密码
-                if ((Convert.ToDateTime(bll.Ip_Are_Consistent(LoginInfo.User.UserId, numberOfChannels).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
+                if ((Convert.ToDateTime(bll.Ip_Are_Consistent(LoginInfo.User.UserId, offline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
                 {
                     MessageBox.Show(FormExpansion.UITextLanguage("password_reset_form"));
                     e.Cancel = true;

@@ -9,7 +9,7 @@ namespace Meltetix.Forms.PassWord
     /// </summary>
     public class Network : UserControl
     {
-        private readonly bool Reston = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
+        private readonly bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
 
         public Network()
         {
@@ -17,14 +17,14 @@ namespace Meltetix.Forms.PassWord
             Font = new Font("Arial", 9F);
             Label lblNetwork = new Label
             {
-                Text = Reston ? "与服务器的连接已断开。" : "The connection to the server is lost.",
+                Text = isChinese ? "与服务器的连接已断开。" : "The connection to the server is lost.",
                 Font = new Font("Arial", 14F),
                 AutoSize = true,
                 Location = new Point(40, 40)
             };
             Button btnOffline = new Button
             {
-                Text = Reston ? "切换到离线模式并重启" : "Switch to offline mode and restart",
+                Text = isChinese ? "切换到离线模式并重启" : "Switch to offline mode and restart",
                 AutoSize = true,
                 Height = 35,
                 Location = new Point(44, 90)

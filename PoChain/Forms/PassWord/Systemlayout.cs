@@ -47,18 +47,18 @@ namespace Meltetix.Forms.PassWord
 
         private PictureBox pictureBox1;
 
-        private bool Reston = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
+        private bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
 
         public Systemlayout()
         {
             InitializeComponent();
             FormExpansion.UITextLanguage(this);
-            this.Text = Reston ? "模式配置" : "Mode Configuration";
+            this.Text = isChinese ? "模式配置" : "Mode Configuration";
             close.Click += (object g, EventArgs e) =>
              {
                  this.Close();
              };
-            save15.Click += (object Mov, EventArgs go) =>
+            save15.Click += (object sender, EventArgs e) =>
              {
                  try
                  {
@@ -66,8 +66,8 @@ namespace Meltetix.Forms.PassWord
                      {
 
                          #region
-                         string Yuan = LoginInfo.SystemSettings.SysteModel;
-                         IScheck();
+                         string previousMode = LoginInfo.SystemSettings.SysteModel;
+                         CheckAllFieldsFilled();
                          LoginInfo.SystemSettings.SysteModel = "在线模式";
                          LoginInfo.SystemSettings.SEServer_address = SEServer_address.Text;
                          LoginInfo.SystemSettings.SEServer_addressPort = SEServer_addressPort.Text;
@@ -80,7 +80,7 @@ namespace Meltetix.Forms.PassWord
                          LoginInfo.SystemSettings.LastLogin = string.Empty;
                          xmlStream1.Dispose();
                          LoginInfo.SystemSettings.SaveSystemSettings();
-                         if (Yuan != "在线模式")
+                         if (previousMode != "在线模式")
                          {
                              string AdminCode, AdminName;
                              AdminCode = Online_mode.GetAdminUser(out AdminName);
@@ -93,8 +93,8 @@ namespace Meltetix.Forms.PassWord
                                      {
                                          MessageBox.Show(FormExpansion.UITextLanguage("TGirindTest", AdminCode));
 
-                                         string Re = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting4123213"), FormExpansion.UITextLanguage("no_speakers_english"), string.Empty, false).Trim();
-                                         if (string.IsNullOrWhiteSpace(Re))
+                                         string newAccountCode = InputBox.Show(FormExpansion.UITextLanguage("FrmSysSetting4123213"), FormExpansion.UITextLanguage("no_speakers_english"), string.Empty, false).Trim();
+                                         if (string.IsNullOrWhiteSpace(newAccountCode))
                                          {
                                              Offline.Checked = true;
                                              LoginInfo.SystemSettings.SysteModel = "离线模式";
@@ -111,14 +111,14 @@ namespace Meltetix.Forms.PassWord
                                          }
                                          else
                                          {
-                                             code = Online_mode.IsNotSyncing(Re, AdminName);
+                                             code = Online_mode.IsNotSyncing(newAccountCode, AdminName);
                                              if (code == 1)
                                              {
                                                  return;
                                              }
                                              else
                                              {
-                                                 Online_mode.UpdateUnitTransformer(Re);
+                                                 Online_mode.UpdateUnitTransformer(newAccountCode);
                                              }
                                          }
                                      }
@@ -141,12 +141,12 @@ namespace Meltetix.Forms.PassWord
                                  }
                                  if (code != 1)
                                  {
-                                     if (MessageBox.Show(Reston ? "是否上传本地用户信息?" : "Whether or not to upload local user information?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                                     if (MessageBox.Show(isChinese ? "是否上传本地用户信息?" : "Whether or not to upload local user information?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                                      {
                                          EventHandler<EventArgs> evenuser = (object objx, EventArgs argsx) =>
                                          {
                                              DataSet dataSetxt = Online_mode.Re_uploadCountUser(true);
-                                             int kli = 1;
+                                             int tableIndex = 1;
                                              foreach (DataTable dataTable in dataSetxt.Tables)
                                              {
                                                  if (dataTable.TableName == "tb_users")
@@ -155,17 +155,17 @@ namespace Meltetix.Forms.PassWord
                                                      {
                                                          if (item["ImgSrc"].ToString() != string.Empty)
                                                          {
-                                                             item["ImgSrc"] = ImageSessionData(item["ImgSrc"].ToString());
+                                                             item["ImgSrc"] = DecodeStoredImage(item["ImgSrc"].ToString());
                                                          }
                                                      }
                                                  }
-                                                 Online_mode.SaveLogin(dataTable, kli);
-                                                 kli++;
+                                                 Online_mode.SaveLogin(dataTable, tableIndex);
+                                                 tableIndex++;
                                              }
                                              StringBuilder sqldd = new StringBuilder();
                                              Database db = new Database("DbFileName2");
                                              sqldd.Append(" update tb_users SET  remark='1' where type='1' ");
-                                             ((IDatabase)db).ExecuteNonQuery(sqldd.ToString(), null);
+                                             db.ExecuteNonQuery(sqldd.ToString(), null);
                                          };
                                          frmWaitingBox User_warning = new frmWaitingBox(evenuser, 1000000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen, };
                                          User_warning.ShowDialog(this);
@@ -206,11 +206,11 @@ namespace Meltetix.Forms.PassWord
                      MessageBox.Show(ex.Message);
                  }
              };
-            Testacular.Click += (object gomovem, EventArgs ling) =>
+            Testacular.Click += (object sender, EventArgs e) =>
              {
                  try
                  {
-                     LinggGetString();
+                     TestConnection();
                  }
                  catch (Exception)
                  {
@@ -265,7 +265,7 @@ namespace Meltetix.Forms.PassWord
             }
         }
         //内部判断，是否有空值存在
-        private void IScheck()
+        private void CheckAllFieldsFilled()
         {
             foreach (Control control in skinPanel1.Controls)
             {
@@ -285,7 +285,7 @@ namespace Meltetix.Forms.PassWord
         /// <summary>
         /// 获取链接状态
         /// </summary>
-        private void LinggGetString()
+        private void TestConnection()
         {
             if (Online_mode.Test(SEServer_address.Text, SEServer_addressPort.Text) != string.Empty)
             {
@@ -293,7 +293,7 @@ namespace Meltetix.Forms.PassWord
             }
         }
 
-        string ImageSessionData(string ImgSrc)
+        string DecodeStoredImage(string ImgSrc)
         {
             byte[] decompress = FrmainContent.Decompress(Convert.FromBase64String(ImgSrc));
             MemoryStream memoryStreamTwo = new MemoryStream(Convert.FromBase64String(Encoding.UTF8.GetString(decompress)));

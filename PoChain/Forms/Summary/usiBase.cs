@@ -76,7 +76,7 @@ namespace Meltetix.Forms.Summary
 
         public void DeviceInfo()
         {
-            frmWaitingBox myBox = new frmWaitingBox(cs, 10, "Plase Wait...", false, false);
+            frmWaitingBox myBox = new frmWaitingBox(BeginShowDeviceInfo, 10, "Plase Wait...", false, false);
             myBox.StartPosition = FormStartPosition.CenterScreen;
             myBox.ShowDialog(this);
         }
@@ -724,13 +724,13 @@ namespace Meltetix.Forms.Summary
             this.PerformLayout();
         }
 
-        private void cs(object obj, EventArgs args)
+        private void BeginShowDeviceInfo(object obj, EventArgs args)
         {
-            Action action = ct;
+            Action action = ShowDeviceInfo;
             this.BeginInvoke(action);
 
         }
-        private void ct()
+        private void ShowDeviceInfo()
         {
             STRUCT_SETFORMAT str_format = new STRUCT_SETFORMAT();
             SCSI.Get_format(ref str_format, StructModel.STRUCT_DEVSTA);
@@ -742,7 +742,7 @@ namespace Meltetix.Forms.Summary
 
             ltxtSerialId.Value = Encoding.Default.GetString(str_format.sn_pu8).Replace("\\0", "");
             Console.WriteLine(string.Format("-----------------------------\n-----------------------------{0}", str_sumg_m.Sample_interval_u32));
-            TimeSpan span = TimeSpan.FromSeconds((double)str_sumg_m.Sample_interval_u32);
+            TimeSpan span = TimeSpan.FromSeconds(str_sumg_m.Sample_interval_u32);
             ltxtInterval.Value = span.ToString();
             ltxtStartDelay.Value = string.Concat((str_sumg_m.Start_delay_u32 / 60).ToString(), "M");
             ltxtTravelId.Value = Encoding.Default.GetString(str_sumg_m.Trip_no_pu8).Replace("\\0", "");

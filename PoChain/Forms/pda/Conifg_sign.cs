@@ -143,7 +143,7 @@ namespace Meltetix.Forms.pda
             {
                 Comment_Single = false;
 
-                string input = InputBox.CustomerController(FormExpansion.UITextLanguage("FrmSysSetting21321321"), FormExpansion.UITextLanguage("VisaVerificaImagem"), string.Empty).Trim();
+                string input = InputBox.Show(FormExpansion.UITextLanguage("FrmSysSetting21321321"), FormExpansion.UITextLanguage("VisaVerificaImagem"), string.Empty).Trim();
 
                 if (string.IsNullOrWhiteSpace(input))
                 {
@@ -189,7 +189,7 @@ namespace Meltetix.Forms.pda
                 Comment_Single = false;
 
                 string oldvalue = lvMeanings.SelectedItems[0].SubItems[0].Text.Trim();
-                string input = InputBox.CustomerController(FormExpansion.UITextLanguage("Tionfaomx"), FormExpansion.UITextLanguage("sign_name_input_q"), oldvalue).Trim();
+                string input = InputBox.Show(FormExpansion.UITextLanguage("Tionfaomx"), FormExpansion.UITextLanguage("sign_name_input_q"), oldvalue).Trim();
                 if (string.IsNullOrWhiteSpace(input))
                 {
                     return;

@@ -13,7 +13,7 @@ namespace Meltetix.Forms.pda
     /// </summary>
     public class config_import : Form
     {
-        public event Action<bool> FromEenble;
+        public event Action<bool> EnableMainForm;
 
         private readonly DataTable summary;
         private readonly Dictionary<string, string> dic;
@@ -78,7 +78,7 @@ namespace Meltetix.Forms.pda
             }
             string path = saveFileDialog.FileName;
             bool ok;
-            FromEenble?.Invoke(false);
+            EnableMainForm?.Invoke(false);
             Cursor = Cursors.WaitCursor;
             try
             {
@@ -117,7 +117,7 @@ namespace Meltetix.Forms.pda
             {
                 Cursor = Cursors.Default;
                 bar.Visible = false;
-                FromEenble?.Invoke(true);
+                EnableMainForm?.Invoke(true);
             }
             if (ok)
             {

@@ -383,7 +383,7 @@ namespace Meltetix.Forms.pda
                 //管理员注册
                 if (UserinfoList.type == "1")
                 {
-                    Forms.PassWord.ShardStrategy sha = new Forms.PassWord.ShardStrategy(UserinfoList.ViuserID.ToString());
+                    Forms.PassWord.SecurityPolicyDialog sha = new Forms.PassWord.SecurityPolicyDialog(UserinfoList.ViuserID.ToString());
 
                     sha.StrategyJson = GetShardStrategyJson;
                     sha.StartPosition = FormStartPosition.CenterParent;

@@ -7,13 +7,13 @@ namespace Meltetix.Forms.Setting
     /// <summary>
     /// 蓝牙记录仪设置（1026-1030）：基本设置 + 蓝牙
     /// </summary>
-    public class BuleControles : Base
+    public class BluetoothSettings : Base
     {
         private STRUCT_SETSUM_OBLE oble;
         private readonly CheckBox chkBleEnable, chkBleSleep;
         private readonly NumericUpDown numBleWake;
 
-        public BuleControles()
+        public BluetoothSettings()
         {
             var tlp = AddGroup("Bluetooth");
             chkBleEnable = AddCheck(tlp, "chkBleEnable");

@@ -8,7 +8,7 @@ namespace Meltetix.Forms.Setting
     /// <summary>
     /// WIFI(1003/1100) / GPRS(1004) 记录仪设置：基本设置 + WIFI 或 GSM
     /// </summary>
-    public class yplBase : Base
+    public class WifiGsmSettings : Base
     {
         private readonly bool gsm;
         private STRUCT_SETSUM_OWFI owfi;
@@ -21,7 +21,7 @@ namespace Meltetix.Forms.Setting
         private readonly CheckBox[] chkPhoneAlarms = new CheckBox[3];
 
         /// <param name="password">已校验的设备密码</param>
-        public yplBase(string password)
+        public WifiGsmSettings(string password)
         {
             var sm = StructModel.Instance();
             sm.PassWord = password;

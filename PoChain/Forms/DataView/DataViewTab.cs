@@ -1,6 +1,6 @@
 namespace Meltetix.Forms.DataView
 {
-    public enum EnumerationString
+    public enum DataViewTab
     {
         tabpLog,
         tpageSignData,

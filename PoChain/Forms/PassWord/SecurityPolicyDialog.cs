@@ -8,7 +8,7 @@ namespace Meltetix.Forms.PassWord
     /// <summary>
     /// 注册管理员时设置域的初始安全策略
     /// </summary>
-    public class ShardStrategy : LoginDialog
+    public class SecurityPolicyDialog : LoginDialog
     {
         public delegate void StrategyJsonDelegate(string json);
 
@@ -23,9 +23,9 @@ namespace Meltetix.Forms.PassWord
         private Button btnSave;
 
         /// <param name="viuserId">新管理员的域名</param>
-        public ShardStrategy(string viuserId)
+        public SecurityPolicyDialog(string viuserId)
         {
-            bool languageName = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
+            bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
             MeltetixModel.SecurityPolicy policy = MeltetixModel.SecurityPolicy.Default();
             AddLabel("lbl_count_failed_login", "连续失败登录", 20, 20);
             tbDoMaxLoginFailCount = AddNumber("tbDoMaxLoginFailCount", policy.MaxTryToLoginCount, 10, 45);
@@ -36,12 +36,12 @@ namespace Meltetix.Forms.PassWord
             AddLabel("lblpassword_time", "强制密码过期时间", 20, 150);
             tbPasswordExpireDay = AddNumber("tbPasswordExpireDay", policy.PasswordExpire, 100, 175);
             AddLabel("lblDay", "天", 110, 177);
-            btnSave = new Button { Name = "btnSave", Text = languageName ? "保存" : "Save" };
+            btnSave = new Button { Name = "btnSave", Text = isChinese ? "保存" : "Save" };
             btnSave.Click += BtnSave_Click;
             ShowInTaskbar = false;
             Name = "ShardStrategy";
-            AddButtons(btnSave, languageName ? "退出" : "Exit", 150, 220, new Size(360, 270));
-            Text = (languageName ? "安全策略" : "Security policy") + " - " + viuserId;
+            AddButtons(btnSave, isChinese ? "退出" : "Exit", 150, 220, new Size(360, 270));
+            Text = (isChinese ? "安全策略" : "Security policy") + " - " + viuserId;
         }
 
         private NumericUpDown AddNumber(string name, int value, int max, int y)

@@ -10,14 +10,14 @@ namespace Meltetix.Forms.PassWord
     /// <summary>
     /// 系统设置页：语言、日期时间格式、邮箱参数、FDA模块与工作模式
     /// </summary>
-    public class CannotCallRealMethodOnInterface : UserControl
+    public class FrmSysSetting : UserControl
     {
-        public delegate void AddNumGirod(bool big);
+        public delegate void EnableMainFormHandler(bool enabled);
 
         /// <summary>启用/禁用主窗体</summary>
-        public AddNumGirod FromEenbleMOX;
+        public EnableMainFormHandler EnableMainForm;
 
-        private readonly bool Reston = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
+        private readonly bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
 
         private readonly ComboBox cmbLanguage = List("cmbLanguage", Default.availableLanguages.Values.Select(a => a.Trim()).ToArray());
         private readonly ComboBox cmbDateFormat = List("cmbDateFormat", Default.availableDateFormats);
@@ -35,7 +35,7 @@ namespace Meltetix.Forms.PassWord
         private readonly Button btnConfigFDA_sys = new Button { Name = "btnConfigFDA_sys", Text = "FDA配置", Width = 160, Height = 30 };
         private readonly Button btnWorkMode = new Button { Name = "btnWorkMode", Width = 160, Height = 30 };
 
-        public CannotCallRealMethodOnInterface()
+        public FrmSysSetting()
         {
             Name = "FrmSysSetting";
             Font = new Font("Arial", 9F);
@@ -51,9 +51,9 @@ namespace Meltetix.Forms.PassWord
                 new Label(), chkSSL,
                 Label("lb_senderEmail", "发件箱帐号"), txtSender,
                 Label("lb_emailpassowrd", "发件箱密码"), txtEmailPassword,
-                Label("lblEmailSubject", Reston ? "邮件主题" : "Subject"), txtSubject,
+                Label("lblEmailSubject", isChinese ? "邮件主题" : "Subject"), txtSubject,
                 Label("lb_emailattachment", "附件类型"), Flow(chkPdf, chkExecl),
-                Label("lblEmailReceivers", Reston ? "收件人(每行一个)" : "Receivers (one a line)"), txtReceivers));
+                Label("lblEmailReceivers", isChinese ? "收件人(每行一个)" : "Receivers (one a line)"), txtReceivers));
             tabControl_sys.TabPages.Add(Page("tabPageFDA_sys", "FDA 21 CFR Part 11",
                 new Label(), chkDeployFDAModule,
                 Label("frmSysUserConfig", "用户管理"), btnConfigFDA_sys,
@@ -111,7 +111,7 @@ namespace Meltetix.Forms.PassWord
         private void ShowWorkMode()
         {
             bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
-            btnWorkMode.Text = Reston ? LoginInfo.SystemSettings.SysteModel : (offline ? "Offline" : "Online");
+            btnWorkMode.Text = isChinese ? LoginInfo.SystemSettings.SysteModel : (offline ? "Offline" : "Online");
         }
 
         /// <summary>
@@ -147,10 +147,10 @@ namespace Meltetix.Forms.PassWord
                     MessageBox.Show(FormExpansion.UITextLanguage("sys_save"), FormExpansion.UITextLanguage("prompt"));
                     return;
                 }
-                string ask = Reston ? "设置已保存，需重启程序才能生效。是否立即重启?" : "Settings saved. They take effect after a restart. Restart now?";
+                string ask = isChinese ? "设置已保存，需重启程序才能生效。是否立即重启?" : "Settings saved. They take effect after a restart. Restart now?";
                 if (MessageBox.Show(ask, FormExpansion.UITextLanguage("sys_restart"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    FromEenbleMOX?.Invoke(false);
+                    EnableMainForm?.Invoke(false);
                     Win32.Restart();
                 }
             }
