@@ -10,20 +10,20 @@ namespace Meltetix
 
     public class ExeclUtils
     {
-        public static readonly bool AgentOnline = LoginInfo.SystemSettings.SysteModel == "离线模式";
-        public static Networking IsNetworking;
+        public static readonly bool Offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
+        public static Networking NetworkLost;
 
         [DllImport("psapi.dll")]
         private static extern int EmptyWorkingSet(IntPtr hwProc);
         /// <summary>
         /// 无响应  
         /// </summary>
-        public static bool Network { get; set; }
+        public static bool NetworkFailed { get; set; }
       
         /// <summary>
         /// 保持连接6.17版本 在线版
         /// </summary>
-        public static void UserAddress()
+        public static void StartInactivityTimeout()
         {
             if (LoginInfo.NotActiveTime != 0)
             {
@@ -32,9 +32,9 @@ namespace Meltetix
                 Mytimer.Enabled = true;
                 Mytimer.Start(); //启动Timer                 
                 Mytimer.Tick +=
-                delegate (object Noctactiome, EventArgs eBpdyList)
+                delegate (object sender, EventArgs e)
                 {
-                    if (Network) { return; }
+                    if (NetworkFailed) { return; }
                     lock (Mytimer)
                     {
                         Mytimer.Stop();
@@ -47,7 +47,7 @@ namespace Meltetix
                             n_BeginTime = n_BeginTimes.ToString("yyyy-MM-dd HH:mm:ss");
                             n_BeginTimes = DateTime.Now;                   //获取北京系统时间 2017/8/18 15:53:30 (注意:整年是4位数)
                             n_EndTime = n_BeginTimes.ToString("yyyy-MM-dd HH:mm:ss");
-                            int ee = Online_mode.Tor_addr_to_ipv4n(n_BeginTime, n_EndTime,  LoginInfo.User.UserName, AgentOnline);
+                            int ee = Online_mode.Tor_addr_to_ipv4n(n_BeginTime, n_EndTime,  LoginInfo.User.UserName, Offline);
                             if (ee == 0)
                             {
                                 Mytimer.Stop();
@@ -57,12 +57,12 @@ namespace Meltetix
                             {
                                 Mytimer.Start(); //启动Timer
                             }
-                            Network = false;
+                            NetworkFailed = false;
                         }
                         catch (Exception)
                         {
-                            Network = true;
-                            IsNetworking();
+                            NetworkFailed = true;
+                            NetworkLost();
                            
                         }
 
@@ -75,7 +75,7 @@ namespace Meltetix
         /// <summary>
         /// 保持连接最新版
         /// </summary>
-        public static void DefaultEventLoopPolicy()
+        public static void StartSessionCheck()
         {
             if (LoginInfo.SystemSettings.FDAModule)//FDA模式
             {
@@ -89,11 +89,11 @@ namespace Meltetix
                 {
                     lock (Mytimer)
                     {
-                        if (Network) { return; }
+                        if (NetworkFailed) { return; }
                         try
                         {
                             Mytimer.Stop();
-                            tb_users tb_userss = DefaultEventLoopPolicyIP();
+                            tb_users tb_userss = GetLoginUser();
 
                             if (tb_userss.status == "3")
                             {
@@ -114,12 +114,12 @@ namespace Meltetix
                             {
                                 Mytimer.Start(); //启动Timer
                             }
-                            Network = false;
+                            NetworkFailed = false;
                         }
                         catch (Exception)
                         {
-                            Network = true;
-                            IsNetworking();
+                            NetworkFailed = true;
+                            NetworkLost();
                         }
 
                     };
@@ -130,10 +130,10 @@ namespace Meltetix
         /// 比较登录IP
         /// </summary>
         /// <returns></returns>
-        public static tb_users DefaultEventLoopPolicyIP()
+        public static tb_users GetLoginUser()
         {
             UserBll userBll = new UserBll();
-            return userBll.Ip_Are_Consistent(LoginInfo.User.UserId, AgentOnline);
+            return userBll.Ip_Are_Consistent(LoginInfo.User.UserId, Offline);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace Meltetix
     {
         private readonly UserBll userBll = new UserBll();
         private readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
-        private readonly bool languageName = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
+        private readonly bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
         private TextBox txt_username;
         private TextBox txt_password;
         private TextBox txt_ViuserID;
@@ -77,7 +77,7 @@ namespace Meltetix
         {
             try
             {
-                DataTable user = userBll.Login(txt_username.Text.Trim(), txt_password.Text, txt_ViuserID.Text.Trim(), out string json, out DataTable unsuccessful, languageName, offline);
+                DataTable user = userBll.Login(txt_username.Text.Trim(), txt_password.Text, txt_ViuserID.Text.Trim(), out string json, out DataTable unsuccessful, isChinese, offline);
                 if (user == null)
                 {
                     LoginFailed(unsuccessful.Rows[0]["id"].ToString(), json);
@@ -126,7 +126,7 @@ namespace Meltetix
             user.ViuserID = row["ViuserID"].ToString();
             user.UserName = row["username"].ToString();
             user.FullName = row["fullname"].ToString();
-            user.ErrUserOwnRepos = row["type"].ToString();
+            user.UserType = row["type"].ToString();
             DataSet info = userBll.RowsBaseGetSingConfigGetPermissionInfo(user.UserId, user.ViuserID, offline);
             user.Permissions = info.Tables["tb_user_permission"].Rows.Cast<DataRow>().Select(r => r["pname"].ToString()).ToList();
             user.Signs = info.Tables["tb_sign_config"].Rows.Cast<DataRow>().Select(r => r["sign_name"].ToString()).ToList();

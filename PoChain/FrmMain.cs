@@ -52,7 +52,7 @@ namespace Meltetix
 
         private SEnabledD SEnabled = null;
 
-        public readonly bool AgentOnline = LoginInfo.SystemSettings.SysteModel == "离线模式";
+        public readonly bool Offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
 
         private readonly USB usb = new USB();
         private ToolStripItem currItem = null;
@@ -124,11 +124,11 @@ namespace Meltetix
                 }
             };
 
-            contextMenuStrip1.ItemClicked += (java, php) =>
+            contextMenuStrip1.ItemClicked += (sender, e) =>
             {
                 try
                 {
-                    switch (php.ClickedItem.Name)
+                    switch (e.ClickedItem.Name)
                     {
                         case "tsmlShowMainForm":
                             {
@@ -196,12 +196,12 @@ namespace Meltetix
         private void Password()
         {
             pnlContainer.Controls.Clear();
-            ToolStripButton1_Click(null, null);
+            Btn_set_device_Click(null, null);
         }
 
         private void WirtCurrentData(object obj, EventArgs args)
         {
-            WirtData.Wirt(currParametersID, this.AgentOnline);
+            WirtData.Wirt(currParametersID, this.Offline);
         }
 
         /// <summary>
@@ -231,17 +231,17 @@ namespace Meltetix
                     tlsn_ReadData.Enabled = false;
                     ClearContainer();
                     label3.Text = FormExpansion.UITextLanguage("Device");
-                    currParametersID = Online_mode.EquipmentFocus(string.Empty, 10, this.AgentOnline).ID;
+                    currParametersID = Online_mode.EquipmentFocus(string.Empty, 10, this.Offline).ID;
                     if (string.IsNullOrEmpty(currParametersID)) { return; }
                     new frmWaitingBox((obj, args) =>
-                       WirtData.Wirt(currParametersID, this.AgentOnline), 10000000, "Plase Wait...", false, false)
+                       WirtData.Wirt(currParametersID, this.Offline), 10000000, "Plase Wait...", false, false)
                     { StartPosition = FormStartPosition.CenterScreen }.ShowDialog(this);
                     BtnChart_Click(null, null);
                 }
                 else
                 {
                     label3.Text = FormExpansion.UITextLanguage("DevicePeoPel", device.sum_format.Model_no_s);
-                    DetvindTest(device);
+                    ShowOrSaveDeviceReport(device);
                 }
             }
             catch (Exception ex)
@@ -249,7 +249,7 @@ namespace Meltetix
                 EnableFrmMain(true);
             }
         }
-        public void DetvindTest(MeltetixDevice device)
+        public void ShowOrSaveDeviceReport(MeltetixDevice device)
         {
             if (WindowState == FormWindowState.Minimized)
             {
@@ -278,7 +278,7 @@ namespace Meltetix
                             {"start_time", device.start_time},
                             { "last_time", device.last_time},
                             { "yu", Userid },
-                            { "model", AgentOnline }
+                            { "model", Offline }
                         }
 );
 
@@ -286,13 +286,13 @@ namespace Meltetix
                 {
                     btn_set_device.Enabled = tlsn_ReadData.Enabled = btn_outline.Enabled = true;
                     currParametersID = Dupid;
-                    new frmWaitingBox((obj, args) => WirtData.Wirt(Dupid, this.AgentOnline), 10000000, "Plase Wait...", false, false)
+                    new frmWaitingBox((obj, args) => WirtData.Wirt(Dupid, this.Offline), 10000000, "Plase Wait...", false, false)
                     { StartPosition = FormStartPosition.CenterScreen }.ShowDialog(this);
                     BtnChart_Click(null, null);
                     return;
                 }
                 #region 提示 启动之后设备是否启动停止 
-                this.DdEventListener(device);
+                this.SaveDeviceData(device);
                 #endregion
             }
         }
@@ -300,7 +300,7 @@ namespace Meltetix
         /// <summary>
         /// [历史数据][报告处理] 开启任务运行
         /// </summary>
-        public void DdEventListener(MeltetixDevice device)
+        public void SaveDeviceData(MeltetixDevice device)
         {
             #region 从设备获取值
 
@@ -311,7 +311,7 @@ namespace Meltetix
              {
                  try
                  {
-                     InsertDeviceInfoAndData_new(device, deviceHistoryBll, 100, this.AgentOnline);
+                     InsertDeviceInfoAndData_new(device, deviceHistoryBll, 100, this.Offline);
                      Logger.LogStandard(LoginInfo.User.UserName ?? "System", "Save Data", FormExpansion.UITextLanguage("Save_alllocSaveData", device.sum_format.Model_no_s), LoggerType.Data, true);
                      Action lazd = () =>
                      {
@@ -387,10 +387,10 @@ namespace Meltetix
         /// <summary>
         /// 导航启用禁用
         /// </summary>
-        /// <param name="big"></param>
-        private void EnableFrmMain(bool big)
+        /// <param name="enabled"></param>
+        private void EnableFrmMain(bool enabled)
         {
-            Enabled = big;
+            Enabled = enabled;
         }
 
         public void AcTionUserControl(Meltetix.WriteLog.UserControlControl _UserControlControl, UserControl _UserControl)
@@ -434,9 +434,9 @@ namespace Meltetix
                         Meltetix.Forms.Other.FrmHistoricalData fa = _UserControl as Meltetix.Forms.Other.FrmHistoricalData;
                         fa.Dock = System.Windows.Forms.DockStyle.Fill;
                         fa.ImportFile = Btn_Import_Click;
-                        fa.ShowChart = BtnInfoArraddInTion;
+                        fa.ShowChart = ShowChart;
                         fa.EnableMainForm = EnableFrmMain;
-                        fa.ReadDevice = ToolStripButton1_Click_1;
+                        fa.ReadDevice = Tlsn_ReadData_Click;
                         pnlContainer.Controls.Add(fa);
                         break;
                     }
@@ -704,7 +704,7 @@ namespace Meltetix
                 if (MessageBox.Show(FormExpansion.UITextLanguage("exit_q"), string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
                     UserBll bll = new UserBll();
-                    bll.Updateip(LoginInfo.User.UserId, String.Empty, this.AgentOnline);
+                    bll.Updateip(LoginInfo.User.UserId, String.Empty, this.Offline);
                     Logger.LogStandard(Common.Nil(LoginInfo.User.UserName) ? "System" : LoginInfo.User.UserName, "Logout", FormExpansion.UITextLanguage("exit_system"), LoggerType.Action, true);
                     usb.RemoveUSBEventWatcher();
                     if (WebBrowserChromium.ChromiumWeb != null)
@@ -743,7 +743,7 @@ namespace Meltetix
                 case CloseReason.UserClosing:
                     if (Tips.ShowConfirm(FormExpansion.UITextLanguage("exit_q")) == DialogResult.OK)
                     {
-                        bll.Updateip(LoginInfo.User.UserId, String.Empty, this.AgentOnline);
+                        bll.Updateip(LoginInfo.User.UserId, String.Empty, this.Offline);
                         Logger.LogStandard(Common.Nil(LoginInfo.User.UserName) ? "System" : LoginInfo.User.UserName, "Logout", FormExpansion.UITextLanguage("exit_system"), LoggerType.Action, true);
                         usb.RemoveUSBEventWatcher();
                         if (WebBrowserChromium.ChromiumWeb != null)
@@ -802,7 +802,7 @@ namespace Meltetix
     /// <summary>
     /// 按钮通知其他线程
     /// </summary>
-    public void BtnInfoArraddInTion()
+    public void ShowChart()
     {
         try
         {
@@ -821,7 +821,7 @@ namespace Meltetix
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void ToolStripButton1_Click(object sender, EventArgs e)
+    private void Btn_set_device_Click(object sender, EventArgs e)
     {
         try
         {
@@ -844,11 +844,11 @@ namespace Meltetix
                 str = str.Split('\0')[0];
                 Formtoplevel = new frmWaitingBox((obj, args) => {}, 3, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen };
                 Formtoplevel.ShowDialog(this);
-                FormEach = new FrmInuptBox("", FormExpansion.UITextLanguage("the_password"), string.Empty, true) { Reg = null, RegErrorTitle = null };
-                FormEach.textBox1.MaxLength = 5;
-                FormEach.ShowDialog();
-                string str1 = FormEach.Value;
-                if (FormEach.Statue)
+                passwordInputBox = new FrmInuptBox("", FormExpansion.UITextLanguage("the_password"), string.Empty, true) { Reg = null, RegErrorTitle = null };
+                passwordInputBox.textBox1.MaxLength = 5;
+                passwordInputBox.ShowDialog();
+                string str1 = passwordInputBox.Value;
+                if (passwordInputBox.Statue)
                 {
                     if (!string.IsNullOrEmpty(str1))
                     {
@@ -857,7 +857,7 @@ namespace Meltetix
                             MessageBox.Show(FormExpansion.UITextLanguage("login_err_2"));
                             return;
                         }
-                        ToolStripButton2_Click(str);
+                        ShowDeviceSetup(str);
                     }
                     else
                     {
@@ -867,7 +867,7 @@ namespace Meltetix
             }
             else
             {
-                ToolStripButton2_Click(string.Empty);
+                ShowDeviceSetup(string.Empty);
             }
         }
         catch (Exception ex)
@@ -920,26 +920,26 @@ namespace Meltetix
     #endregion
 
     #region 启动事件循环托管至线程池
-    private void DefaultEventLoopPolicy()
+    private void StartBackgroundChecks()
     {
         //在线交互账号
-        ExeclUtils.UserAddress();
+        ExeclUtils.StartInactivityTimeout();
         ExeclUtils.ClearMemory();
         //在线模式，启动使用线程委派继续检查
-        if (!this.AgentOnline)
+        if (!this.Offline)
         {
             //在线模式启动线程回调自检其他
-            ExeclUtils.DefaultEventLoopPolicy();
+            ExeclUtils.StartSessionCheck();
             //服务器网络自检线程
-            ExeclUtils.IsNetworking = new ExeclUtils.Networking(IsNetworking);
+            ExeclUtils.NetworkLost = new ExeclUtils.Networking(ShowNetworkPage);
         }
         //管理USB插入，拔出的U盘
         usb.AddUSBEventWatcher(UsbDeviceInserted, UsbDeviceRemoved, new TimeSpan(0, 0, 1));
         SEnabled = SetDeviceButtonsEnabled;
         //重置按钮
-        if (!ExeclUtils.Network)
+        if (!ExeclUtils.NetworkFailed)
         {
-            ToolStripButton1_Click_1(null, null);
+            Tlsn_ReadData_Click(null, null);
         }
     }
     #endregion
@@ -1005,31 +1005,31 @@ namespace Meltetix
             Taglanguage();
             this.btn_exit.ToolTipText = this.btn_exit.Text;
             label2.Text = DateTime.Now.ToString(LoginInfo.SystemSettings.DateFormat + " " + LoginInfo.SystemSettings.TimeFormat);
-            Timer tekalr = new Timer { Interval = 1000 };
-            tekalr.Start();
-            tekalr.Tick += (o, ex) =>
+            Timer clockTimer = new Timer { Interval = 1000 };
+            clockTimer.Start();
+            clockTimer.Tick += (o, ex) =>
             {
                 label2.Text = DateTime.Now.ToString(LoginInfo.SystemSettings.DateFormat + " " + LoginInfo.SystemSettings.TimeFormat);
             };
 
             if (LoginInfo.SystemSettings.Language.Trim() == "简体中文")
             {
-                label1.Text = LoginInfo.User.UserId == null ? "当前登录人:" : LoginInfo.User.ErrUserOwnRepos == "1" ? "当前登录人: " + LoginInfo.User.UserName + "(管理员)" : "当前登录人: " + LoginInfo.User.UserName + "(用户)";
+                label1.Text = LoginInfo.User.UserId == null ? "当前登录人:" : LoginInfo.User.UserType == "1" ? "当前登录人: " + LoginInfo.User.UserName + "(管理员)" : "当前登录人: " + LoginInfo.User.UserName + "(用户)";
             }
             else
             {
-                label1.Text = LoginInfo.User.UserId == null ? "Current Login:" : LoginInfo.User.ErrUserOwnRepos == "1" ? "Current Login: " + LoginInfo.User.UserName + "(Administrator)" : "Current Login: " + LoginInfo.User.UserName + "(User)";
+                label1.Text = LoginInfo.User.UserId == null ? "Current Login:" : LoginInfo.User.UserType == "1" ? "Current Login: " + LoginInfo.User.UserName + "(Administrator)" : "Current Login: " + LoginInfo.User.UserName + "(User)";
             }
             if (LoginInfo.SystemSettings.FDAModule)
             {
                 try
                 {
-                    if (ExeclUtils.Network)
+                    if (ExeclUtils.NetworkFailed)
                     {
                         return;
                     }
                     UserBll bll = new UserBll();
-                    if ((Convert.ToDateTime(bll.Ip_Are_Consistent(LoginInfo.User.UserId,this.AgentOnline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
+                    if ((Convert.ToDateTime(bll.Ip_Are_Consistent(LoginInfo.User.UserId,this.Offline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
                     {
                         MessageBox.Show(FormExpansion.UITextLanguage("mActivePasswordLowerCase"));
                         Tsbtn_userinfo_Click_1(null, null);
@@ -1038,10 +1038,10 @@ namespace Meltetix
                 }
                 catch (Exception ex)
                 {
-                    ExeclUtils.Network = false;
+                    ExeclUtils.NetworkFailed = false;
                 }
             }
-            DefaultEventLoopPolicy();
+            StartBackgroundChecks();
         }
         catch (Exception ex)
         {
@@ -1175,7 +1175,7 @@ namespace Meltetix
                 tb_Device_History_Marks.ForEach(item => { item.id = Common.Guid; item.info_id = ID1; });
                 Data_New.ForEach(item => { item.info_id = ID1; item.id = Common.Guid; });
 
-                if (!this.AgentOnline)
+                if (!this.Offline)
                 {
                     int im = 0;
                     Info_New.is_sign = "0";
@@ -1192,9 +1192,7 @@ namespace Meltetix
                     frmWaitingBox frmWait = new frmWaitingBox((objx, argsx) =>
                     {
                         GZipStreamApi stream = new GZipStreamApi();
-                        int benforeCode = stream.Sqlsugarcopy(Info_New, Device_Channel_Info, tb_Device_, tb_Device_History_Marks, Info_New1,false);
-
-                        im = benforeCode;
+                        im = stream.Sqlsugarcopy(Info_New, Device_Channel_Info, tb_Device_, tb_Device_History_Marks, Info_New1,false);
 
                     }, 1000000, "Plase Wait...", false, false)
                     {
@@ -1296,8 +1294,8 @@ namespace Meltetix
                     model.mailTos.Add(ldt, ldt);
                 }
                 model.AttachFile.Add(WriteLogMes.GetTimeStamp() + Path.GetExtension(openFileDialog1.FileName), fileExcelPath);
-                var sErr = EmailHelper.SendEmail(model);
-                if (sErr)
+                var sent = EmailHelper.SendEmail(model);
+                if (sent)
                 {
                     MessageBox.Show(FormExpansion.UITextLanguage("SendAsuccess"));
                 }
@@ -1320,7 +1318,7 @@ namespace Meltetix
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void ToolStripButton1_Click_1(object sender, EventArgs e)
+    private void Tlsn_ReadData_Click(object sender, EventArgs e)
     {
         try
         {
@@ -1432,7 +1430,7 @@ namespace Meltetix
               Color.DimGray, 1, ButtonBorderStyle.Solid,
               Color.DimGray, 1, ButtonBorderStyle.Solid);
     }
-    public void IsNetworking()
+    public void ShowNetworkPage()
     {
         try
         {
@@ -1461,9 +1459,9 @@ namespace Meltetix
     /// <returns></returns>
     private static void StartKiller()
     {
-        Timer btnOK = new Timer { Interval = 5000 };
-        btnOK.Tick += Timer_Tick;
-        btnOK.Start();
+        Timer timer = new Timer { Interval = 5000 };
+        timer.Tick += Timer_Tick;
+        timer.Start();
     }
     #region Aid Set
     private static void Timer_Tick(object sender, EventArgs e)
@@ -1503,12 +1501,12 @@ namespace Meltetix
     /// <summary>
     /// 启动设备
     /// </summary>
-    private void ToolStripButton2_Click(string str)
+    private void ShowDeviceSetup(string devicePassword)
     {
         BluetoothSettings usercontrol;
         WifiGsmSettings usercontrol2;
         var sm = Meltetix.API.StructModel.Instance();
-        sm.PassWord = str;
+        sm.PassWord = devicePassword;
         switch (sm.Devproid_pu32)
         {
             case 1026:
@@ -1522,7 +1520,7 @@ namespace Meltetix
             case 1003: //WIFI
             case 1004: //GPRS
             case 1100:
-                usercontrol2 = new WifiGsmSettings(str) { Dock = DockStyle.Fill, PasswordChange = Password };
+                usercontrol2 = new WifiGsmSettings(devicePassword) { Dock = DockStyle.Fill, PasswordChange = Password };
                 pnlContainer.Controls.Add(usercontrol2);
                 break;
             default:
@@ -1668,12 +1666,12 @@ namespace Meltetix
         this.tlsn_ReadData.Margin = new System.Windows.Forms.Padding(0, 1, 0, 60);
         this.tlsn_ReadData.MergeAction = System.Windows.Forms.MergeAction.Remove;
         this.tlsn_ReadData.Name = "tlsn_ReadData";
-        this.tlsn_ReadData.Click += new System.EventHandler(this.ToolStripButton1_Click_1);
+        this.tlsn_ReadData.Click += new System.EventHandler(this.Tlsn_ReadData_Click);
         //btn_set_device
         this.btn_set_device.Image = global::Meltetix.Properties.Resources.xitongpeiz;
         resources.ApplyResources(this.btn_set_device, "btn_set_device");
         this.btn_set_device.Name = "btn_set_device";
-        this.btn_set_device.Click += new System.EventHandler(this.ToolStripButton1_Click);
+        this.btn_set_device.Click += new System.EventHandler(this.Btn_set_device_Click);
         //btn_outline
         this.btn_outline.Image = global::Meltetix.Properties.Resources.shebeixinx;
         resources.ApplyResources(this.btn_outline, "btn_outline");
@@ -1806,9 +1804,9 @@ namespace Meltetix
             {
                 this.frmShowWarning.Dispose();
             }
-            if (FormEach != null)
+            if (passwordInputBox != null)
             {
-                this.FormEach.Dispose();
+                this.passwordInputBox.Dispose();
             }
 
             currParametersID = string.Empty;
@@ -1827,7 +1825,7 @@ namespace Meltetix
 
     private frmWaitingBox Formtoplevel;
 
-    private FrmInuptBox FormEach;
+    private FrmInuptBox passwordInputBox;
 
     private void SetDeviceButtonsEnabled(bool enabled)
     {
@@ -1839,7 +1837,7 @@ namespace Meltetix
 
     private void UsbDeviceRemoved(object o, EventArrivedEventArgs ee)
     {
-        if (!ExeclUtils.Network)
+        if (!ExeclUtils.NetworkFailed)
         {
             if (isF || USBID == USB.WhoUSBControllerDevice(ee)[0].Antecedent)
             {
@@ -1851,7 +1849,7 @@ namespace Meltetix
 
     private void UsbDeviceInserted(object o, EventArrivedEventArgs ee)
     {
-        if (!ExeclUtils.Network)
+        if (!ExeclUtils.NetworkFailed)
         {
             if (USBEventWatcher)
             {
@@ -1873,7 +1871,7 @@ namespace Meltetix
                     USBEventWatcher = false;
                     USBID = USB.WhoUSBControllerDevice(ee)[0].Antecedent;
                     isF = false;
-                    ToolStripButton1_Click_1(null, null);
+                    Tlsn_ReadData_Click(null, null);
                 }
             }
         }

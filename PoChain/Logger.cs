@@ -17,8 +17,8 @@ namespace Meltetix
             if (LoginInfo.SystemSettings.FDAModule)//FDA模式
             {
                 string theLogId = !LoginInfo.SystemSettings.FDAModule ? "" : LoginInfo.User.ViuserID == null ? string.Empty : LoginInfo.User.ViuserID.ToString();
-                bool IsHan = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
-                return LoggerBll.Log(username, action, log_details, item, theLogId, IsHan);
+                bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
+                return LoggerBll.Log(username, action, log_details, item, theLogId, offline);
             }
             else
             {

@@ -92,7 +92,7 @@ namespace Meltetix
         public string ViuserID { get; set; }
         public string UserName { get; set; }
         public string FullName { get; set; }
-        public string ErrUserOwnRepos { get; set; }
+        public string UserType { get; set; }
         public List<string> Permissions { get; set; } = new List<string>();
         public List<string> Signs { get; set; } = new List<string>();
     }

@@ -20,7 +20,7 @@ namespace TelmeTo
             try
             { 
                 StructModel.Instance();
-                mutex = new Mutex(true, "PoChain", out bool flag);
+                mutex = new Mutex(true, "PoChain", out bool createdNew);
                 SCSI.Dev_loadlib();
                 CefSharp.WinForms.CefSettings settings = new CefSharp.WinForms.CefSettings();
 
@@ -39,7 +39,7 @@ namespace TelmeTo
 
                     return;
                 }
-                if (!flag)
+                if (!createdNew)
                 {
                     MessageBox.Show(Thread.CurrentThread.CurrentUICulture.Name.ToLower() == "zh-cn" ? "程序已经启动" : "Program has been started", "", MessageBoxButtons.OK);
                 }

@@ -79,7 +79,7 @@ namespace Meltetix.BLL
         public bool createUser(UserInfo user)
         {
             bool falg;
-            using (SQLiteConnection conn = SqlLiteHelper.createConn())
+            using (SQLiteConnection conn = SQLiteHelper.createConn())
             {
                 conn.Open();
                 SQLiteTransaction tran = conn.BeginTransaction();

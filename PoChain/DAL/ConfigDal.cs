@@ -29,7 +29,7 @@ namespace Meltetix.DAL
                                 };
             parameters[0].Value = key;
             parameters[1].Value = value;
-            return SqlLiteHelper.ExecuteNonQuery(strSql.ToString(), parameters) > 0;
+            return SQLiteHelper.ExecuteNonQuery(strSql.ToString(), parameters) > 0;
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Meltetix.DAL
                                 new SQLiteParameter("@key",DbType.String)
                                 };
             parameters[0].Value = key;
-            SQLiteDataReader reader=SqlLiteHelper.ExecuteDataReader(strSql.ToString(), parameters);
+            SQLiteDataReader reader=SQLiteHelper.ExecuteDataReader(strSql.ToString(), parameters);
             if (reader.Read())
             {
                 result = reader["value"].ToString();

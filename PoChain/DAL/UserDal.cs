@@ -38,7 +38,7 @@ namespace Meltetix.DAL
             parameters[4].Value = user.Type;
             parameters[5].Value = "active";
             parameters[6].Value = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            int result = SqlLiteHelper.ExecuteNonQuery(tran, strSql.ToString(), parameters);
+            int result = SQLiteHelper.ExecuteNonQuery(tran, strSql.ToString(), parameters);
             return result > 0;
         }
 
@@ -55,7 +55,7 @@ namespace Meltetix.DAL
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select " + f + " FROM users ORDER BY type, username");
-            DataSet ds = SqlLiteHelper.ExecuteDataSet(strSql.ToString());
+            DataSet ds = SQLiteHelper.ExecuteDataSet(strSql.ToString());
             return ds;
         }
 
@@ -69,7 +69,7 @@ namespace Meltetix.DAL
                 new SQLiteParameter("@username",DbType.String)
             };
             parameters[0].Value = username;
-            DataSet ds = SqlLiteHelper.ExecuteDataSet(strSql.ToString(), CommandType.Text, parameters);
+            DataSet ds = SQLiteHelper.ExecuteDataSet(strSql.ToString(), CommandType.Text, parameters);
             UserInfo user = new UserInfo();
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -125,7 +125,7 @@ namespace Meltetix.DAL
             parameters[3].Value = user.Type;
             parameters[4].Value = user.Username;
 
-            int result = SqlLiteHelper.ExecuteNonQuery(strSql.ToString(), CommandType.Text, parameters);
+            int result = SQLiteHelper.ExecuteNonQuery(strSql.ToString(), CommandType.Text, parameters);
             return result > 0;
         }
 

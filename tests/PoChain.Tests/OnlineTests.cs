@@ -244,7 +244,7 @@ namespace PoChain.Tests
             Online((server, port) =>
             {
                 LoginInfo.User.UserId = Admin("J" + Meltetix.Foundation.Common.Guid.Substring(0, 8));
-                FieldInfo agent = typeof(ExeclUtils).GetField("AgentOnline");   // read once per process; this one may have started offline
+                FieldInfo agent = typeof(ExeclUtils).GetField("Offline");   // read once per process; this one may have started offline
                 object before = agent.GetValue(null);
                 agent.SetValue(null, false);
                 try
@@ -269,7 +269,7 @@ namespace PoChain.Tests
                 finally
                 {
                     agent.SetValue(null, before);
-                    ExeclUtils.Network = false;
+                    ExeclUtils.NetworkFailed = false;
                 }
             });
         }

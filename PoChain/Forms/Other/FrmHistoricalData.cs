@@ -58,7 +58,7 @@ namespace Meltetix.Forms.Other
             bottom.Controls.Add(NewButton("btnLast", ">|", (s, e) => GoPage(_page.pageNum)));
             bottom.Controls.Add(lblPage);
 
-            DateGridStyle.Instance().Style(dgvTable, false);
+            DataGridStyle.Instance().Style(dgvTable, false);
             AddColumn("id", "id").Visible = false;
             AddColumn("record_data_name", "data_name");
             AddColumn("device_sn", "device_sn");

@@ -29,7 +29,7 @@ namespace Meltetix.Forms.pda
             InitializeComponent();
             this.ForeColor = Color.Black;
             Init();
-            DateGridStyle.Instance().Style(udgv, false);
+            DataGridStyle.Instance().Style(udgv, false);
             // * 窗体的显示语言
             FormExpansion.UITextLanguage(this);
         }

@@ -63,7 +63,7 @@ namespace Meltetix.Forms.pda
             try
             {
                 this.udgv.DataSource = this.userbll.GetUserInfoAll(this.languageName, (LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? string.Empty) : ""), this.ShowOffline);
-                DateGridStyle.Instance().Style(this.udgv, false);
+                DataGridStyle.Instance().Style(this.udgv, false);
                 this.Udgv_CellClick(null, new DataGridViewCellEventArgs(0, this.udgv.SelectedRows[0].Index));
             }
             catch (Exception ex)

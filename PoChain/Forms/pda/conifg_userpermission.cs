@@ -34,7 +34,7 @@ namespace Meltetix.Forms.pda
         public conifg_userpermission()
         {
             InitializeComponent();
-            DateGridStyle.Instance().Style(udgv,false);
+            DataGridStyle.Instance().Style(udgv,false);
             Init();
         }
         public void Init()

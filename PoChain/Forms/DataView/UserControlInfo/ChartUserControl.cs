@@ -33,7 +33,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
         public ChartUserControl(string infoId)
         {
             this.infoId = infoId;
-            DateGridStyle.Instance().Style(dgvData, false);
+            DataGridStyle.Instance().Style(dgvData, false);
             DeviceHistoryBll bll = new DeviceHistoryBll();
             channels = bll.GetHistoryChannel(infoId, offline);
             DataTable info = bll.GetHistoryInfo(infoId, offline);

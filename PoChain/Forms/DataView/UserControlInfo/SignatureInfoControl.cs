@@ -17,7 +17,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
 
         public SignatureInfoControl()
         {
-            DateGridStyle.Instance().Style(dgvSign, false);
+            DataGridStyle.Instance().Style(dgvSign, false);
             string[] columns = { "username", "model", "detailed", "createdate", "timezone" };
             string[] headers = { "User name", "Model", "Details", "Creation date", "Time zone" };
             for (int i = 0; i < columns.Length; i++)

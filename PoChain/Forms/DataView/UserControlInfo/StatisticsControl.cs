@@ -73,7 +73,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
         private static DataGridView Grid(string name, DockStyle dock)
         {
             DataGridView grid = new DataGridView { Name = name, Dock = dock, BackgroundColor = Color.White };
-            DateGridStyle.Instance().Style(grid, false);
+            DataGridStyle.Instance().Style(grid, false);
             return grid;
         }
 

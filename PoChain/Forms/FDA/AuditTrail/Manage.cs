@@ -207,7 +207,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
         {
             try
             {
-                DateGridStyle.Instance().Style(dgvTable, false);
+                DataGridStyle.Instance().Style(dgvTable, false);
                 frmWaitingBox waitingBox = new frmWaitingBox(new EventHandler<EventArgs>((obj, args) =>
                 {
                     DataTable dt = new DataTable();

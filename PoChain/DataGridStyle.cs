@@ -6,11 +6,11 @@ namespace Meltetix
     /// <summary>
     /// 列表表格样式
     /// </summary>
-    public class DateGridStyle
+    public class DataGridStyle
     {
-        private static readonly DateGridStyle instance = new DateGridStyle();
+        private static readonly DataGridStyle instance = new DataGridStyle();
 
-        public static DateGridStyle Instance()
+        public static DataGridStyle Instance()
         {
             return instance;
         }

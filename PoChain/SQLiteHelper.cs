@@ -11,7 +11,7 @@ namespace Meltetix
     /// <summary>
     /// sqlLite数据库操作类
     /// </summary>
-    public static class SqlLiteHelper
+    public static class SQLiteHelper
     {
         /// <summary>
         /// sqlLite数据库连接字符串
