@@ -57,7 +57,7 @@ namespace Meltetix
             {
                 return;
             }
-            using (user_base register = new user_base(RegisteredChannelListEnum.Registered) { Is_Uset = IsInsert.Create })
+            using (user_base register = new user_base(RegisteredChannelListEnum.Registered) { SaveMode = IsInsert.Create })
             {
                 register.StartPosition = FormStartPosition.CenterScreen;
                 register.ShowDialog(this);

@@ -521,7 +521,7 @@ namespace Meltetix
                     id = Common.Guid,
                     info_id = tb_Device_History_Info_New.id,
                     channel_no = channel.chno.ToString(),
-                    nodatanum = (int)channel.nodatabunm_pum32,
+                    nodatanum = (int)channel.nodatanum_pu32,
                     alarmdelay_high = channel.alarmdelay_high.ToString(),
                     alarmdelay_low = channel.alarmdelay_low.ToString(),
                     alarmlimit_high = (decimal)channel.alarmlimit_high,

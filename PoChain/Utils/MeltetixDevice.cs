@@ -36,7 +36,7 @@ namespace Meltetix.Utils
             public float max;
             public float min;
             public float avg;
-            public uint nodatabunm_pum32;
+            public uint nodatanum_pu32;
             public uint high_timeofviolations;
             public uint low_timeofviolations;
             public uint high_nosofviolations;
@@ -184,7 +184,7 @@ namespace Meltetix.Utils
                 }
                 list_data.Add(data);
                 SCSI.Get_datadetails(sample_points, sample_interval, c.alarmlimit_high_f, c.alarmlimit_low_f, c.alarmdelay_high_u32, c.alarmdelay_low_u32,
-                    c.alarmtype_high_u8, c.alarmtype_low_u8, data, len, mul, ref channel.max, ref channel.min, ref channel.avg, ref channel.nodatabunm_pum32,
+                    c.alarmtype_high_u8, c.alarmtype_low_u8, data, len, mul, ref channel.max, ref channel.min, ref channel.avg, ref channel.nodatanum_pu32,
                     ref channel.high_timeofviolations, ref channel.low_timeofviolations, ref channel.high_nosofviolations, ref channel.low_nosofviolations,
                     ref channel.alarm_first_location_high, ref channel.alarm_first_location_low, ref channel.alarm_flag_high, ref channel.alarm_flag_low);
                 channel.alarm_count = (int)(channel.high_nosofviolations + channel.low_nosofviolations);

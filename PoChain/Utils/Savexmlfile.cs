@@ -23,7 +23,7 @@ namespace Meltetix.Utils
             new XDocument(new XDeclaration("1.0", "utf-8", null), root).Save(path);
         }
 
-        public static Dictionary<string, string> ReturnDic()
+        public static Dictionary<string, string> GetDefaultExportPaths()
         {
             string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Export");
             Directory.CreateDirectory(dir);

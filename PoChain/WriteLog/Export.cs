@@ -32,7 +32,7 @@ namespace Meltetix.WriteLog
     {
         private const string SeparatorLine = "**********************************************************************************************************";
 
-        public static bool  Getmkt(string unit_name,string mkt ,int sample_points,int nodatanum)
+        public static bool  IsMktValid(string unit_name,string mkt ,int sample_points,int nodatanum)
         {
 
             if (unit_name!="℃"&&unit_name!="℉")
@@ -91,9 +91,9 @@ namespace Meltetix.WriteLog
                 List<tb_device_channel_info> tb_Device_Channel_Info = new List<tb_device_channel_info>();
                 tb_Device_Channel_Info = gZipStreamApi.Tolist<tb_device_channel_info>(redis.GetChannelData(tb_Device_History_Infos[0].id));
                 Zip.FileStreamWirt(Path.Combine(Zip_path, "tb_device_channel_info.txt"), JsonConvert.SerializeObject(tb_Device_Channel_Info));
-                int sample_points = dt.Rows[0]["sample_points"].ObjToInt() * tb_Device_Channel_Info.Count / 100000;
-                int nummm = dt.Rows[0]["sample_points"].ObjToInt() * tb_Device_Channel_Info.Count % 100000;
-                int num = sample_points + ((nummm > 0) ? 1 : 0);
+                int fullPages = dt.Rows[0]["sample_points"].ObjToInt() * tb_Device_Channel_Info.Count / 100000;
+                int remainder = dt.Rows[0]["sample_points"].ObjToInt() * tb_Device_Channel_Info.Count % 100000;
+                int pageCount = fullPages + ((remainder > 0) ? 1 : 0);
                 bar.Visible = true;
                 bar.Minimum = 1;  // 设置最小值   
 
@@ -104,7 +104,7 @@ namespace Meltetix.WriteLog
                 bar.Step = 1;  // 设置没次增长多少 
              List<tb_device_history_data_new> tb_Device_History_Data = redis.GetHistoryData(tb_Device_History_Infos[0].id);
                 List<tb_device_history_data_new> tb_Device_History_Data_list = new List<tb_device_history_data_new>();
-                for (int i = 0;i<num;i++)
+                for (int i = 0;i<pageCount;i++)
                 {
                     tb_Device_History_Data_list = tb_Device_History_Data.Skip((i) * 100000).Take((i + 1) * 100000 > tb_Device_History_Data.Count ? tb_Device_History_Data.Count : 100000).ToList();
                     Zip.FileStreamWirt(Path.Combine(Zip_path, "tb_device_history_data_new" + Convert.ToString(i) + ".txt"), JsonConvert.SerializeObject(tb_Device_History_Data_list));
@@ -150,15 +150,15 @@ namespace Meltetix.WriteLog
         /// </summary>
         /// <param name="dt">导出DataTable</param>
         /// <param name="fullPath">生成文件路径（文件名称.txt）</param>
-        /// <param name="American">是否离线数据</param>
+        /// <param name="offline">是否离线数据</param>
         /// <returns></returns>
-        public static string SaveTxT(DataTable dt, string fullPath, bool American = true)
+        public static string SaveTxT(DataTable dt, string fullPath, bool offline = true)
         {
-             var Language = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
-             if (!American)
+             var chinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
+             if (!offline)
             {
                 
-                var text = Online_mode.AddFilterNotVoidText(dt.Rows[0]["id"].ToString(), Language,1);
+                var text = Online_mode.AddFilterNotVoidText(dt.Rows[0]["id"].ToString(), chinese,1);
                 if (string.IsNullOrEmpty(text))
                 {
                     return "xxxxx";
@@ -174,14 +174,14 @@ namespace Meltetix.WriteLog
         /// </summary>
         /// <param name="dt">导出DataTable</param>
         /// <param name="fullPath">生成文件路径（文件名称.xls）</param>
-        /// <param name="American">是否离线数据</param>
+        /// <param name="offline">是否离线数据</param>
         /// <returns></returns>
-        public static  string SaveExecl(DataTable dt, string fullPath, bool American = true)
+        public static  string SaveExecl(DataTable dt, string fullPath, bool offline = true)
         {
-            var Language = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
-            if (!American)
+            var chinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
+            if (!offline)
             {
-               var s= Online_mode.Excludetrailingpathdelimiter(dt.Rows[0]["id"].ToString(), Language);
+               var s= Online_mode.Excludetrailingpathdelimiter(dt.Rows[0]["id"].ToString(), chinese);
                 if(s!=string.Empty)
                 {
                     WebClient webClient = new WebClient();
@@ -214,7 +214,7 @@ namespace Meltetix.WriteLog
             WirtData.Wirt(infoId, offline);
             if (redis.GetChannelData(infoId).Rows.Count == 0)
             {
-                DataTable channelTable = BaseInterfaceApi.ToDataTable<tb_device_channel_info>(Reconnection(infoId, offline));
+                DataTable channelTable = BaseInterfaceApi.ToDataTable<tb_device_channel_info>(GetHistoryChannels(infoId, offline));
                 redis.SetChannelData(channelTable, infoId);
             }
             GZipStreamApi gZipStreamApi = new GZipStreamApi();
@@ -234,7 +234,7 @@ namespace Meltetix.WriteLog
             List<tb_device_history_marks> marks = new List<tb_device_history_marks>();
             if (redis.GetMarks(infoId).TableName != "tb_device_history_marks")
             {
-                DataTable marksTable = BaseInterfaceApi.ToDataTable<tb_device_history_marks>(Mid_America(infoId, offline));
+                DataTable marksTable = BaseInterfaceApi.ToDataTable<tb_device_history_marks>(GetHistoryMarks(infoId, offline));
                 redis.SetMarks(marksTable, infoId);
             }
             marks = gZipStreamApi.Tolist<tb_device_history_marks>(redis.GetMarks(infoId));
@@ -290,7 +290,7 @@ namespace Meltetix.WriteLog
                 ExportTestHelper.file_setchn_data_max((byte)chn, (int)(Convert.ToDecimal(item.max.ToString().Replace(',', '.')) * mdatamul));
                 ExportTestHelper.file_setchn_data_min((byte)chn, (int)(Convert.ToDecimal(item.min.ToString().Replace(',', '.')) * mdatamul));
                 ExportTestHelper.file_setchn_data_avg((byte)chn, (int)(Convert.ToDecimal(item.avg.ToString().Replace(',', '.')) * mdatamul));
-                if (Getmkt(item.unit_name, item.mkt, Convert.ToInt32(dt.Rows[0]["sample_points"].ToString()), item.nodatanum))
+                if (IsMktValid(item.unit_name, item.mkt, Convert.ToInt32(dt.Rows[0]["sample_points"].ToString()), item.nodatanum))
                 {
                     ExportTestHelper.file_setchn_data_mkt((byte)chn, (int)(Convert.ToDecimal(item.mkt.ToString().Replace(',', '.')) * mdatamul));
                 }
@@ -480,7 +480,7 @@ namespace Meltetix.WriteLog
                         {
                             string name = channel.unit_name == "℉" || channel.unit_name == "℃" ? "Temp" : "Humi";
                             int location = channel.sensor_location_pun == null ? 0 : Convert.ToInt32(channel.sensor_location_pun);
-                            bool mktValid = Getmkt(channel.unit_name, channel.mkt, Convert.ToInt32(dt.Rows[0]["sample_points"].ToString()), channel.nodatanum);
+                            bool mktValid = IsMktValid(channel.unit_name, channel.mkt, Convert.ToInt32(dt.Rows[0]["sample_points"].ToString()), channel.nodatanum);
                             string max, min, avg, mkt;
                             if (points != channel.nodatanum)
                             {
@@ -723,14 +723,14 @@ namespace Meltetix.WriteLog
         /// </summary>
         /// <param name="dt">DataTable</param>
         /// <param name="fullPath">文件生产路径</param>
-        /// <param name="American">是否离线数据</param>
+        /// <param name="offline">是否离线数据</param>
         /// <returns></returns>
-        public static string Savecsv(DataTable dt, string fullPath, bool American = true)
+        public static string Savecsv(DataTable dt, string fullPath, bool offline = true)
         {
-            var Language =LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false; 
-         if(!American)
+            var chinese =LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false; 
+         if(!offline)
             {                
-                var text = Online_mode.AddFilterNotVoidText(dt.Rows[0]["id"].ToString(), Language, 2);
+                var text = Online_mode.AddFilterNotVoidText(dt.Rows[0]["id"].ToString(), chinese, 2);
                 if (string.IsNullOrEmpty(text))
                 {
                     return "xxx";
@@ -745,18 +745,18 @@ namespace Meltetix.WriteLog
         /// 获取多点的下表和记录点
         /// </summary>
         /// <param name="id">记录ID</param>
-        /// <param name="MidAmerica">是否是离线数据</param>
+        /// <param name="offline">是否是离线数据</param>
         /// <returns></returns>
-        public static List<tb_device_history_marks> Mid_America(string id, bool MidAmerica)
+        public static List<tb_device_history_marks> GetHistoryMarks(string id, bool offline)
         {
-            List<tb_device_history_marks> BtoriationDevicesmarks_id = new List<tb_device_history_marks>();
-            if (MidAmerica)
+            List<tb_device_history_marks> marks = new List<tb_device_history_marks>();
+            if (offline)
             {
                 DeviceHistoryBll bll = new DeviceHistoryBll();
                 string sql = string.Format(@"select * from  tb_device_history_marks where
 
                 info_id='{0}'", SqlText(id));
-                BtoriationDevicesmarks_id = bll.GetSeeting(sql).ToList<tb_device_history_marks>();
+                marks = bll.GetSeeting(sql).ToList<tb_device_history_marks>();
             }
             else
             {
@@ -769,32 +769,32 @@ namespace Meltetix.WriteLog
                 }.PostResponse<AjaxRspJson>();
                 try
                 {
-                    BtoriationDevicesmarks_id = JsonConvert.DeserializeObject<List<tb_device_history_marks>>((ajaxRsp_Log.RspData).ToString());
+                    marks = JsonConvert.DeserializeObject<List<tb_device_history_marks>>((ajaxRsp_Log.RspData).ToString());
                 }
                 catch (Exception)
                 {
                     return new List<tb_device_history_marks>();
                 }
             }
-            return BtoriationDevicesmarks_id;
+            return marks;
         }
         /// <summary>
         /// 获取data
         /// </summary>
         /// <param name="id">记录ID</param>
-        /// <param name="MidAmerica">是否是离线数据</param>
-        /// <param name="lengthRows">页码</param>
+        /// <param name="offline">是否是离线数据</param>
+        /// <param name="pageIndex">页码</param>
         /// <param name="PageSize">每页条数</param>
         /// <returns></returns>
-        public static List<tb_device_history_data_new> Online_resize_fs(string id, bool MidAmerica, int lengthRows, int PageSize)
+        public static List<tb_device_history_data_new> GetHistoryDataPage(string id, bool offline, int pageIndex, int PageSize)
         {
             List<tb_device_history_data_new> tb_device_history_data = new List<tb_device_history_data_new>();
-            if (MidAmerica)
+            if (offline)
             {
                 DeviceHistoryBll bll = new DeviceHistoryBll();
                 string sql = string.Format(@"select  id, strftime('%Y-%m-%d %H:%M:%S',data_time) as
                      data_time,info_id,data_point,channel_no from  tb_device_history_data_new
-                     where info_id='{0}'  limit '" + PageSize.ToString() + "' offset '" + (lengthRows * PageSize).ToString() + "'"
+                     where info_id='{0}'  limit '" + PageSize.ToString() + "' offset '" + (pageIndex * PageSize).ToString() + "'"
                     , SqlText(id));
                 tb_device_history_data = bll.GetSeeting(sql).ToList<tb_device_history_data_new>();
             }
@@ -809,7 +809,7 @@ namespace Meltetix.WriteLog
                         baseInterfaceApi.Controller = "EqpInfoApi";
                         baseInterfaceApi.PostData = new Dictionary<string, string>();
                         baseInterfaceApi.PostData.Add("ids", id);
-                        baseInterfaceApi.PostData.Add("lengthRows", (lengthRows + 1).ToString());
+                        baseInterfaceApi.PostData.Add("lengthRows", (pageIndex + 1).ToString());
                         baseInterfaceApi.PostData.Add("PageSize", PageSize.ToString());
                         AjaxRspJson ajaxRsp_Log = baseInterfaceApi.PostResponse<AjaxRspJson>();
                         StatisticalModel statisticalModel = JsonConvert.DeserializeObject<StatisticalModel>((ajaxRsp_Log.RspData).ToString());
@@ -853,13 +853,13 @@ namespace Meltetix.WriteLog
         /// 获取通道数据
         /// </summary>
         /// <param name="id">记录ID</param>
-        /// <param name="MidAmerica">是否是离线数据</param>
+        /// <param name="offline">是否是离线数据</param>
         /// <returns></returns>
-        public static List<tb_device_channel_info> Reconnection(string id, bool MidAmerica)
+        public static List<tb_device_channel_info> GetHistoryChannels(string id, bool offline)
         {
             DeviceHistoryBll bll = new DeviceHistoryBll();
             List<tb_device_channel_info> tb_device_channel_info = new List<tb_device_channel_info>();
-            if (MidAmerica)
+            if (offline)
             {
 
                 string sql = string.Format(@"select * from  tb_device_channel_info

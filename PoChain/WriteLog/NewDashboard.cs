@@ -51,16 +51,16 @@ namespace Meltetix.WriteLog
     {
         public static Redis RedisInstance()
         {
-            if (InstanceGint == null)
+            if (instance == null)
             {
                 lock (Padlock)
                 {
-                    InstanceGint = new Redis();
-                    return InstanceGint;
+                    instance = new Redis();
+                    return instance;
                 }
             }
             else
-                return InstanceGint;
+                return instance;
         }
 
         #region DataTable
@@ -315,7 +315,7 @@ namespace Meltetix.WriteLog
             return Statisitcs[DeviceID] as System.Data.DataTable;
         }
         #endregion
-        private static Redis InstanceGint = null;
+        private static Redis instance = null;
         private static readonly object Padlock = new object();
     }
 
@@ -432,12 +432,12 @@ namespace Meltetix.WriteLog
     /// <summary>
     /// 字符帮助类
     /// </summary>
-    public static class Y_stringAttrnbute
+    public static class StringLengthValidator
     {
         /// <summary>
         /// 传入的属性都来自与用户信息类型
         /// </summary>
-        public static string DisplaySelfAttribute<T>(T t) where T : class, new()
+        public static string Validate<T>(T t) where T : class, new()
         {
             try
             {
@@ -467,9 +467,9 @@ namespace Meltetix.WriteLog
                                 {
                                     char c = Value[i];
                                     //大小写字母 && 数字
-                                    var IsOh = (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9');
+                                    var isAlphanumeric = (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9');
                                     //非字母数字
-                                    if (IsOh == false)
+                                    if (isAlphanumeric == false)
                                     {
                                         return T_arrt._explain + T_arrt._HardAbout;
                                     }
@@ -477,9 +477,7 @@ namespace Meltetix.WriteLog
                             }
                             #endregion
 
-                            var A = PerT.GetValue(t, null).ToString().Length < T_arrt._maxlenght;
-
-                            if (A)
+                            if (PerT.GetValue(t, null).ToString().Length < T_arrt._maxlenght)
                             {
                                 return FormExpansion.UITextLanguage(T_arrt._MesInfo, T_arrt._maxlenght.ToString());
                             }
@@ -953,7 +951,7 @@ namespace Meltetix.WriteLog
         /// <summary>
         /// 初始化
         /// </summary>
-        public static void Wirt(string ID, bool processChannelData)
+        public static void Wirt(string ID, bool offline)
         {
             var bll = new Meltetix.Business.DeviceHistoryBll();
 
@@ -965,11 +963,11 @@ namespace Meltetix.WriteLog
             System.Data.DataTable CHarData = new System.Data.DataTable();
             if (Instance.GetSummery(ID).Rows.Count == 0)
             {
-                Summery = bll.GetHistoryInfo(ID, true, processChannelData);
+                Summery = bll.GetHistoryInfo(ID, true, offline);
 
                 if (Summery.Rows.Count == 0)
                 {
-                    Summery = bll.GetHistoryInfo(ID, true, processChannelData);
+                    Summery = bll.GetHistoryInfo(ID, true, offline);
                 }
                 Instance.SetSummery(Summery, ID);
             }
@@ -985,7 +983,7 @@ namespace Meltetix.WriteLog
 
             if (Instance.GetChannelData(ID).Rows.Count == 0)
             {
-                CHarData = PidWebApiAccess.BaseInterfaceApi.ToDataTable(Export.Reconnection(ID, processChannelData));
+                CHarData = PidWebApiAccess.BaseInterfaceApi.ToDataTable(Export.GetHistoryChannels(ID, offline));
 
                 Instance.SetChannelData(CHarData, ID);
             }
@@ -1002,7 +1000,7 @@ namespace Meltetix.WriteLog
             var Count = SqlSugar.UtilConvert.ObjToInt(Summery.Rows[0]["sample_points"]) * CHarData.Rows.Count / 200000;//整页数
             var Count1 = (SqlSugar.UtilConvert.ObjToInt(Summery.Rows[0]["sample_points"]) * CHarData.Rows.Count) % 200000;//全部的余数
 
-            var i = Count + (Count1 > 0 ? 1 : 0);
+            var pageCount = Count + (Count1 > 0 ? 1 : 0);
 
 
 
@@ -1011,9 +1009,9 @@ namespace Meltetix.WriteLog
 
             if (Instance.GetHistoryData(ID).Count == 0)
             {
-                for (int k = 0; k < i; k++)
+                for (int k = 0; k < pageCount; k++)
                 {
-                    var currentHistoryDataList = Export.Online_resize_fs(ID, processChannelData, k, 200000);
+                    var currentHistoryDataList = Export.GetHistoryDataPage(ID, offline, k, 200000);
                     ite = ite.Concat(currentHistoryDataList).ToList();
                 }
 
@@ -1029,7 +1027,7 @@ namespace Meltetix.WriteLog
 
             if (Instance.GetMarks(ID).Rows.Count == 0)
             {
-                var historyMarks = Export.Mid_America(ID, processChannelData);
+                var historyMarks = Export.GetHistoryMarks(ID, offline);
 
                 var historyMarksTable = PidWebApiAccess.BaseInterfaceApi.ToDataTable(historyMarks);
 

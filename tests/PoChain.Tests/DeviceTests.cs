@@ -39,7 +39,7 @@ namespace PoChain.Tests
             Assert.Equal(9f, ch1.max);
             Assert.Equal(4f, ch1.min);
             Assert.Equal(6.6f, ch1.avg, 3);
-            Assert.Equal(1u, ch1.nodatabunm_pum32);
+            Assert.Equal(1u, ch1.nodatanum_pu32);
             Assert.Equal(1, ch1.alarm_flag_high);     // 2 samples over 8 = 600 s, the delay
             Assert.Equal(0, ch1.alarm_flag_low);
             Assert.Equal(6.82f, ch1.mkt, 2);

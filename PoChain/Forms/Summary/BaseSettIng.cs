@@ -228,7 +228,7 @@ namespace Meltetix.Forms.Summary
         private void btnExport_Click(object sender, EventArgs e)
         {
             datagv = dhb.GetHistoryInfo(FrmMain.currParametersID, true);
-            Dictionary<string, string> dic = Savexmlfile.ReturnDic();
+            Dictionary<string, string> dic = Savexmlfile.GetDefaultExportPaths();
             new config_import(datagv, dic).ShowDialog();
         }
 

@@ -18,11 +18,11 @@ namespace Meltetix.Forms.pda
 
         private readonly SignConfigBll scb = new SignConfigBll();
 
-        private bool Comment_Single;
+        private bool checkedByUser;
 
-        private readonly bool OnlinetherID = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
+        private readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
 
-        private readonly bool languageName = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
+        private readonly bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
 
         public Conifg_sign()
         {
@@ -37,12 +37,12 @@ namespace Meltetix.Forms.pda
         /// <summary>
         /// 查询用户可用的签注
         /// </summary>
-        private void LoadCombinedInformationAndNotify(string USERID)
+        private void LoadUserSigns(string USERID)
         {
             try
             {
                 // 查询该用户已分配的签注
-                DataTable ntdt = user.GetSingConfig(USERID, OnlinetherID);
+                DataTable ntdt = user.GetSingConfig(USERID, offline);
                 if (ntdt == null)
                 {
                     ntdt = new DataTable();
@@ -77,25 +77,25 @@ namespace Meltetix.Forms.pda
             try
             {
                 // 加载所有用户
-                udgv.DataSource = user.GetUserInfoAll(languageName, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), OnlinetherID);
+                udgv.DataSource = user.GetUserInfoAll(isChinese, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), offline);
                 if (udgv.Rows.Count > 0)
                 {
                     udgv.CurrentCell = udgv.Rows[0].Cells[1];
                 }
 
-                QueryOptimizerCursor();
+                LoadAllSigns();
                 colMeaningName.Text = FormExpansion.UITextLanguage("Visaclass");
 
                 // 根据数据源的情况，填写签注的勾选状态
                 string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
-                LoadCombinedInformationAndNotify(selectId);
+                LoadUserSigns(selectId);
             }
             catch (Exception)
             {
             }
         }
 
-        private void QueryOptimizerCursor()
+        private void LoadAllSigns()
         {
             try
             {
@@ -103,7 +103,7 @@ namespace Meltetix.Forms.pda
                 lvMeanings.Items.Clear();
 
                 // 先从数据源读取所有现有的数据
-                DataTable mdt = scb.GetSignConfigAll((LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), OnlinetherID);
+                DataTable mdt = scb.GetSignConfigAll((LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), offline);
                 if (mdt == null)
                 {
                     return;
@@ -130,8 +130,8 @@ namespace Meltetix.Forms.pda
                 return;
             }
             string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
-            Comment_Single = false;
-            LoadCombinedInformationAndNotify(selectId);
+            checkedByUser = false;
+            LoadUserSigns(selectId);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                Comment_Single = false;
+                checkedByUser = false;
 
                 string input = InputBox.Show(FormExpansion.UITextLanguage("FrmSysSetting21321321"), FormExpansion.UITextLanguage("VisaVerificaImagem"), string.Empty).Trim();
 
@@ -155,7 +155,7 @@ namespace Meltetix.Forms.pda
                     return;
                 }
 
-                if (!scb.AddSignConfig(input, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), OnlinetherID))
+                if (!scb.AddSignConfig(input, (LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : ""), offline))
                 {
                     Tips.ShowWarning(FormExpansion.UITextLanguage("Erro_sign", input));
                     return;
@@ -163,11 +163,11 @@ namespace Meltetix.Forms.pda
 
                 Tips.ShowWarning(FormExpansion.UITextLanguage("add_sign", input));
                 Logger.LogStandard(LoginInfo.User.UserName, "Add Signature", FormExpansion.UITextLanguage("add_sign_suc", input));
-                QueryOptimizerCursor();
+                LoadAllSigns();
 
                 // 根据数据源的情况，填写签注的勾选状态
                 string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
-                LoadCombinedInformationAndNotify(selectId);
+                LoadUserSigns(selectId);
             }
             catch (Exception)
             {
@@ -186,7 +186,7 @@ namespace Meltetix.Forms.pda
                     Tips.ShowWarning(FormExpansion.UITextLanguage("select_sign_mdi_war"));
                     return;
                 }
-                Comment_Single = false;
+                checkedByUser = false;
 
                 string oldvalue = lvMeanings.SelectedItems[0].SubItems[0].Text.Trim();
                 string input = InputBox.Show(FormExpansion.UITextLanguage("Tionfaomx"), FormExpansion.UITextLanguage("sign_name_input_q"), oldvalue).Trim();
@@ -196,15 +196,15 @@ namespace Meltetix.Forms.pda
                 }
 
                 string id = lvMeanings.SelectedItems[0].SubItems[1].Text;
-                if (!scb.UpdateSignConfig(id, input, OnlinetherID))
+                if (!scb.UpdateSignConfig(id, input, offline))
                 {
                     throw new Exception(FormExpansion.UITextLanguage("FailureFunc", oldvalue, input));
                 }
                 Logger.LogStandard(LoginInfo.User.UserName, "Revise Signature", FormExpansion.UITextLanguage("sign_update_suc", oldvalue, input));
-                QueryOptimizerCursor();
+                LoadAllSigns();
                 // 根据数据源的情况，填写签注的勾选状态
                 string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
-                LoadCombinedInformationAndNotify(selectId);
+                LoadUserSigns(selectId);
             }
             catch (Exception)
             {
@@ -223,16 +223,16 @@ namespace Meltetix.Forms.pda
                     Tips.ShowWarning(FormExpansion.UITextLanguage("select_sign_del_war"));
                     return;
                 }
-                Comment_Single = false;
+                checkedByUser = false;
 
                 string id = lvMeanings.SelectedItems[0].SubItems[1].Text;
-                if (scb.DeleteSignConfig(id, OnlinetherID))
+                if (scb.DeleteSignConfig(id, offline))
                 {
                     Logger.LogStandard(LoginInfo.User.UserName, "Delete Signature", FormExpansion.UITextLanguage("sign_delete_suc", lvMeanings.SelectedItems[0].SubItems[0].Text));
-                    QueryOptimizerCursor();
+                    LoadAllSigns();
                     // 根据数据源的情况，填写签注的勾选状态
                     string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
-                    LoadCombinedInformationAndNotify(selectId);
+                    LoadUserSigns(selectId);
                 }
             }
             catch (Exception)
@@ -247,7 +247,7 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                if (!Comment_Single)
+                if (!checkedByUser)
                 {
                     return;
                 }
@@ -257,17 +257,17 @@ namespace Meltetix.Forms.pda
 
                 if (e.Item.Checked)
                 {
-                    user.AddSingConfig(selectId, e.Item.SubItems[1].Text, OnlinetherID);
-                    Logger.LogStandard(LoginInfo.User.UserName, "Change User Signature Available", languageName ? "新增用户 [" + username + "] 签注 [" + e.Item.SubItems[0].Text.Trim() + "] 成功" : ("User [" + username + "] signature [" + e.Item.SubItems[0].Text.Trim()) + "] added successfully");
-                    Comment_Single = false;
-                    LoadCombinedInformationAndNotify(selectId);
+                    user.AddSingConfig(selectId, e.Item.SubItems[1].Text, offline);
+                    Logger.LogStandard(LoginInfo.User.UserName, "Change User Signature Available", isChinese ? "新增用户 [" + username + "] 签注 [" + e.Item.SubItems[0].Text.Trim() + "] 成功" : ("User [" + username + "] signature [" + e.Item.SubItems[0].Text.Trim()) + "] added successfully");
+                    checkedByUser = false;
+                    LoadUserSigns(selectId);
                 }
                 else
                 {
-                    user.DelSingConfig(selectId, e.Item.SubItems[1].Text, OnlinetherID);
-                    Logger.LogStandard(LoginInfo.User.UserName, "Change User Signature Available", languageName ? "移除用户 [" + username + "] 签注 [" + e.Item.SubItems[0].Text.Trim() + "] 成功" : ("User [" + username + "] signature [" + e.Item.SubItems[0].Text.Trim()) + "] removed successfully");
-                    Comment_Single = false;
-                    LoadCombinedInformationAndNotify(selectId);
+                    user.DelSingConfig(selectId, e.Item.SubItems[1].Text, offline);
+                    Logger.LogStandard(LoginInfo.User.UserName, "Change User Signature Available", isChinese ? "移除用户 [" + username + "] 签注 [" + e.Item.SubItems[0].Text.Trim() + "] 成功" : ("User [" + username + "] signature [" + e.Item.SubItems[0].Text.Trim()) + "] removed successfully");
+                    checkedByUser = false;
+                    LoadUserSigns(selectId);
                 }
             }
             catch (Exception)
@@ -279,7 +279,7 @@ namespace Meltetix.Forms.pda
         {
             if (lvMeanings.SelectedItems != null | lvMeanings.SelectedItems.Count != 0)
             {
-                Comment_Single = true;
+                checkedByUser = true;
             }
         }
 

@@ -45,46 +45,42 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                bool flag = page.Name == "tabPageSysUser";
-                if (flag)
+                if (page.Name == "tabPageSysUser")
                 {
                     config_user config_user = form as config_user;
                     page.Controls.Clear();
                     config_user.Dock = DockStyle.Fill;
-                    config_user.Exits = this.Button1_Click;
+                    config_user.Exits = this.CloseForm;
                     page.Controls.Add(config_user);
                 }
                 else
                 {
-                    bool flag2 = page.Name == "tabPageSysSecurityPolicy";
-                    if (flag2)
+                    if (page.Name == "tabPageSysSecurityPolicy")
                     {
                         SecurityPolicy securityPolicy = form as SecurityPolicy;
                         page.Controls.Clear();
                         securityPolicy.Dock = DockStyle.Fill;
-                        securityPolicy.Exits = this.Button1_Click;
+                        securityPolicy.Exits = this.CloseForm;
                         page.Controls.Add(securityPolicy);
                     }
                     else
                     {
-                        bool flag3 = page.Name == "tbcSysUserSign";
-                        if (flag3)
+                        if (page.Name == "tbcSysUserSign")
                         {
                             Conifg_sign conifg_sign = form as Conifg_sign;
                             page.Controls.Clear();
                             conifg_sign.Dock = DockStyle.Fill;
-                            conifg_sign.Exits = this.Button1_Click;
+                            conifg_sign.Exits = this.CloseForm;
                             page.Controls.Add(conifg_sign);
                         }
                         else
                         {
-                            bool flag4 = page.Name == "tbcUserPermission";
-                            if (flag4)
+                            if (page.Name == "tbcUserPermission")
                             {
                                 conifg_userpermission conifg_userpermission = form as conifg_userpermission;
                                 page.Controls.Clear();
                                 conifg_userpermission.Dock = DockStyle.Fill;
-                                conifg_userpermission.Exits = this.Button1_Click;
+                                conifg_userpermission.Exits = this.CloseForm;
                                 page.Controls.Add(conifg_userpermission);
                             }
                             else
@@ -102,15 +98,14 @@ namespace Meltetix.Forms.pda
             }
         }
 
-        private void Button1_Click()
+        private void CloseForm()
         {
             this.Close();
         }
 
         private void TbpUserPermission_Selecting(object sender, TabControlCancelEventArgs e)
         {
-            string name = e.TabPage.Name;
-            string text = name;
+            string text = e.TabPage.Name;
             if (!(text == "tabPageSysUser"))
             {
                 if (!(text == "tabPageSysSecurityPolicy"))
@@ -152,8 +147,7 @@ namespace Meltetix.Forms.pda
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }

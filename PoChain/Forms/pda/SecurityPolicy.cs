@@ -128,8 +128,7 @@ namespace Meltetix.Forms.pda
 					PasswordExpire = Convert.ToInt32(this.tbPasswordExpireDay.Text)
 				};
 				string configUid = LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? string.Empty) : "";
-				bool flag = this.config.SaveConfig(configUid, JsonConvert.SerializeObject(securityPolicy), LoginInfo.SystemSettings.SysteModel == "离线模式");
-				if (flag)
+				if (this.config.SaveConfig(configUid, JsonConvert.SerializeObject(securityPolicy), LoginInfo.SystemSettings.SysteModel == "离线模式"))
 				{
 					MessageBox.Show(FormExpansion.UITextLanguage("sys_save"));
 					Logger.LogStandard(LoginInfo.User.UserName, "Change Security Policy", FormExpansion.UITextLanguage("SetSecurityDescriptorDacl"), LoggerType.Standard, true);

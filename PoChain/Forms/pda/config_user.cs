@@ -13,7 +13,7 @@ namespace Meltetix.Forms.pda
     {
         private readonly bool ShowOffline = (LoginInfo.SystemSettings.SysteModel == "离线模式");
 
-        private readonly bool languageName = (LoginInfo.SystemSettings.Language.Trim() == "简体中文");
+        private readonly bool isChinese = (LoginInfo.SystemSettings.Language.Trim() == "简体中文");
 
         private IContainer components;
 
@@ -62,7 +62,7 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                this.udgv.DataSource = this.userbll.GetUserInfoAll(this.languageName, (LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? string.Empty) : ""), this.ShowOffline);
+                this.udgv.DataSource = this.userbll.GetUserInfoAll(this.isChinese, (LoginInfo.SystemSettings.FDAModule ? (LoginInfo.User.ViuserID ?? string.Empty) : ""), this.ShowOffline);
                 DataGridStyle.Instance().Style(this.udgv, false);
                 this.Udgv_CellClick(null, new DataGridViewCellEventArgs(0, this.udgv.SelectedRows[0].Index));
             }
@@ -75,20 +75,18 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                bool num = this.udgv.SelectedRows.Count == 0;
-                if (num)
+                if (this.udgv.SelectedRows.Count == 0)
                 {
                     throw new Exception(FormExpansion.UITextLanguage("select_data"));
                 }
                 string text = this.udgv.SelectedRows[0].Cells[1].Value.ToString();
                 string text2 = this.udgv.SelectedRows[0].Cells["type"].Value.ToString();
-                bool flag = text2 == "管理员" || text2 == "Administrator";
-                if (!flag)
+                if (!(text2 == "管理员" || text2 == "Administrator"))
                 {
                     user_base user_base = new user_base(RegisteredChannelListEnum.PDA);
                     user_base.FillUserInfo(text);
                     user_base.isAdd = false;
-                    user_base.Is_Uset = IsInsert.Update;
+                    user_base.SaveMode = IsInsert.Update;
                     user_base.ShowDialog();
                     this.Init();
                 }
@@ -105,7 +103,7 @@ namespace Meltetix.Forms.pda
                 new user_base(RegisteredChannelListEnum.PDA)
                 {
                     isAdd = true,
-                    Is_Uset = IsInsert.Insert
+                    SaveMode = IsInsert.Insert
                 }.ShowDialog();
                 this.Init();
             }
@@ -118,14 +116,12 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                bool num = this.udgv.SelectedRows.Count == 0;
-                if (num)
+                if (this.udgv.SelectedRows.Count == 0)
                 {
                     throw new Exception(FormExpansion.UITextLanguage("select_data"));
                 }
                 string text = string.Empty;
-                bool flag = this.udgv.SelectedRows[0].Cells["status"].Value.ToString() == "锁定" || this.udgv.SelectedRows[0].Cells["status"].Value.ToString() == "Locked";
-                if (flag)
+                if (this.udgv.SelectedRows[0].Cells["status"].Value.ToString() == "锁定" || this.udgv.SelectedRows[0].Cells["status"].Value.ToString() == "Locked")
                 {
                     text = "1";
                 }
@@ -134,8 +130,7 @@ namespace Meltetix.Forms.pda
                     text = "2";
                 }
                 this.userbll.UpdateUserStatus(this.udgv.SelectedRows[0].Cells[0].Value.ToString(), text, this.ShowOffline);
-                bool flag2 = text == "2";
-                if (flag2)
+                if (text == "2")
                 {
                     Logger.LogStandard(LoginInfo.User.UserName, "Lock User", string.Format(FormExpansion.UITextLanguage("lock_user_suc", this.udgv.SelectedRows[0].Cells["username"].Value.ToString()), this.username), LoggerType.Record, true);
                 }
@@ -161,17 +156,14 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                bool flag = e.RowIndex < 0;
-                if (!flag)
+                if (!(e.RowIndex < 0))
                 {
                     string id = this.udgv.Rows[e.RowIndex].Cells[0].Value.ToString();
                     string userType = this.udgv.Rows[e.RowIndex].Cells["type"].Value.ToString();
                     string userStatus = this.udgv.Rows[e.RowIndex].Cells["status"].Value.ToString();
-                    bool flag2 = userType == "用户" || userType == "User";
-                    if (flag2)
+                    if (userType == "用户" || userType == "User")
                     {
-                        bool flag3 = userStatus == "锁定" || userStatus == "Locked";
-                        if (flag3)
+                        if (userStatus == "锁定" || userStatus == "Locked")
                         {
                             this.btn_sys_user_unlock.Enabled = true;
                             this.btn_sys_user_lock.Enabled = false;
@@ -201,8 +193,7 @@ namespace Meltetix.Forms.pda
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }

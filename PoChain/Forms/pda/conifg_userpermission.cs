@@ -26,9 +26,9 @@ namespace Meltetix.Forms.pda
         private DataGridViewTextBoxColumn status;
         UserBll user = new UserBll();
         Meltetix.Business.PermissionBll perm = new Meltetix.Business.PermissionBll();
-        bool AudioviDer = true;
-        readonly bool Permissionselement = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
-        readonly bool languageName= LoginInfo.SystemSettings.Language.Trim()== "简体中文" ? true : false;
+        bool handleChecks = true;
+        readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式" ? true : false;
+        readonly bool isChinese= LoginInfo.SystemSettings.Language.Trim()== "简体中文" ? true : false;
         public delegate void MyDelegate();
         public MyDelegate Exits;
         public conifg_userpermission()
@@ -54,7 +54,7 @@ namespace Meltetix.Forms.pda
         public void GetAllusers()
         {
             string viuserID= LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? "" : "";
-            udgv.DataSource = user.GetUserInfoAll(languageName, viuserID, Permissionselement);
+            udgv.DataSource = user.GetUserInfoAll(isChinese, viuserID, offline);
         }
         /// <summary>
         /// 获取权限列表
@@ -63,12 +63,11 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                DataTable data = perm.GetPermissions(Permissionselement);
-                bool averment = languageName;
+                DataTable data = perm.GetPermissions(offline);
                 treeView1.Nodes.Clear();
                 TreeNode treeNode = new TreeNode()
                 {
-                    Text = languageName ? "权限" : "User Rights",
+                    Text = isChinese ? "权限" : "User Rights",
                 };
                 treeView1.Nodes.Add(treeNode);
                 foreach (DataRow module in data.Rows)
@@ -76,7 +75,7 @@ namespace Meltetix.Forms.pda
                     TreeNode node = new TreeNode()
                     {
                         Tag = module["id"].ToString(),
-                        Text = averment ? module["remark"].ToString() : module["panote"].ToString(),
+                        Text = isChinese ? module["remark"].ToString() : module["panote"].ToString(),
                     };
                     treeNode.Nodes.Add(node);
                 }
@@ -96,18 +95,18 @@ namespace Meltetix.Forms.pda
                 {
                     var id = udgv.SelectedRows[0].Cells["id"].Value.ToString();
                     treeView1.Enabled = false;
-                    OurNameToIdRegistry(id);
+                    LoadUserPermissions(id);
                 }
             }
             catch (Exception ) { }
         }
-        private void OurNameToIdRegistry(string UserID)
+        private void LoadUserPermissions(string UserID)
         {
 
             try
             {
-                DataTable dt = user.GetPermission(UserID, Permissionselement);
-                AudioviDer = false;
+                DataTable dt = user.GetPermission(UserID, offline);
+                handleChecks = false;
                 foreach (TreeNode item in treeView1.Nodes)
                 {
                     if (dt.Rows.Count != 0)
@@ -140,7 +139,7 @@ namespace Meltetix.Forms.pda
                 {
                     treeView1.Enabled = true;
                 }
-                AudioviDer = true;
+                handleChecks = true;
             }
             catch (Exception)
             {
@@ -152,37 +151,37 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                if (AudioviDer)
+                if (handleChecks)
                 {
                     var id = udgv.SelectedRows[0].Cells["id"].Value.ToString();
                     if (e.Node.Checked)
                     {
                         if (e.Node.Tag == null)
                         {
-                            user.NewGroupsOrNewsQueryPermission(id, Permissionselement);
+                            user.NewGroupsOrNewsQueryPermission(id, offline);
                             Logger.LogStandard(LoginInfo.User.UserName, "Change Rights", FormExpansion.UITextLanguage("add_Revokes_the_permissions", udgv.SelectedRows[0].Cells["username"].Value.ToString()),LoggerType.Add,true);
                         }
                         else
                         {
-                            user.AddPermission(id, e.Node.Tag.ToString(), Permissionselement);
+                            user.AddPermission(id, e.Node.Tag.ToString(), offline);
                             Logger.LogStandard(LoginInfo.User.UserName, "Change Rights", FormExpansion.UITextLanguage("AccessRestrictionType", udgv.SelectedRows[0].Cells["username"].Value.ToString(), e.Node.Text),LoggerType.Add,true);
                         }
                     }
                     else {
                         if (e.Node.Tag == null)
                         {
-                            user.DeletePermissioninfo(id, Permissionselement);
+                            user.DeletePermissioninfo(id, offline);
                             Logger.LogStandard(LoginInfo.User.UserName, "Change Rights", FormExpansion.UITextLanguage("Revokes_the_permissions", udgv.SelectedRows[0].Cells["username"].Value.ToString()),LoggerType.Add,true);
                         }
                         else
                         {
-                            user.DeletePermission(id,e.Node.Tag.ToString(), Permissionselement);
+                            user.DeletePermission(id,e.Node.Tag.ToString(), offline);
                             Logger.LogStandard(LoginInfo.User.UserName, "Change Rights", FormExpansion.UITextLanguage("TestUserPermissionsRights", udgv.SelectedRows[0].Cells["username"].Value.ToString(), e.Node.Text),LoggerType.Add,true);
                         }
 
 
                     }
-                    OurNameToIdRegistry(id);
+                    LoadUserPermissions(id);
 
                 }
               

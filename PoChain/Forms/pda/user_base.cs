@@ -21,16 +21,16 @@ namespace Meltetix.Forms.pda
         /// <summary>
         /// 用户实体
         /// </summary>
-        tb_users UserinfoList = new tb_users();
+        tb_users userInfo = new tb_users();
         readonly UserBll userbll = new UserBll();
         private readonly bool ShowOffline = LoginInfo.SystemSettings.SysteModel == "离线模式";
         public bool isAdd;
-        private readonly bool languageName = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
+        private readonly bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
 
         /// <summary>
         /// 增删改选择菜单
         /// </summary>
-        public IsInsert Is_Uset;
+        public IsInsert SaveMode;
 
         /// <summary>
         /// 用户编辑界面
@@ -51,11 +51,11 @@ namespace Meltetix.Forms.pda
             switch (EnumRegis)
             {
                 case RegisteredChannelListEnum.Registered:
-                    this.NotoriousInfo(false, false, true, false);
+                    this.SetUserTypeOptions(false, false, true, false);
                     this.Text = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? "管理员注册" : "Register";
                     break;
                 case RegisteredChannelListEnum.Homepage:
-                    this.NotoriousInfo(false, false, false, true);
+                    this.SetUserTypeOptions(false, false, false, true);
                     this.Text = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? "编辑用户" : "Edit User";
                     break;
             }
@@ -69,7 +69,7 @@ namespace Meltetix.Forms.pda
         /// <param name="itemUser"></param>
         /// <param name="itemAdminCheak"></param>
         /// <param name="itemUserCheak"></param>
-        private void NotoriousInfo(bool itemAdmin, bool itemUser, bool itemAdminCheak, bool itemUserCheak)
+        private void SetUserTypeOptions(bool itemAdmin, bool itemUser, bool itemAdminCheak, bool itemUserCheak)
         {
             this.rbtn_admin.Enabled = itemAdmin;
             this.rbtn_user.Enabled = itemUser;
@@ -152,7 +152,7 @@ namespace Meltetix.Forms.pda
         {
             try
             {
-                Boolean txtYz = (txt_password.Text != "" || this.txt_confirmPassword.Text != "");
+                Boolean passwordEntered = (txt_password.Text != "" || this.txt_confirmPassword.Text != "");
                 if (isCreate && userbll.ExistsUser(txt_username.Text, skinTextBox1.Text, ShowOffline))
                 {
                     Tips.ShowInfo(FormExpansion.UITextLanguage("UserCreate") + "!");
@@ -186,7 +186,7 @@ namespace Meltetix.Forms.pda
                     return false;
                 }
 
-                if (isCreate || txtYz)
+                if (isCreate || passwordEntered)
                 {
                     if (this.txt_password.Text == "")
                     {
@@ -265,22 +265,22 @@ namespace Meltetix.Forms.pda
         }
         #endregion
 
-        private void GetShardStrategyJson(string Json)
+        private void RegisterAdministrator(string Json)
         {
             try
             {
-                if (MessageBox.Show(languageName ? "确定注册管理员?" : "Sure to register administrator? ", "",
+                if (MessageBox.Show(isChinese ? "确定注册管理员?" : "Sure to register administrator? ", "",
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
-                    if (!userbll.CreateUser(UserinfoList, languageName, Json, ShowOffline))
+                    if (!userbll.CreateUser(userInfo, isChinese, Json, ShowOffline))
                     {
                         Tips.ShowInfo(FormExpansion.UITextLanguage("user_RestoreBackup"));
                     }
                     else
                     {
                         MessageBox.Show(FormExpansion.UITextLanguage("btn_sys_Save"));
-                        Logger.LogStandard(UserinfoList.type == "1" ? "System" : LoginInfo.User.UserName, "Add User",
-                            UserinfoList.type == "2" ? string.Format(FormExpansion.UITextLanguage("Ordinary_user_failed", UserinfoList.username.Trim())) : FormExpansion.UITextLanguage("add_admin", UserinfoList.username.Trim()),
+                        Logger.LogStandard(userInfo.type == "1" ? "System" : LoginInfo.User.UserName, "Add User",
+                            userInfo.type == "2" ? string.Format(FormExpansion.UITextLanguage("Ordinary_user_failed", userInfo.username.Trim())) : FormExpansion.UITextLanguage("add_admin", userInfo.username.Trim()),
                             LoggerType.Operate);
 
                         if (ShowOffline)
@@ -303,7 +303,7 @@ namespace Meltetix.Forms.pda
         /// </summary>
         private void Btn_saveUser_Click(object sender, EventArgs e)
         {
-            UserinfoList = ProcessingHistory();
+            userInfo = ReadUserFromForm();
             string Image_data = string.Empty;
 
             if (this.pictureBox_HoverTree.Image != null)
@@ -326,7 +326,7 @@ namespace Meltetix.Forms.pda
                     Image_data = Convert.ToBase64String(Online_mode.Compress(Encoding.UTF8.GetBytes(Image_data.ToString())));
                 }
             }
-            this.UserinfoList.ImgSrc = Image_data;
+            this.userInfo.ImgSrc = Image_data;
 
             //用户名验证 规定4-16位字符、数字、（_）和（-）
             Regex r = new Regex("^[a-zA-Z0-9_-]{4,16}$", RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace);
@@ -339,7 +339,7 @@ namespace Meltetix.Forms.pda
                 MessageBox.Show(FormExpansion.UITextLanguage("WFComplexity"));
                 return;
             }
-            if (string.IsNullOrEmpty(UserinfoList.fullname))
+            if (string.IsNullOrEmpty(userInfo.fullname))
             {
                 Tips.ShowInfo(FormExpansion.UITextLanguage("strDirNameDefault"));
                 return;
@@ -355,43 +355,43 @@ namespace Meltetix.Forms.pda
                 this.txt_confirmPassword.Focus();
                 return;
             }
-            if (UserinfoList.password != this.txt_confirmPassword.Text.Trim())
+            if (userInfo.password != this.txt_confirmPassword.Text.Trim())
             {
                 Tips.ShowInfo(FormExpansion.UITextLanguage("preg_match"));
                 this.txt_confirmPassword.Focus();
                 return;
             }
-            if (string.IsNullOrEmpty(UserinfoList.position))
+            if (string.IsNullOrEmpty(userInfo.position))
             {
                 Tips.ShowInfo(FormExpansion.UITextLanguage("position_id"));
                 return;
             }
-            Regex skTs = new Regex("^[a-zA-Z0-9_-]{4,10}$", RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace);
-            if (!skTs.Match(this.skinTextBox1.Text).Success)
+            Regex domainPattern = new Regex("^[a-zA-Z0-9_-]{4,10}$", RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace);
+            if (!domainPattern.Match(this.skinTextBox1.Text).Success)
             {
                 MessageBox.Show(FormExpansion.UITextLanguage("AddSubordinateUnitInfo"));
                 return;
             }
 
-            if (Is_Uset == IsInsert.Create && !this.rbtn_user.Checked && userbll.ExistsUser(UserinfoList.username.Trim(), this.skinTextBox1.Text, ShowOffline))
+            if (SaveMode == IsInsert.Create && !this.rbtn_user.Checked && userbll.ExistsUser(userInfo.username.Trim(), this.skinTextBox1.Text, ShowOffline))
             {
                 MessageBox.Show(FormExpansion.UITextLanguage("user_RestoreBackup"));
                 return;
             };
-            if (Is_Uset == IsInsert.Create)
+            if (SaveMode == IsInsert.Create)
             {
                 //管理员注册
-                if (UserinfoList.type == "1")
+                if (userInfo.type == "1")
                 {
-                    Forms.PassWord.SecurityPolicyDialog sha = new Forms.PassWord.SecurityPolicyDialog(UserinfoList.ViuserID.ToString());
+                    Forms.PassWord.SecurityPolicyDialog sha = new Forms.PassWord.SecurityPolicyDialog(userInfo.ViuserID.ToString());
 
-                    sha.StrategyJson = GetShardStrategyJson;
+                    sha.StrategyJson = RegisterAdministrator;
                     sha.StartPosition = FormStartPosition.CenterParent;
                     sha.ShowDialog();
                 }
                 else
                 {
-                    if (!userbll.CreateUser(UserinfoList, languageName, "", ShowOffline))
+                    if (!userbll.CreateUser(userInfo, isChinese, "", ShowOffline))
                     {
                         Tips.ShowInfo(FormExpansion.UITextLanguage("sys_save_err12351"));
                         return;
@@ -399,18 +399,18 @@ namespace Meltetix.Forms.pda
                     else
                     {
                         Tips.ShowInfo(FormExpansion.UITextLanguage("sys_save42112"));
-                        Logger.LogStandard(UserinfoList.type == "1" ? "System" : LoginInfo.User.UserName, "Add User",
-                       UserinfoList.type == "2" ? string.Format(FormExpansion.UITextLanguage("Ordinary_user_failed", UserinfoList.username.Trim())) : FormExpansion.UITextLanguage("add_admin", UserinfoList.username.Trim()),
+                        Logger.LogStandard(userInfo.type == "1" ? "System" : LoginInfo.User.UserName, "Add User",
+                       userInfo.type == "2" ? string.Format(FormExpansion.UITextLanguage("Ordinary_user_failed", userInfo.username.Trim())) : FormExpansion.UITextLanguage("add_admin", userInfo.username.Trim()),
                        LoggerType.Operate);
                     }
                 }
 
             }
-            if (Is_Uset == IsInsert.Update)
+            if (SaveMode == IsInsert.Update)
             {
-                userbll.UpdateUser(UserinfoList, ShowOffline);
+                userbll.UpdateUser(userInfo, ShowOffline);
                 Logger.LogStandard(LoginInfo.User.UserName, "Revise User",
-                FormExpansion.UITextLanguage("update_user", UserinfoList.username.Trim()),
+                FormExpansion.UITextLanguage("update_user", userInfo.username.Trim()),
                 LoggerType.Operate);
             }
             this.Close();
@@ -450,7 +450,7 @@ namespace Meltetix.Forms.pda
                 this.skinTextBox1.Text = LoginInfo.User.ViuserID;
             }
 
-            if (Convert.ToInt32(Is_Uset) == 0)
+            if (SaveMode == IsInsert.Insert)
             {
                 StringBuilder sb = new StringBuilder();
 
@@ -472,7 +472,7 @@ namespace Meltetix.Forms.pda
         private void SkinButton2_Click(object sender, EventArgs e)
         {
             OpenFileDialog kFile = new OpenFileDialog();
-            kFile.Filter = this.languageName ? "图片(*.jpg;*.png)|*.jpg;*.png" : "picture(*.jpg;*.png)|*.jpg;*.png";
+            kFile.Filter = this.isChinese ? "图片(*.jpg;*.png)|*.jpg;*.png" : "picture(*.jpg;*.png)|*.jpg;*.png";
             kFile.ShowDialog();
             if (kFile.FileName != string.Empty)
             {
@@ -503,7 +503,7 @@ namespace Meltetix.Forms.pda
             txt_username.SkinTxt.Focus();
         }
 
-        private tb_users ProcessingHistory()
+        private tb_users ReadUserFromForm()
         {
             return new tb_users
             {

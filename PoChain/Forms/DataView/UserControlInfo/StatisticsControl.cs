@@ -65,7 +65,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
             }
             foreach (DataRow dr in channels.Select(string.Empty, "channel_no"))
             {
-                dgvChannel.Rows.Add("CH" + dr["channel_no"], dr["channel_name"], dr["unit_name"], dr["max"], dr["min"], dr["avg"], Export.Getmkt(dr["unit_name"].ToString(), dr["mkt"].ToString(), 0, 0) ? dr["mkt"].ToString() : "N/A",
+                dgvChannel.Rows.Add("CH" + dr["channel_no"], dr["channel_name"], dr["unit_name"], dr["max"], dr["min"], dr["avg"], Export.IsMktValid(dr["unit_name"].ToString(), dr["mkt"].ToString(), 0, 0) ? dr["mkt"].ToString() : "N/A",
                     dr["alarmlimit_high"], dr["alarmlimit_low"], Alarm(dr["alarm_flag_high"]), Alarm(dr["alarm_flag_low"]));
             }
         }

@@ -19,7 +19,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
     public partial class Manage : UserControl
     {
         readonly LoggerBll logger = new LoggerBll();
-        readonly bool fdaIsOnwork = LoginInfo.SystemSettings.SysteModel == "离线模式";
+        readonly bool offline = LoginInfo.SystemSettings.SysteModel == "离线模式";
         readonly bool isChinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
         List<Meltetix.WriteLog.tb_logModel> _list = new List<Meltetix.WriteLog.tb_logModel>();
         public Manage()
@@ -38,14 +38,14 @@ namespace Meltetix.Forms.FDA.AuditTrail
         }
         Dictionary<string, string> keyValuePairs = new Dictionary<string, string>();
 
-        private void CbxActionsAdd(bool big, DataTable dt)
+        private void CbxActionsAdd(bool chinese, DataTable dt)
         {
             try
             {
                 foreach (DataRow item in dt.Rows)
                 {
                     keyValuePairs.Add(item["EnglishName"].ToString().Trim(), item["ChinaName"].ToString().Trim());
-                    if (big)
+                    if (chinese)
                     {
                         cbxActions.Items.Add(item["ChinaName"].ToString());
                     }
@@ -66,11 +66,11 @@ namespace Meltetix.Forms.FDA.AuditTrail
             try
             {
                 cbxActions.Items.Add(isChinese ? "所有操作" : "All Operations");
-                CbxActionsAdd(isChinese, Online_mode.CbxActionsAdd(fdaIsOnwork));
+                CbxActionsAdd(isChinese, Online_mode.CbxActionsAdd(offline));
                 cbxActions.SelectedIndex = 0;
 
                 string viuserid = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : string.Empty;
-                var dvv = new UserBll().GetUserInfoAll(isChinese, viuserid, fdaIsOnwork);
+                var dvv = new UserBll().GetUserInfoAll(isChinese, viuserid, offline);
                 var drv = dvv.NewRow();
                 dvv.Rows.InsertAt(drv, 0);
                 cbxUsername.DataSource = dvv;
@@ -148,7 +148,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
                 return whereInfo.ToString();
             }
         }
-        DataTable DirectoryDelete()
+        DataTable GetOnlineAuditTrail()
         {
             try
             {
@@ -214,13 +214,13 @@ namespace Meltetix.Forms.FDA.AuditTrail
                     if (LoginInfo.SystemSettings.SysteModel == "离线模式")
                     {
                         string viuserid = LoginInfo.User.ViuserID == null ? string.Empty : LoginInfo.User.ViuserID.ToString();
-                        dt = HomeStyle(logger.GetLoggerData(_page.pageSize, _page.CurPage - 1, out int count, viuserid, (string)Invoke(new Func<string>(() => SqlwhrerInfo))));
+                        dt = TranslateAndDecompressLogs(logger.GetLoggerData(_page.pageSize, _page.CurPage - 1, out int count, viuserid, (string)Invoke(new Func<string>(() => SqlwhrerInfo))));
                         _page.TooCount = count;
                         _page.pageNum = _page.TooCount / _page.pageSize + ((_page.TooCount % _page.pageSize) > 0 ? 1 : 0);
                     }
                     else
                     {
-                        dt = DirectoryDelete();
+                        dt = GetOnlineAuditTrail();
                     }
                     _list = dt != null?dt.ToList<Meltetix.WriteLog.tb_logModel>():new List<Meltetix.WriteLog.tb_logModel>();
                     var index = 1;
@@ -279,7 +279,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             Page();
         }
 
-        public DataTable HomeStyle(DataTable dt)
+        public DataTable TranslateAndDecompressLogs(DataTable dt)
         {
             if (dt == null)
             {
@@ -297,8 +297,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             foreach (DataRow item in dt.Rows)
             {
                 var bytes = Export.Decompress(Convert.FromBase64String(item["log_details"].ToString()));
-                string OutputDecompress = Encoding.UTF8.GetString(bytes);
-                item["log_details"] = OutputDecompress;
+                item["log_details"] = Encoding.UTF8.GetString(bytes);
             }
             return dt;
         }
