@@ -1287,7 +1287,7 @@ namespace Meltetix
                     Tips.ShowInfo(FormExpansion.UITextLanguage("Supportpdforexcl_only"));
                     return;
                 }
-                EmailModel model = FrmainContent.Send_Eaile();
+                EmailModel model = FrmainContent.CreateEmailModel();
                 var ldType = LoginInfo.SystemSettings.Email.Receivers.Keys.Where(s => !string.IsNullOrEmpty(s)).ToArray();
                 foreach (var ldt in ldType)
                 {

@@ -700,11 +700,11 @@ namespace Meltetix.WriteLog
         /// <summary>
         /// 获取要导出的文件
         /// </summary>
-        public static Dictionary<string, string> KeyValues(string path, string loadPath, System.Data.DataTable dt, bool Big = false)
+        public static Dictionary<string, string> GetReportFiles(string path, string loadPath, System.Data.DataTable dt, bool forEmail = false)
         {
             Dictionary<string, string> files = new Dictionary<string, string>();
             string file = string.Empty;
-            if (!Big)
+            if (!forEmail)
             {
                 switch (Meltetix.Utils.SR.DeviceInfo._file_type_pu8)
                 {
@@ -746,7 +746,7 @@ namespace Meltetix.WriteLog
         /// <summary>
         /// 文件夹不存在则创建
         /// </summary>
-        public static void IsCreate(string path)
+        public static void EnsureDirectory(string path)
         {
             if (!Directory.Exists(path))
             {
@@ -758,7 +758,7 @@ namespace Meltetix.WriteLog
         /// <summary>
         /// 根据系统设置生成邮件信息
         /// </summary>
-        public static MeltetixModel.EmailModel Send_Eaile()
+        public static MeltetixModel.EmailModel CreateEmailModel()
         {
             return new MeltetixModel.EmailModel()
             {
@@ -780,7 +780,7 @@ namespace Meltetix.WriteLog
         {
             return await Task.Factory.StartNew<int>(() =>
             {
-                IsCreate(path);
+                EnsureDirectory(path);
                 try
                 {
                     foreach (var item in keyValuePairs)

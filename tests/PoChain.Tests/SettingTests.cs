@@ -229,7 +229,7 @@ namespace PoChain.Tests
                 Assert.NotEqual(JsonConvert.DeserializeObject<SystemSettings>(saved).Language.Trim(), s.Language);
                 Assert.Equal("dd/MM/yyyy", s.DateFormat);
                 Assert.Equal(new[] { "a@x.com", "b@y.com" }, s.Email.Receivers.Keys.ToArray());
-                var model = FrmainContent.Send_Eaile();
+                var model = FrmainContent.CreateEmailModel();
                 Assert.Equal("smtp.example.com", model.smtpServer);
                 Assert.Equal(465, model.Port);
                 Assert.True(model.ssl);
@@ -255,7 +255,7 @@ namespace PoChain.Tests
             try
             {
                 LoginInfo.SystemSettings.Email = new EmailSettings { Host = "127.0.0.1", Port = sink.Port, Sender = "logger@example.com", Subject = "Report", Receivers = new Dictionary<string, string> { { "a@x.com", "a@x.com" }, { "b@y.com", "b@y.com" } } };
-                sent = await FrmainContent.SendEmailAsync(FrmainContent.Send_Eaile(), new Dictionary<string, string>(), null, "", dir);
+                sent = await FrmainContent.SendEmailAsync(FrmainContent.CreateEmailModel(), new Dictionary<string, string>(), null, "", dir);
             }
             finally
             {

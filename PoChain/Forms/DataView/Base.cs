@@ -383,9 +383,9 @@ namespace Meltetix.Forms.DataView
                 string fs = string.Empty;
 
                 var _Configuration = new MeltetixModel.CGraphCreateModelCopy();
-                frmWaitingBox _frmWaitingBox = new frmWaitingBox(MythodGetDate, 100000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen };
+                frmWaitingBox _frmWaitingBox = new frmWaitingBox(LoadChartData, 100000, "Plase Wait...", false, false) { StartPosition = FormStartPosition.CenterScreen };
                 _frmWaitingBox.ShowDialog(this);
-                void MythodGetDate(object obj, EventArgs args)
+                void LoadChartData(object obj, EventArgs args)
                 {
                     _Configuration = Online_mode.Information1(Dic, DateFormat);
                 }
