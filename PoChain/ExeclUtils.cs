@@ -47,7 +47,7 @@ namespace Meltetix
                             n_BeginTime = n_BeginTimes.ToString("yyyy-MM-dd HH:mm:ss");
                             n_BeginTimes = DateTime.Now;                   //获取北京系统时间 2017/8/18 15:53:30 (注意:整年是4位数)
                             n_EndTime = n_BeginTimes.ToString("yyyy-MM-dd HH:mm:ss");
-                            int ee = Online_mode.Tor_addr_to_ipv4n(n_BeginTime, n_EndTime,  LoginInfo.User.UserName, Offline);
+                            int ee = Online_mode.CountUserLogs(n_BeginTime, n_EndTime,  LoginInfo.User.UserName, Offline);
                             if (ee == 0)
                             {
                                 Mytimer.Stop();
@@ -133,7 +133,7 @@ namespace Meltetix
         public static tb_users GetLoginUser()
         {
             UserBll userBll = new UserBll();
-            return userBll.Ip_Are_Consistent(LoginInfo.User.UserId, Offline);
+            return userBll.GetUserById(LoginInfo.User.UserId, Offline);
         }
 
         /// <summary>

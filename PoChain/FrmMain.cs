@@ -1029,7 +1029,7 @@ namespace Meltetix
                         return;
                     }
                     UserBll bll = new UserBll();
-                    if ((Convert.ToDateTime(bll.Ip_Are_Consistent(LoginInfo.User.UserId,this.Offline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
+                    if ((Convert.ToDateTime(bll.GetUserById(LoginInfo.User.UserId,this.Offline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
                     {
                         MessageBox.Show(FormExpansion.UITextLanguage("mActivePasswordLowerCase"));
                         Tsbtn_userinfo_Click_1(null, null);

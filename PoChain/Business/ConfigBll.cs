@@ -21,10 +21,10 @@ namespace Meltetix.Business
         /// <param name="key">保存的键</param>
         /// <param name="value">保存的文</param>
         /// <returns></returns>
-        public bool SaveConfig(string key, string value, bool battery = true)
+        public bool SaveConfig(string key, string value, bool offline = true)
         {
 
-            if (battery)
+            if (offline)
             {
                 {
                     StringBuilder strSql = new StringBuilder();
@@ -91,11 +91,11 @@ namespace Meltetix.Business
         /// 通过key值获得配置值
         /// </summary>
         /// <param name="key">Key</param>  
-        /// <param name="big">默认使用本地模式获取，否则通过Http请求</param>    
+        /// <param name="offline">默认使用本地模式获取，否则通过Http请求</param>    
         /// <returns></returns>
-        public string GetConfig(string key, bool big = true)
+        public string GetConfig(string key, bool offline = true)
         {
-            if (big)
+            if (offline)
             {
                 StringBuilder strSql = new StringBuilder();
                 if (string.IsNullOrEmpty(key))

@@ -19,9 +19,9 @@ namespace Meltetix.Business
         /// <summary>      
         /// 获得全部数据
         /// </summary>
-        public DataTable GetHistoryInfo(string dataname, bool testSql, bool directoryDelete = true)
+        public DataTable GetHistoryInfo(string dataname, bool testSql, bool offline = true)
         {
-            if (directoryDelete)
+            if (offline)
             {
                 return db.ExecuteDataTable(@"select * from tb_device_history_info_new where 1=1 and  id=@id ", new DbParameter[] { db.CreateDbParameter("@id", dataname) });
             }
@@ -54,9 +54,9 @@ namespace Meltetix.Business
         /// <summary>      
         /// 获得全部数据
         /// </summary>
-        public DataTable GetHistoryInfo(string id, bool DeviceNotFound = true)
+        public DataTable GetHistoryInfo(string id, bool offline = true)
         {
-            if (DeviceNotFound)
+            if (offline)
             {
                 return db.ExecuteDataTable(@"select * from tb_device_history_info_new where 1=1 and id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
             }
@@ -120,18 +120,18 @@ namespace Meltetix.Business
 
         }
 
-        public bool DeleteHistoryInfoData(string Model, bool languageName, bool deleted_items = true)
+        public bool DeleteHistoryInfoData(string id, bool isChinese, bool offline = true)
         {
 
-            if (deleted_items)
+            if (offline)
             {
                 using (var trans = db.NewTransaction())//开启事务
                 {
-                    db.ExecuteNonQuery(trans, "delete from tb_device_history_info_new where id=@id", new DbParameter[] { db.CreateDbParameter("@id", Model) });
-                    db.ExecuteNonQuery(trans, "delete from tb_device_channel_info where info_id=@id", new DbParameter[] { db.CreateDbParameter("@id", Model) });
-                    db.ExecuteNonQuery(trans, "delete from tb_device_history_data_new where info_id=@id", new DbParameter[] { db.CreateDbParameter("@id", Model) });
-                    db.ExecuteNonQuery(trans, "delete from tb_device_history_marks where info_id=@id", new DbParameter[] { db.CreateDbParameter("@id", Model) });
-                    db.ExecuteNonQuery(trans, "delete from tb_device_history_sign where deviceid=@id", new DbParameter[] { db.CreateDbParameter("@id", Model) });
+                    db.ExecuteNonQuery(trans, "delete from tb_device_history_info_new where id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
+                    db.ExecuteNonQuery(trans, "delete from tb_device_channel_info where info_id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
+                    db.ExecuteNonQuery(trans, "delete from tb_device_history_data_new where info_id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
+                    db.ExecuteNonQuery(trans, "delete from tb_device_history_marks where info_id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
+                    db.ExecuteNonQuery(trans, "delete from tb_device_history_sign where deviceid=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
                     trans.Commit();
                     return true;
                 }
@@ -144,8 +144,8 @@ namespace Meltetix.Business
                     AcTion = "DeleteHistoryInfoData",
                     PostData = new System.Collections.Generic.Dictionary<string, string>
                          {
-                            {"Model", Model},
-                            {"languageName", languageName.ToString()}
+                            {"Model", id},
+                            {"languageName", isChinese.ToString()}
                             }
                 };
                 var retJson = api.PostResponse<MeltetixModel.AjaxRspJson>();
@@ -222,9 +222,9 @@ namespace Meltetix.Business
         /// <param name="end"></param>
         /// <param name="ViuserID"></param>
         /// <returns></returns>
-        public string GetId(string device_sn, DateTime start, DateTime end, string ViuserID, bool agentOnline = true)
+        public string GetId(string device_sn, DateTime start, DateTime end, string ViuserID, bool offline = true)
         {
-            if (agentOnline)
+            if (offline)
             {
                 if (string.IsNullOrEmpty(ViuserID))
                 {
@@ -306,7 +306,7 @@ namespace Meltetix.Business
 
         }
 
-        public DataTable GetSeeting(String sql)
+        public DataTable Query(String sql)
         {
             return db.ExecuteDataTable(sql);
         }

@@ -123,7 +123,7 @@ namespace Meltetix.Business
             return dt;
         }
 
-        public void BatchInsertBySqlBulkCopyAsync(DataTable dt, string tableName, string StrConnMsg)
+        public void BatchInsertBySqlBulkCopy(DataTable dt, string tableName, string StrConnMsg)
         {
 
             try
@@ -211,7 +211,7 @@ namespace Meltetix.Business
             return onePageTable;
         }
 
-        public int Sqlsugarcopy(tb_device_history_info_new info, List<tb_device_channel_info> channel_list, List<tb_device_history_data> datas, List<tb_device_history_marks> _list_marks, tb_device_history_info_new1 tb_Device_History_Info_New1, bool big = true)
+        public int Sqlsugarcopy(tb_device_history_info_new info, List<tb_device_channel_info> channel_list, List<tb_device_history_data> datas, List<tb_device_history_marks> _list_marks, tb_device_history_info_new1 tb_Device_History_Info_New1, bool fromDevice = true)
         {
             SqlSugarClient client = new SqlSugarClient(new ConnectionConfig()
             {
@@ -261,12 +261,12 @@ namespace Meltetix.Business
             GZipStreamApi api = new GZipStreamApi();
             DataTable dt = api.ToDataTable(datas);
             GZipStreamApi copy = new GZipStreamApi();
-            copy.BatchInsertBySqlBulkCopyAsync(dt, datatablename, Sqlit.Sqlstring);
+            copy.BatchInsertBySqlBulkCopy(dt, datatablename, Sqlit.Sqlstring);
             try
             {
                 client.Ado.BeginTran();
                 client.Insertable(channel_list).ExecuteCommand();
-                if (big == false)
+                if (fromDevice == false)
                 {
                     client.Insertable(tb_Device_History_Info_New1).AS("tb_device_history_info_new").ExecuteCommand();
                 }

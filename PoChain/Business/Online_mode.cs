@@ -44,10 +44,10 @@ namespace Meltetix.Business
         /// <param name="startDate">开始时间</param>
         /// <param name="endDate">结束时间</param> 
         /// <param name="byUsername">用户名</param>
-        public static int Tor_addr_to_ipv4n(string startDate, string endDate, string byUsername,bool SendAgentOnline=true)
+        public static int CountUserLogs(string startDate, string endDate, string byUsername,bool offline=true)
         {
            
-            if (SendAgentOnline)
+            if (offline)
             {
 
                 IDatabase DbgetList = new Database("DbFileName2");
@@ -155,12 +155,12 @@ namespace Meltetix.Business
 
         #region 查询历史记录
 
-        public static DataTable MediaWikiTitle(string ids, bool SendAgentOnline)
+        public static DataTable GetHistoryInfo(string ids, bool offline)
         {
 
             string Sqlmediawikititle = @"select *   from tb_device_history_info_new  where id=@id ";
 
-            if (SendAgentOnline)
+            if (offline)
             {
                 IDatabase dbmediawikititle = new Database("DbFileName2");
                 var Parametermedia = new[] {
@@ -207,10 +207,10 @@ namespace Meltetix.Business
 
         #region  连线检查
         /// <param name="ids">连线id</param>
-        public static DataTable BaseConnection(string ids, bool SendAgentOnline = true)
+        public static DataTable GetRecordChannels(string ids, bool offline = true)
         {
             DataTable DataTable = new DataTable();
-            if (SendAgentOnline)
+            if (offline)
             {
                 IDatabase db = new Database("DbFileName2");
                 string Sql = @"select  channel_name ,channel_no,
@@ -269,7 +269,7 @@ namespace Meltetix.Business
         /// <param name="startTime">开始值</param>
         /// <param name="endTime">结束</param>
         /// <returns></returns>
-        public static DataTable Master_slave_table(string FromID, string channel_no_no, int pageSize, int CurPage, out int cout, string startTime = "", string endTime = "")
+        public static DataTable GetChannelDataPage(string FromID, string channel_no_no, int pageSize, int CurPage, out int cout, string startTime = "", string endTime = "")
         {
 
             IDatabase DbgetList = new Database("DbFileName2");
@@ -376,7 +376,7 @@ namespace Meltetix.Business
         #endregion
 
         #region 断续测试
-        public static List<tb_device_channel_info> Libssh2_channel_nextid(string ids, string channel_no, bool showOffline = true)
+        public static List<tb_device_channel_info> GetChannelInfo(string ids, string channel_no, bool offline = true)
         {
             if (string.IsNullOrEmpty(ids))
             {
@@ -384,7 +384,7 @@ namespace Meltetix.Business
             }
 
 
-            if (showOffline)
+            if (offline)
             {
                 IDatabase Db = new Database("DbFileName2");
 
@@ -491,10 +491,10 @@ namespace Meltetix.Business
 
 
         #region 电源断开信息查询
-        public static DataTable CbxActionsAdd(bool processChannelData = true)
+        public static DataTable GetLogActions(bool offline = true)
         {
 
-            if (processChannelData)
+            if (offline)
             {
 
                 IDatabase DbgetList = new Database("DbFileName2");
@@ -539,14 +539,14 @@ namespace Meltetix.Business
         /// <param name="alarmActions">不带签名的警报股数据（1、只签名未报警</param>
         /// <param name="pageSize">页数</param>
         /// <param name="Count">总记录</param>
-        /// <param name="ChangeLanguage">判断是否显示签名信息</param>
+        /// <param name="chinese">判断是否显示签名信息</param>
         /// <param name="CurPage">页码</param>
         /// <returns></returns>
-        public static DataTable OnExecutionDataEnd(string cls_Date, string end_Date, string alarmActions, int pageSize, int CurPage, out int Count, bool ChangeLanguage, string ViuserID, string device_sn, bool processChannelData = true)
+        public static DataTable GetHistoryRecordPage(string cls_Date, string end_Date, string alarmActions, int pageSize, int CurPage, out int Count, bool chinese, string ViuserID, string device_sn, bool offline = true)
         {
 
 
-            if (processChannelData)
+            if (offline)
             {
                 IDatabase DbgetList = new Database("DbFileName2");
 
@@ -555,7 +555,7 @@ namespace Meltetix.Business
                 Sb_where.Append(@" and first_record_time >= @cls_Date and  first_record_time <= @end_Date ");
                 Parameters.Add(DbgetList.CreateDbParameter("@cls_Date", cls_Date ?? string.Empty));
                 Parameters.Add(DbgetList.CreateDbParameter("@end_Date", end_Date ?? string.Empty));
-                string CaseIssing = ChangeLanguage ?
+                string CaseIssing = chinese ?
                     @"  case is_sign when '0' then '否' else '是' end  is_sign , 
 
                                                case is_alarm when '0' then '否' else '是' end  is_alarm " : @" case is_sign when '1' then 'Yes' else 'No' end  is_sign ,
@@ -607,7 +607,7 @@ namespace Meltetix.Business
                         {"CurPage",CurPage.ToString() },
                         { "pageSize",pageSize.ToString()},
                          { "device_sn",device_sn==null?string.Empty:device_sn.ToString()},
-                         { "languageName",ChangeLanguage.ToString()},
+                         { "languageName",chinese.ToString()},
 
                     }
                 };
@@ -643,10 +643,10 @@ namespace Meltetix.Business
         /// <param name="Deviceid">id</param>
         /// <param name="PageSize">页码</param>
         /// <returns></returns>
-        public static EquipmentFocusModel EquipmentFocus(string Deviceid, int PageSize, bool processChannelData)
+        public static EquipmentFocusModel EquipmentFocus(string Deviceid, int PageSize, bool offline)
         {
             EquipmentFocusModel ef = new EquipmentFocusModel();
-            if (processChannelData)
+            if (offline)
             {
 
 
@@ -737,7 +737,7 @@ namespace Meltetix.Business
         #endregion
 
         #region Hadoop 审计追踪
-        public static DataTable HadoopAuditTrailTable(Dictionary<string, object> Dic, out int cout)
+        public static DataTable GetAuditTrailPage(Dictionary<string, object> Dic, out int cout)
         {
 
 
@@ -783,10 +783,10 @@ namespace Meltetix.Business
 
         #region  修改签名状态
         /// <param name="ids">id</param>
-        public static int Evma_get_subprocess_status(string ids, bool processChannelData = true)
+        public static int MarkRecordSigned(string ids, bool offline = true)
         {
 
-            if (processChannelData)
+            if (offline)
             {
                 IDatabase Db = new Database("DbFileName2");
                 string Sql = @"update tb_device_history_info_new set is_sign=1  where id=@id ";
@@ -1008,11 +1008,7 @@ namespace Meltetix.Business
 
             #endregion
 
-            int count_ = 0;
-
-            count_ = Help.Count + UserHelp.Count + sign.Count;
-
-            count = count_;
+            count = Help.Count + UserHelp.Count + sign.Count;
             return new HelpFile()
             {
                 _Info_new = Help.ToList(),
@@ -1033,25 +1029,25 @@ namespace Meltetix.Business
 
         #region 注册信息查询
 
-        public static DataSet Re_uploadCountUser(bool Show)
+        public static DataSet GetAdminUserTables(bool Show)
         {
             IDatabase db = new Database("DbFileName2");
 
-            DataSet ds = new DataSet() { Tables = { Rowspanning(Show == true ? "tb_users" : "tb_users", "tb_users", db, "  where type='1' ") } };
+            DataSet ds = new DataSet() { Tables = { ReadTable(Show == true ? "tb_users" : "tb_users", "tb_users", db, "  where type='1' ") } };
             string id = ds.Tables[0].Rows[0]["id"].ToString();
             string ViuserID_ = ds.Tables[0].Rows[0]["ViuserID"].ToString();
 
 
-            ds.Tables.Add(Rowspanning(Show == true ? "tb_user_permission" : "tb_user_permission", "tb_user_permission", db, @"   where user_id=@user_id ", new List<DbParameter> { db.CreateDbParameter("@user_id", id) }));//权限 
-            ds.Tables.Add(Rowspanning(Show == true ? "tb_config" : "tb_config", "tb_config", db, @" where key=@key ", new List<DbParameter> { db.CreateDbParameter("@key", ViuserID_) }));
-            ds.Tables.Add(Rowspanning(Show == true ? "tb_userStrategy" : "tb_userStrategy", "tb_userStrategy", db, @" where UserID=@UserID ", new List<DbParameter> { db.CreateDbParameter("@UserID", id) }));
+            ds.Tables.Add(ReadTable(Show == true ? "tb_user_permission" : "tb_user_permission", "tb_user_permission", db, @"   where user_id=@user_id ", new List<DbParameter> { db.CreateDbParameter("@user_id", id) }));//权限 
+            ds.Tables.Add(ReadTable(Show == true ? "tb_config" : "tb_config", "tb_config", db, @" where key=@key ", new List<DbParameter> { db.CreateDbParameter("@key", ViuserID_) }));
+            ds.Tables.Add(ReadTable(Show == true ? "tb_userStrategy" : "tb_userStrategy", "tb_userStrategy", db, @" where UserID=@UserID ", new List<DbParameter> { db.CreateDbParameter("@UserID", id) }));
 
             return ds;
 
         }
 
         #region  查看当前管理员
-        public static string GetAdminUser(out string userid)
+        public static string GetAdminUser(out string userName)
         {
 
             StringBuilder Sb_Sql = new StringBuilder();
@@ -1063,13 +1059,13 @@ namespace Meltetix.Business
 
             if (dtuser.Rows.Count == 0)
             {
-                userid = string.Empty;
+                userName = string.Empty;
                 return string.Empty;
             }
 
             else
             {
-                userid = dtuser.Rows[0]["username"].ToString();
+                userName = dtuser.Rows[0]["username"].ToString();
                 return dtuser.Rows[0]["ViuserID"].ToString();
             }
         }
@@ -1115,7 +1111,7 @@ namespace Meltetix.Business
         /// <param name="Value">用户名</param>
         /// <returns></returns>
         /// 
-        public static int UpdateUnitTransformer(string Value)
+        public static int ChangeLocalAccountCode(string Value)
         {
             StringBuilder Sb_Sql = new StringBuilder();
             IDatabase db = new Database("DbFileName2");
@@ -1188,8 +1184,7 @@ namespace Meltetix.Business
             };
 
             var bol = model.PostResponse<AjaxRspJson>();
-            int RspCode = bol.RspCode;
-            return RspCode;
+            return bol.RspCode;
             #endregion
 
         }
@@ -1230,15 +1225,15 @@ namespace Meltetix.Business
         /// 查询备份文件
         /// </summary>
         /// <param name="TableName">保存在DATASET就称呼</param>
-        /// <param name="GetTableRegions">指出的表名</param>
+        /// <param name="sourceTable">指出的表名</param>
         /// <param name="db">数据库成</param>
         /// <param name="sqlwhere">查询条件</param>
         /// <param name="parameters">条件参数</param>
         /// <returns></returns>
-        private static DataTable Rowspanning(string TableName, string GetTableRegions, IDatabase db, string sqlwhere = "", IList<DbParameter> parameters = null)
+        private static DataTable ReadTable(string TableName, string sourceTable, IDatabase db, string sqlwhere = "", IList<DbParameter> parameters = null)
         {
 
-            string Sql = @"select *  from  " + GetTableRegions + " " + sqlwhere + "  ";
+            string Sql = @"select *  from  " + sourceTable + " " + sqlwhere + "  ";
             DataTable dt = db.ExecuteDataTable(Sql, parameters);
             if (dt == null) dt = new DataTable();
             dt.TableName = TableName;
@@ -1247,7 +1242,7 @@ namespace Meltetix.Business
         #endregion
 
         #region 编辑模式下打开CGRAPH争端
-        public static CGraphCreateModelCopy Information1(Dictionary<string, object> Dic, string DataType)
+        public static CGraphCreateModelCopy BuildChartModel(Dictionary<string, object> Dic, string DataType)
         {
 
             var dt = Dic["dt1"] as DataTable;
@@ -1467,13 +1462,13 @@ namespace Meltetix.Business
         #region 批注
 
 
-        public static bool AddtbDeviceHistorySign(string UserName, string deviceid, string devicename, string detailed, bool languageName)
+        public static bool AddtbDeviceHistorySign(string UserName, string deviceid, string devicename, string detailed, bool offline)
         {
 
 
 
             string bases64 = System.Convert.ToBase64String(Compress(Encoding.UTF8.GetBytes(detailed.ToString())));
-            if (!languageName)
+            if (!offline)
             {
                 var model = new PidWebApiAccess.BaseInterfaceApi()
                 {
@@ -1530,7 +1525,7 @@ namespace Meltetix.Business
 
         #region 导出与切换
         #region 高亮
-        public static DataTable InterruptibleChannel(string DvicesId, string Channel_id, bool languageName)
+        public static DataTable InterruptibleChannel(string DvicesId, string Channel_id, bool chinese)
         {
             var model = new PidWebApiAccess.BaseInterfaceApi();
             model.Controller = "EqpInfoApi";
@@ -1540,7 +1535,7 @@ namespace Meltetix.Business
 
             model.PostData.Add("DvicesId", DvicesId);
             model.PostData.Add("Channel_id", Channel_id.ToString());
-            model.PostData.Add("languageName", languageName.ToString());
+            model.PostData.Add("languageName", chinese.ToString());
 
 
 
@@ -1562,7 +1557,7 @@ namespace Meltetix.Business
 
         #region 高级导出
 
-        public static string Excludetrailingpathdelimiter(string DevicePathID, bool languageName)
+        public static string GetExcelExportUrl(string DevicePathID, bool chinese)
         {
 
             var model = new PidWebApiAccess.BaseInterfaceApi()
@@ -1572,7 +1567,7 @@ namespace Meltetix.Business
                 PostData = new Dictionary<string, string>
                 {
                     { "DevicePathID",  DevicePathID},
-                    { "languageName",  languageName.ToString()},
+                    { "languageName",  chinese.ToString()},
 
 
 
@@ -1601,7 +1596,7 @@ namespace Meltetix.Business
         #endregion
 
 
-        public static string AddFilterNotVoidText(string DevicePathID, bool languageName, int type)
+        public static string GetTextExportUrl(string DevicePathID, bool chinese, int type)
         {
             var model = new PidWebApiAccess.BaseInterfaceApi()
             {
@@ -1610,7 +1605,7 @@ namespace Meltetix.Business
                 PostData = new Dictionary<string, string>
                 {
                     { "DevicePathID",  DevicePathID},
-                    { "languageName",  languageName.ToString()},
+                    { "languageName",  chinese.ToString()},
                     {"type",type.ToString()}
 
 
@@ -1634,7 +1629,7 @@ namespace Meltetix.Business
 
 
 
-        public static string Pdfudetrailingpathdelimiter(string DevicePathID, bool languageName)
+        public static string Pdfudetrailingpathdelimiter(string DevicePathID, bool chinese)
         {
 
             var model = new PidWebApiAccess.BaseInterfaceApi()
@@ -1644,7 +1639,7 @@ namespace Meltetix.Business
                 PostData = new Dictionary<string, string>
                 {
                     { "DevicePathID",  DevicePathID},
-                    { "languageName",  languageName.ToString()},
+                    { "languageName",  chinese.ToString()},
 
 
 
@@ -1667,7 +1662,7 @@ namespace Meltetix.Business
 
 
 
-        public static int AddPdfudetrailingpathdelimiter(string SbErrInfo, int type, string DevicePathID)
+        public static int UploadReportFile(string filePath, int type, string DevicePathID)
         {
             var model = new PidWebApiAccess.BaseInterfaceApi()
             {
@@ -1686,7 +1681,7 @@ namespace Meltetix.Business
 
                 IFormFile = new Dictionary<string, string>
                 {
-                  { "File", SbErrInfo},
+                  { "File", filePath},
 
                 },
             };

@@ -7,9 +7,9 @@ namespace Meltetix.Business
     public  class PermissionBll
     {
         Meltetix.Data.IDatabase db = new Meltetix.Data.Database("DbFileName2");
-        public System.Data.DataTable GetPermissions(bool PermissionsActivity = true)
+        public System.Data.DataTable GetPermissions(bool offline = true)
         {
-            if (PermissionsActivity)
+            if (offline)
             {
                 return db.ExecuteDataTable("select * from tb_permission order by id");
             }

@@ -17,10 +17,10 @@ namespace Meltetix.Business
         /// <summary>
         /// 添加签名配置
         /// </summary>
-        /// <param name="listenTo">true为本地数据库，false为公共接口</param>
-        public bool AddSignConfig(string signName,string ViuserID, bool listenTo = true)
+        /// <param name="offline">true为本地数据库，false为公共接口</param>
+        public bool AddSignConfig(string signName,string ViuserID, bool offline = true)
         {
-            if (listenTo)
+            if (offline)
             {
                 DbParameter[] countParameter = new DbParameter[] {
                  db.CreateDbParameter("@ViuserID", ViuserID),
@@ -67,10 +67,10 @@ namespace Meltetix.Business
         /// <summary>
         /// 修改签名配置
         /// </summary>
-        /// <param name="addPermissions">true为本地数据库，false为公共接口</param>
-        public bool UpdateSignConfig(string id, string signName, bool addPermissions = true)
+        /// <param name="offline">true为本地数据库，false为公共接口</param>
+        public bool UpdateSignConfig(string id, string signName, bool offline = true)
         {
-            if (addPermissions)
+            if (offline)
             {
                 StringBuilder sb_SqlText = new StringBuilder();
                 sb_SqlText.Append("update tb_sign_config set ");
@@ -117,9 +117,9 @@ namespace Meltetix.Business
         /// <summary>
         ///  签名配置全部
         /// </summary>
-        public DataTable GetSignConfigAll(string ViuserID,bool addPermissions = true)
+        public DataTable GetSignConfigAll(string ViuserID,bool offline = true)
         {
-            if (addPermissions)
+            if (offline)
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append(@"select * from tb_sign_config");
@@ -158,9 +158,9 @@ namespace Meltetix.Business
         /// <summary>
         ///  删除签名配置
         /// </summary>
-        public bool DeleteSignConfig(string id, bool addPermissions = true)
+        public bool DeleteSignConfig(string id, bool offline = true)
         {
-            if (addPermissions)
+            if (offline)
             {
                 db.ExecuteNonQuery(@"delete from tb_sign_config where id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });
                 db.ExecuteNonQuery(@"delete from tb_user_sign_config where sign_id=@id", new DbParameter[] { db.CreateDbParameter("@id", id) });

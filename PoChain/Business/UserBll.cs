@@ -79,7 +79,7 @@ namespace Meltetix.Business
         /// </summary>
         /// <param name="Userid"></param>
         /// <returns></returns>
-        public MeltetixModel.tb_users Ip_Are_Consistent(string Userid, bool showOffline = true)
+        public MeltetixModel.tb_users GetUserById(string Userid, bool showOffline = true)
         {
             var  userresult = new MeltetixModel.tb_users();
             if (showOffline)
@@ -119,7 +119,7 @@ namespace Meltetix.Business
                     {
                         { "UserID",  Userid},
                     }
-                }.PostResponse3<MeltetixModel.AjaxRspJson>();
+                }.PostResponseOrThrow<MeltetixModel.AjaxRspJson>();
                 try
                 {
                     userresult = Newtonsoft.Json.JsonConvert.DeserializeObject<MeltetixModel.tb_users>(result_Login.RspData.ToString());
@@ -142,7 +142,7 @@ namespace Meltetix.Business
         /// <param name="password">密码</param>
         /// <returns></returns>
         /// 账户名或密码错误存储 
-        public DataTable Login(string username, string password, string ViuserID, out string json, out DataTable Unsuccessful, bool Languneate, bool showOffline = true)
+        public DataTable Login(string username, string password, string ViuserID, out string json, out DataTable Unsuccessful, bool isChinese, bool showOffline = true)
         {
             DataSet ds = new DataSet();
             DataTable dt = new DataTable();
@@ -172,7 +172,7 @@ namespace Meltetix.Business
                         { "ViuserID",  ViuserID},
                         {"big",""+true+""}
                     }
-                }.PostResponse1<MeltetixModel.AjaxRspJson>();
+                }.PostResponseWithoutToken<MeltetixModel.AjaxRspJson>();
                 if (result_Login.RspCode == 1)
                 {
                     try
@@ -200,7 +200,7 @@ namespace Meltetix.Business
             if (dt == null || dt.Rows.Count == 0 || dt.Rows[0]["status"].ToString() == "2")
             {
                 throw new Exception(
-                    Languneate == true ? "[" + username + "]用户不存在或异常, 请与管理员联系！" : "User [" + username + "] does not exist or abnormal, please contact the administrator!");
+                    isChinese == true ? "[" + username + "]用户不存在或异常, 请与管理员联系！" : "User [" + username + "] does not exist or abnormal, please contact the administrator!");
             }
             else if (dt.Rows[0]["password"].ToString() != (showOffline == true ? password : Encrypt.Md5(password, 32)))//加密密码
             {
@@ -272,14 +272,14 @@ namespace Meltetix.Business
         /// <summary>
         /// 创建账户   2018年6月27日   (已同步)
         /// </summary>
-        /// <param name="UserinfoList">账户信息</param>
-        /// <param name="languageName">语言包</param>
+        /// <param name="userInfo">账户信息</param>
+        /// <param name="isChinese">语言包</param>
         /// <param name="json">临时存储安全策略属性</param>
-        /// <param name="successful">true本地创建</param>
+        /// <param name="offline">true本地创建</param>
         /// <returns></returns>
-        public bool CreateUser(MeltetixModel.tb_users UserinfoList, bool languageName, string json = "", bool successful = true)
+        public bool CreateUser(MeltetixModel.tb_users userInfo, bool isChinese, string json = "", bool offline = true)
         {
-            if (successful)
+            if (offline)
             {
                 using (DbTransaction transaction = db.NewTransaction())
                 {
@@ -292,21 +292,21 @@ namespace Meltetix.Business
                         "                    @type,@remark,@ImgSrc,@last_login_time,@last_pwd_update_time,@ViuserID)");
                     var parameters = new List<DbParameter>
                 {
-                    db.CreateDbParameter("@id", UserinfoList.id),
-                    db.CreateDbParameter("@username", UserinfoList.username),
-                    db.CreateDbParameter("@fullname", UserinfoList.fullname),
-                    db.CreateDbParameter("@password", Encrypt.Md5(UserinfoList.password, 32)),
-                   db.CreateDbParameter("@position", UserinfoList.position),
-                   db.CreateDbParameter("@type", UserinfoList.type),
-                   db.CreateDbParameter("@remark", UserinfoList.remark),
-                   db.CreateDbParameter("@ImgSrc", UserinfoList.ImgSrc),
+                    db.CreateDbParameter("@id", userInfo.id),
+                    db.CreateDbParameter("@username", userInfo.username),
+                    db.CreateDbParameter("@fullname", userInfo.fullname),
+                    db.CreateDbParameter("@password", Encrypt.Md5(userInfo.password, 32)),
+                   db.CreateDbParameter("@position", userInfo.position),
+                   db.CreateDbParameter("@type", userInfo.type),
+                   db.CreateDbParameter("@remark", userInfo.remark),
+                   db.CreateDbParameter("@ImgSrc", userInfo.ImgSrc),
                   db.CreateDbParameter("@last_login_time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                   db.CreateDbParameter("@last_pwd_update_time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
-                  db.CreateDbParameter("@ViuserID", UserinfoList.ViuserID.ToString())
+                  db.CreateDbParameter("@ViuserID", userInfo.ViuserID.ToString())
 
                 };
                     int ret = db.ExecuteNonQuery(transaction, strSql.ToString(), parameters.ToArray());
-                    if (UserinfoList.type == "1")
+                    if (userInfo.type == "1")
                     {
                         // 新建账户将原有服务器权限传输到账户
                         string st = "select  * from  tb_permission";
@@ -321,7 +321,7 @@ namespace Meltetix.Business
                             parameters = new List<DbParameter>
                             {
                             db.CreateDbParameter("@id",Common.Guid),
-                            db.CreateDbParameter("@user_id", UserinfoList.id),
+                            db.CreateDbParameter("@user_id", userInfo.id),
                             db.CreateDbParameter("@permission_id", r["id"].ToString())
                             };
                             db.ExecuteNonQuery(transaction, strSql.ToString(), parameters.ToArray());
@@ -333,7 +333,7 @@ namespace Meltetix.Business
                         parameters = new List<DbParameter>
                     {
                         db.CreateDbParameter("@id",Common.Guid),
-                            db.CreateDbParameter("@key",UserinfoList.ViuserID),
+                            db.CreateDbParameter("@key",userInfo.ViuserID),
                         db.CreateDbParameter("@value", json)
                     };
                         db.ExecuteNonQuery(transaction, strSql.ToString(), parameters.ToArray());
@@ -343,7 +343,7 @@ namespace Meltetix.Business
                         strSql = new StringBuilder();
                         strSql.Append("select * from tb_config where key=@key ");
                         DbParameter[] keyParameters ={
-                                            db.CreateDbParameter("@key", UserinfoList.ViuserID.ToString())
+                                            db.CreateDbParameter("@key", userInfo.ViuserID.ToString())
                                                   };
                         json = db.ExecuteDataTable(strSql.ToString(), keyParameters).Rows[0]["value"].ToString();
                     }
@@ -356,7 +356,7 @@ namespace Meltetix.Business
                     parameters = new List<DbParameter>
                     {
                         db.CreateDbParameter("@id",Common.Guid),
-                            db.CreateDbParameter("@UserID",UserinfoList.id),
+                            db.CreateDbParameter("@UserID",userInfo.id),
                         db.CreateDbParameter("@MaxTryToLoginCount", securitypolicy.MaxTryToLoginCount),
                         db.CreateDbParameter("@InactiveTimeout",securitypolicy.InactiveTimeout),
                         db.CreateDbParameter("@PasswordExpire",securitypolicy.PasswordExpire),
@@ -378,9 +378,9 @@ namespace Meltetix.Business
                     AcTion = "CreateUser",
                     PostData = new Dictionary<string, string>
                     {
-                        { "UserInfoAssistant",  System.Web.HttpUtility.UrlEncode(Newtonsoft.Json.JsonConvert.SerializeObject(UserinfoList))},
+                        { "UserInfoAssistant",  System.Web.HttpUtility.UrlEncode(Newtonsoft.Json.JsonConvert.SerializeObject(userInfo))},
                          { "Strategyjson",  json},
-                        { "languageName",  languageName.ToString()},
+                        { "languageName",  isChinese.ToString()},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
                 try
@@ -422,11 +422,11 @@ namespace Meltetix.Business
         /// <summary>
         /// 密码恢复默认   2018年6月27日  (已同步)
         /// </summary>
-        /// <param name="UserinfoList"></param>
+        /// <param name="userInfo"></param>
         /// <returns></returns>
-        public bool UpdateUser(MeltetixModel.tb_users UserinfoList, bool successful = true)
+        public bool UpdateUser(MeltetixModel.tb_users userInfo, bool offline = true)
         {
-            if (successful)
+            if (offline)
             {
                 using (DbTransaction transaction = db.NewTransaction())
                 {
@@ -435,12 +435,12 @@ namespace Meltetix.Business
                     strSql.Append("set fullname=@fullname,password=@password,position=@position,remark=@remark,update_time=(datetime('now', 'localtime')),ImgSrc=@ImgSrc,last_pwd_update_time=(datetime('now', 'localtime')) ");
                     strSql.Append("where  username=@username or id=@username ");
                     DbParameter[] parameters ={
-                                            db.CreateDbParameter("@username", UserinfoList.username),
-                                            db.CreateDbParameter("@fullname",  UserinfoList.fullname),
-                                            db.CreateDbParameter("@password", Encrypt.Md5(UserinfoList.password, 32)),
-                                            db.CreateDbParameter("@position", UserinfoList.position),
-                                            db.CreateDbParameter("@remark", UserinfoList.remark),
-                                            db.CreateDbParameter("@ImgSrc", UserinfoList.ImgSrc)
+                                            db.CreateDbParameter("@username", userInfo.username),
+                                            db.CreateDbParameter("@fullname",  userInfo.fullname),
+                                            db.CreateDbParameter("@password", Encrypt.Md5(userInfo.password, 32)),
+                                            db.CreateDbParameter("@position", userInfo.position),
+                                            db.CreateDbParameter("@remark", userInfo.remark),
+                                            db.CreateDbParameter("@ImgSrc", userInfo.ImgSrc)
                                      };
                     int ret = db.ExecuteNonQuery(transaction, strSql.ToString(), parameters);
                     transaction.Commit();
@@ -455,7 +455,7 @@ namespace Meltetix.Business
                     AcTion = "UpdateUser",
                     PostData = new Dictionary<string, string>
                     {
-                        { "UserInfoAssistant",  System.Web.HttpUtility.UrlEncode(Newtonsoft.Json.JsonConvert.SerializeObject(UserinfoList))},
+                        { "UserInfoAssistant",  System.Web.HttpUtility.UrlEncode(Newtonsoft.Json.JsonConvert.SerializeObject(userInfo))},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
 
@@ -569,15 +569,15 @@ namespace Meltetix.Business
         /// <summary>
         /// 获取所有账户 2018年6月27日   (已同步)
         /// </summary>
-        /// <param name="LanguageName">语言包</param>
+        /// <param name="isChinese">语言包</param>
         /// <param name="ViuserID">表名</param>
-        public DataTable GetUserInfoAll(bool LanguageName, string ViuserID, bool ZdbQueryCondition = true)
+        public DataTable GetUserInfoAll(bool isChinese, string ViuserID, bool offline = true)
         {
-            if (ZdbQueryCondition)
+            if (offline)
             {
                 StringBuilder strSq2 = new StringBuilder();
-                strSq2.Append(LanguageName == true ? " case type when '1' then '管理员' else '用户' end type , " : " case type when '1' then 'Administrator' else 'User' end type , ");
-                strSq2.Append(LanguageName == true ? "case status when '1' then '启用' when '0' then '禁用'else\r\n                '锁定' end status " : "case status when '1' then 'Enable' when '0' then 'Disable' else\r\n                'Locked' end status ");
+                strSq2.Append(isChinese == true ? " case type when '1' then '管理员' else '用户' end type , " : " case type when '1' then 'Administrator' else 'User' end type , ");
+                strSq2.Append(isChinese == true ? "case status when '1' then '启用' when '0' then '禁用'else\r\n                '锁定' end status " : "case status when '1' then 'Enable' when '0' then 'Disable' else\r\n                'Locked' end status ");
                 string strSq1 = @"select id,username,fullname,position,
                 " + strSq2.ToString() + " from tb_users WHERE (1=1) ";
                 DbParameter[] parameters = null;
@@ -598,7 +598,7 @@ namespace Meltetix.Business
                     AcTion = "UserInfoSet",
                     PostData = new Dictionary<string, string>
                     {
-                        { "LanguageName",LanguageName.ToString()}
+                        { "LanguageName",isChinese.ToString()}
 
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
@@ -638,9 +638,9 @@ namespace Meltetix.Business
         #region 更新账户密码
 
 
-        public bool UpdateUserPassword(string id, string password, string bset64, bool numberOfChannels = true)
+        public bool UpdateUserPassword(string id, string password, string bset64, bool offline = true)
         {
-            if (numberOfChannels)
+            if (offline)
             {
                 using (DbTransaction transaction = db.NewTransaction())
                 {
@@ -887,11 +887,11 @@ namespace Meltetix.Business
         /// 新建用户组或新闻查询权限   2018年6月27日
         /// </summary>
         /// <param name="UserID"></param>
-        /// <param name="PermissionseLement"></param>
+        /// <param name="offline"></param>
         /// <returns></returns>
-        public bool NewGroupsOrNewsQueryPermission(string UserID, bool PermissionseLement = true)
+        public bool AddAllPermissions(string UserID, bool offline = true)
         {
-            if (PermissionseLement == true)
+            if (offline == true)
             {
                 string sql = "select id from  tb_permission";
                 DataTable dt = db.ExecuteDataTable(sql, null);
@@ -929,9 +929,9 @@ namespace Meltetix.Business
 
         #region 权限管理
 
-        public bool AddPermission(string username, string pid, bool permissionselement = true)
+        public bool AddPermission(string userId, string pid, bool offline = true)
         {
-            if (permissionselement)
+            if (offline)
             {
                 using (DbTransaction transaction = db.NewTransaction())
                 {
@@ -942,7 +942,7 @@ namespace Meltetix.Business
                     strSql.Append("@id,@user_id,@permission_id)");
                     DbParameter[] parameters ={
                                               db.CreateDbParameter("@id", Common.Guid),
-                                                db.CreateDbParameter("@user_id",username),
+                                                db.CreateDbParameter("@user_id",userId),
                                                 db.CreateDbParameter("@permission_id", pid)
                                               };
                     int ret = db.ExecuteNonQuery(transaction, strSql.ToString(), parameters);
@@ -958,7 +958,7 @@ namespace Meltetix.Business
                     AcTion = "AddPermission",
                     PostData = new Dictionary<string, string>
                     {
-                          { "UserID",  username},
+                          { "UserID",  userId},
                           { "pid",     pid},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
@@ -975,14 +975,14 @@ namespace Meltetix.Business
         }
 
 
-        public bool DeletePermission(string username, string pid, bool permissionselement = true)
+        public bool DeletePermission(string userId, string pid, bool offline = true)
         {
-            if (permissionselement)
+            if (offline)
             {
                 using (DbTransaction transaction = db.NewTransaction())
                 {
                     DbParameter[] parameters ={
-                                                db.CreateDbParameter("@user_id", username),
+                                                db.CreateDbParameter("@user_id", userId),
                                                 db.CreateDbParameter("@permission_id", pid)
                                               };
                     int ret = db.ExecuteNonQuery(transaction,
@@ -999,7 +999,7 @@ namespace Meltetix.Business
                     AcTion = "DeletePermission",
                     PostData = new Dictionary<string, string>
                     {
-                          { "UserID",  username},
+                          { "UserID",  userId},
                           { "pid",     pid},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
@@ -1007,14 +1007,14 @@ namespace Meltetix.Business
             }
         }
 
-        public bool DeletePermissioninfo(string username, bool permissionselement = true)
+        public bool DeletePermissioninfo(string userId, bool offline = true)
         {
-            if (permissionselement)
+            if (offline)
             {
                 using (DbTransaction transaction = db.NewTransaction())
                 {
                     DbParameter[] parameters ={
-                                                db.CreateDbParameter("@user_id", username)
+                                                db.CreateDbParameter("@user_id", userId)
                                               };
                     int ret = db.ExecuteNonQuery(transaction,
                         "delete from tb_user_permission where user_id=@user_id", parameters);
@@ -1030,7 +1030,7 @@ namespace Meltetix.Business
                     AcTion = "DeletePermissioninfo",
                     PostData = new Dictionary<string, string>
                     {
-                          { "UserID",  username},
+                          { "UserID",  userId},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
                 try
@@ -1209,12 +1209,12 @@ namespace Meltetix.Business
         /// <summary>
         /// 账户添加 2018年6月27日  （已同步）
         /// </summary>
-        /// <param name="username"></param>
+        /// <param name="userId"></param>
         /// <param name="pid">签证id</param>
         /// <returns></returns>
-        public bool AddSingConfig(string username, string pid, bool permissionsSet = true)
+        public bool AddSingConfig(string userId, string pid, bool offline = true)
         {
-            if (permissionsSet)
+            if (offline)
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("insert into tb_user_sign_config (");
@@ -1223,7 +1223,7 @@ namespace Meltetix.Business
                 strSql.Append("@id,@user_id,@sign_id)");
                 DbParameter[] parameters ={
                                             db.CreateDbParameter("@id",Common.Guid),
-                                            db.CreateDbParameter("@user_id",username),
+                                            db.CreateDbParameter("@user_id",userId),
                                             db.CreateDbParameter("@sign_id", pid)
                                           };
                 return db.ExecuteNonQuery(strSql.ToString(), parameters) > 0;
@@ -1236,7 +1236,7 @@ namespace Meltetix.Business
                     AcTion = "AddSingConfig",
                     PostData = new Dictionary<string, string>
                     {
-                          { "UserID",  username},
+                          { "UserID",  userId},
                           { "pid",     pid},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
@@ -1247,17 +1247,17 @@ namespace Meltetix.Business
         /// <summary>
         /// 取消签名配置 2018年6月27日  (已同步)
         /// </summary>
-        /// <param name="username"></param>
+        /// <param name="userId"></param>
         /// <param name="pid"></param>
         /// <returns></returns>
-        public bool DelSingConfig(string username, string pid, bool permissionsSet = true)
+        public bool DelSingConfig(string userId, string pid, bool offline = true)
         {
-            if (permissionsSet)
+            if (offline)
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from tb_user_sign_config  where  user_id=@userid and sign_id=@sign_id ");
                 DbParameter[] parameters ={
-                                            db.CreateDbParameter("@userid",username),
+                                            db.CreateDbParameter("@userid",userId),
                                             db.CreateDbParameter("@sign_id", pid)
                                           };
                 return db.ExecuteNonQuery(strSql.ToString(), parameters) > 0;
@@ -1271,7 +1271,7 @@ namespace Meltetix.Business
                     AcTion = "DelSingConfig",
                     PostData = new Dictionary<string, string>
                     {
-                          { "UserID",  username},
+                          { "UserID",  userId},
                           { "pid",     pid},
                     }
                 }.PostResponse<MeltetixModel.AjaxRspJson>();
@@ -1280,19 +1280,19 @@ namespace Meltetix.Business
         }
 
 
-        public bool DeleteSingConfig(string username, string pid)
+        public bool DeleteSingConfig(string userId, string pid)
         {
             DbParameter[] parameters ={
-                                        db.CreateDbParameter("@user_id", username),
+                                        db.CreateDbParameter("@user_id", userId),
                                         db.CreateDbParameter("@sign_id", pid)
                                       };
             return db.ExecuteNonQuery("delete from tb_user_sign_config where user_id=@user_id and sign_id=@sign_id", parameters) > 0;
         }
 
-        public bool DeleteSingConfig(string username)
+        public bool DeleteSingConfig(string userId)
         {
             DbParameter[] parameters ={
-                                        db.CreateDbParameter("@user_id", username)
+                                        db.CreateDbParameter("@user_id", userId)
                                       };
             return db.ExecuteNonQuery("delete from tb_user_sign_config where user_id=@user_id ", parameters) > 0;
         }

@@ -71,14 +71,14 @@ namespace PidWebApiAccess
         }
 
         /// <summary>登录（尚无令牌）</summary>
-        public T PostResponse1<T>() where T : new()
+        public T PostResponseWithoutToken<T>() where T : new()
         {
             MyToken.Clear();
             return PostResponse<T>();
         }
 
         /// <summary>用户状态轮询：服务器不可达时抛出异常</summary>
-        public T PostResponse3<T>()
+        public T PostResponseOrThrow<T>()
         {
             return JsonConvert.DeserializeObject<T>(Send(Form(PostData)));
         }

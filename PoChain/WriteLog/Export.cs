@@ -158,7 +158,7 @@ namespace Meltetix.WriteLog
              if (!offline)
             {
                 
-                var text = Online_mode.AddFilterNotVoidText(dt.Rows[0]["id"].ToString(), chinese,1);
+                var text = Online_mode.GetTextExportUrl(dt.Rows[0]["id"].ToString(), chinese,1);
                 if (string.IsNullOrEmpty(text))
                 {
                     return "xxxxx";
@@ -181,7 +181,7 @@ namespace Meltetix.WriteLog
             var chinese = LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false;
             if (!offline)
             {
-               var s= Online_mode.Excludetrailingpathdelimiter(dt.Rows[0]["id"].ToString(), chinese);
+               var s= Online_mode.GetExcelExportUrl(dt.Rows[0]["id"].ToString(), chinese);
                 if(s!=string.Empty)
                 {
                     WebClient webClient = new WebClient();
@@ -692,7 +692,7 @@ namespace Meltetix.WriteLog
                 }
                 if (!offline && result == 0)
                 {
-                    Online_mode.AddPdfudetrailingpathdelimiter(pathBuilder.ToString(), type, dt.Rows[0]["id"].ObjToString());
+                    Online_mode.UploadReportFile(pathBuilder.ToString(), type, dt.Rows[0]["id"].ObjToString());
                 }
                 if (result != 0)
                 {
@@ -730,7 +730,7 @@ namespace Meltetix.WriteLog
             var chinese =LoginInfo.SystemSettings.Language.Trim() == "简体中文" ? true : false; 
          if(!offline)
             {                
-                var text = Online_mode.AddFilterNotVoidText(dt.Rows[0]["id"].ToString(), chinese, 2);
+                var text = Online_mode.GetTextExportUrl(dt.Rows[0]["id"].ToString(), chinese, 2);
                 if (string.IsNullOrEmpty(text))
                 {
                     return "xxx";
@@ -756,7 +756,7 @@ namespace Meltetix.WriteLog
                 string sql = string.Format(@"select * from  tb_device_history_marks where
 
                 info_id='{0}'", SqlText(id));
-                marks = bll.GetSeeting(sql).ToList<tb_device_history_marks>();
+                marks = bll.Query(sql).ToList<tb_device_history_marks>();
             }
             else
             {
@@ -796,7 +796,7 @@ namespace Meltetix.WriteLog
                      data_time,info_id,data_point,channel_no from  tb_device_history_data_new
                      where info_id='{0}'  limit '" + PageSize.ToString() + "' offset '" + (pageIndex * PageSize).ToString() + "'"
                     , SqlText(id));
-                tb_device_history_data = bll.GetSeeting(sql).ToList<tb_device_history_data_new>();
+                tb_device_history_data = bll.Query(sql).ToList<tb_device_history_data_new>();
             }
             else
             {
@@ -865,7 +865,7 @@ namespace Meltetix.WriteLog
                 string sql = string.Format(@"select * from  tb_device_channel_info
 
                 where info_id='{0}'", SqlText(id));
-                tb_device_channel_info = bll.GetSeeting(sql).ToList<tb_device_channel_info>();
+                tb_device_channel_info = bll.Query(sql).ToList<tb_device_channel_info>();
             }
             else
             {

@@ -31,7 +31,7 @@ namespace PoChain.Tests
             Assert.Equal(sn, stored.Rows[0]["device_sn"].ToString());
             DataTable channel = bll.GetHistoryChannel(id);
             Assert.Equal(8.5m, Convert.ToDecimal(channel.Rows[0]["alarmlimit_high"]));
-            Assert.Equal(3, bll.GetSeeting($"select * from tb_device_history_data_new where info_id='{id}'").Rows.Count);
+            Assert.Equal(3, bll.Query($"select * from tb_device_history_data_new where info_id='{id}'").Rows.Count);
 
             var dic = new Dictionary<string, object> { { "Sn_s", sn }, { "start_time", "2026-01-01 08:00:00" }, { "last_time", "2026-01-01 08:10:00" }, { "yu", "" }, { "model", true } };
             Assert.Equal(id, Online_mode.CheckParametersModel(dic));

@@ -30,7 +30,7 @@ namespace PoChain.Tests
             return id;
         }
 
-        private static DataTable Records(string sn) => new DeviceHistoryBll().GetSeeting($"select id from tb_device_history_info_new where device_sn='{sn}'");
+        private static DataTable Records(string sn) => new DeviceHistoryBll().Query($"select id from tb_device_history_info_new where device_sn='{sn}'");
 
         [Fact]
         public void StartReadsTheLoggerStoresItsRecordOnceAndShowsIt()
@@ -40,11 +40,11 @@ namespace PoChain.Tests
             string id = Start();
             Assert.Equal(id, Records(sn).Rows[0]["id"].ToString());
             var bll = new DeviceHistoryBll();
-            Assert.Equal(12, bll.GetSeeting($"select * from tb_device_history_data_new where info_id='{id}'").Rows.Count);
+            Assert.Equal(12, bll.Query($"select * from tb_device_history_data_new where info_id='{id}'").Rows.Count);
             DataTable channels = bll.GetHistoryChannel(id);
             Assert.Equal("9", channels.Select("channel_no='1'")[0]["max"].ToString());
             Assert.Equal("1", channels.Select("channel_no='1'")[0]["alarm_flag_high"].ToString());
-            Assert.Equal(2, bll.GetSeeting($"select * from tb_device_history_marks where info_id='{id}'").Rows.Count);
+            Assert.Equal(2, bll.Query($"select * from tb_device_history_marks where info_id='{id}'").Rows.Count);
 
             Assert.Equal(id, Start());                       // the same logger again: found, not stored twice
             Assert.Equal(1, Records(sn).Rows.Count);

@@ -27,7 +27,7 @@ namespace PoChain.Tests
 
         private static void Click(Control page, string button) { ((Button)page.Controls.Find(button, true).Single()).PerformClick(); Application.DoEvents(); }
 
-        private static DataTable Query(string sql) => new DeviceHistoryBll().GetSeeting(sql);
+        private static DataTable Query(string sql) => new DeviceHistoryBll().Query(sql);
 
         private static string Points(string id) => string.Join(";", Query($"select channel_no, data_time, data_point from tb_device_history_data_new where info_id='{id}' order by channel_no, data_time").Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
 

@@ -147,7 +147,7 @@ namespace PoChain.Tests
                 Assert.Single(ServerDb($"select id from tb_sign_config where sign_name='Approved & signed' and ViuserID='{code}'").Rows);
                 Assert.Equal("3", Tries(bobId));                                         // the policy reaches the account's users
 
-                DataTable trail = Online_mode.HadoopAuditTrailTable(new Dictionary<string, object>
+                DataTable trail = Online_mode.GetAuditTrailPage(new Dictionary<string, object>
                 {
                     { "Startlog_time", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") }, { "EndLog_time", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") },
                     { "in_", "0" }, { "in1_", "2" }, { "in2_", "1" }, { "log_action", "" }, { "log_user_name", "admin" }, { "pageSize", 20 }, { "CurPage", 0 }, { "languageName", false }

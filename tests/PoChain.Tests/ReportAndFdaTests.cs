@@ -96,7 +96,7 @@ namespace PoChain.Tests
                 { "DeviceID", id }, { "StarDateTime", Time(10) }, { "StopDateTime", Time(14) }, { "SendAgentOnline", true }, { "languageName", false }, { "Paging", true },
                 { "dt1", redis.GetSummery(id) }, { "dt2", redis.GetChannelData(id) }, { "dt3", redis.GetHistoryData(id) }, { "dt4", redis.GetMarks(id) }
             };
-            chart = Online_mode.Information1(param, "yyyy-MM-dd HH:mm:ss");
+            chart = Online_mode.BuildChartModel(param, "yyyy-MM-dd HH:mm:ss");
             Assert.Equal(Time(10), chart.XAxisData[0]);
             Assert.Equal(5, chart.XAxisData.Length);
             Assert.All(chart.YAxisData, s => Assert.Equal(5, s.data.Length));

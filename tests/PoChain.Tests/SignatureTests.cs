@@ -80,7 +80,7 @@ namespace PoChain.Tests
             Field<Button>(sign, "btnSafe").PerformClick();
         }
 
-        private static DataTable Signs(string id) => new DeviceHistoryBll().GetSeeting($"select * from tb_device_history_sign where deviceid='{id}'");
+        private static DataTable Signs(string id) => new DeviceHistoryBll().Query($"select * from tb_device_history_sign where deviceid='{id}'");
 
         // a click in the meanings list that toggles no box, then another user: his meanings stay
         [Fact]
@@ -143,7 +143,7 @@ namespace PoChain.Tests
                 Field<Button>(view, "signature").PerformClick();
                 Assert.True(verified);
                 Assert.Equal(meaning, shown);
-                Assert.Equal("1", Online_mode.MediaWikiTitle(id, true).Rows[0]["is_sign"].ToString());
+                Assert.Equal("1", Online_mode.GetHistoryInfo(id, true).Rows[0]["is_sign"].ToString());
                 DataTable signs = Signs(id);
                 Assert.Equal(user.username, signs.Rows[0]["username"].ToString());
                 string detailed = Encoding.UTF8.GetString(new GZipStreamApi().Decompress(Convert.FromBase64String(signs.Rows[0]["detailed"].ToString())));
@@ -185,7 +185,7 @@ namespace PoChain.Tests
                     Assert.Equal(before + 1, Ui.Messages);
                 }
                 Assert.Equal(0, Signs(id).Rows.Count);
-                Assert.Equal("0", Online_mode.MediaWikiTitle(id, true).Rows[0]["is_sign"].ToString());
+                Assert.Equal("0", Online_mode.GetHistoryInfo(id, true).Rows[0]["is_sign"].ToString());
             }));
         }
 

@@ -387,7 +387,7 @@ namespace Meltetix.Forms.DataView
                 _frmWaitingBox.ShowDialog(this);
                 void LoadChartData(object obj, EventArgs args)
                 {
-                    _Configuration = Online_mode.Information1(Dic, DateFormat);
+                    _Configuration = Online_mode.BuildChartModel(Dic, DateFormat);
                 }
                 _Configuration.LanguageCmd_Report = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
                 if (string.IsNullOrEmpty(_Configuration.Title))

@@ -118,7 +118,7 @@ namespace Meltetix.Forms.DataView
                     return;
                 }
                 var jms = Encrypt.Md5(txtpwd.Text, 32);
-                if (new UserBll().Ip_Are_Consistent(LoginInfo.User.UserId, showOffline).password != jms)
+                if (new UserBll().GetUserById(LoginInfo.User.UserId, showOffline).password != jms)
                 {
                     MessageBox.Show(FormExpansion.UITextLanguage("messVerification"), "");
                     return;
@@ -200,14 +200,14 @@ namespace Meltetix.Forms.DataView
                 }
                 var deviceHistoryBll = new DeviceHistoryBll();
                 var paramterid = FrmMain.currParametersID;
-                var title = Online_mode.MediaWikiTitle(paramterid, showOffline);
+                var title = Online_mode.GetHistoryInfo(paramterid, showOffline);
                 var model = title.Rows[0]["model"].ToString();
                 if (Online_mode.AddtbDeviceHistorySign(LoginInfo.User.UserName, paramterid, model,
                         FormExpansion.UITextLanguage(
                             "Signature_data", title.Rows[0]["data_name"].ToString(),
                             comboxSignlist.Text),
                         LoginInfo.SystemSettings.SysteModel == "离线模式")
-                    && Online_mode.Evma_get_subprocess_status(paramterid, showOffline) > 0)
+                    && Online_mode.MarkRecordSigned(paramterid, showOffline) > 0)
                 {
                     MessageBox.Show(FormExpansion.UITextLanguage("messSignature"), "");
 

@@ -46,7 +46,7 @@ namespace Meltetix.Forms.DataView
                          {"dt3",redisUp.GetHistoryData(FrmMain.currParametersID) },
                          {"dt4",redisUp.GetMarks(FrmMain.currParametersID) }
                      };
-                    MeltetixModel.CGraphCreateModelCopy objCGraphCreateModelCopy = Business.Online_mode.Information1(param, $"{LoginInfo.SystemSettings.DateFormat} {LoginInfo.SystemSettings.TimeFormat}");
+                    MeltetixModel.CGraphCreateModelCopy objCGraphCreateModelCopy = Business.Online_mode.BuildChartModel(param, $"{LoginInfo.SystemSettings.DateFormat} {LoginInfo.SystemSettings.TimeFormat}");
                     objCGraphCreateModelCopy.LanguageCmd_Report = LoginInfo.SystemSettings.Language.Trim() == "简体中文";
 
                     result = JsonConvert.SerializeObject(objCGraphCreateModelCopy);

@@ -141,7 +141,7 @@ namespace Meltetix.Forms.Other
         private void LoadData()
         {
             string viuserid = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : string.Empty;
-            DataTable dt = Online_mode.OnExecutionDataEnd(dtpStart.Value.ToString("yyyy-MM-dd") + " 00:00:00", dtpEnd.Value.ToString("yyyy-MM-dd") + " 23:59:59",
+            DataTable dt = Online_mode.GetHistoryRecordPage(dtpStart.Value.ToString("yyyy-MM-dd") + " 00:00:00", dtpEnd.Value.ToString("yyyy-MM-dd") + " 23:59:59",
                 is_alarm.Checked ? "1" : "0", _page.pageSize, _page.CurPage - 1, out int count, chinese, viuserid, txtSn.Text.Trim(), offline);
             _page.TooCount = count;
             _page.pageNum = count / _page.pageSize + (count % _page.pageSize > 0 ? 1 : 0);

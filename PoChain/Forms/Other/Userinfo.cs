@@ -210,7 +210,7 @@ namespace Meltetix.Forms.Other
             try
             {
                 //判断密码
-                if ((Convert.ToDateTime(bll.Ip_Are_Consistent(LoginInfo.User.UserId, offline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
+                if ((Convert.ToDateTime(bll.GetUserById(LoginInfo.User.UserId, offline).last_pwd_update_time).AddDays(LoginInfo.PasswordExpireDay) - DateTime.Now).TotalMinutes <= 0)
                 {
                     MessageBox.Show(FormExpansion.UITextLanguage("password_reset_form"));
                     e.Cancel = true;

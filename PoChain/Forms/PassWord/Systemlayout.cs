@@ -118,7 +118,7 @@ namespace Meltetix.Forms.PassWord
                                              }
                                              else
                                              {
-                                                 Online_mode.UpdateUnitTransformer(newAccountCode);
+                                                 Online_mode.ChangeLocalAccountCode(newAccountCode);
                                              }
                                          }
                                      }
@@ -145,7 +145,7 @@ namespace Meltetix.Forms.PassWord
                                      {
                                          EventHandler<EventArgs> evenuser = (object objx, EventArgs argsx) =>
                                          {
-                                             DataSet dataSetxt = Online_mode.Re_uploadCountUser(true);
+                                             DataSet dataSetxt = Online_mode.GetAdminUserTables(true);
                                              int tableIndex = 1;
                                              foreach (DataTable dataTable in dataSetxt.Tables)
                                              {

@@ -158,7 +158,7 @@ namespace Meltetix.Forms.pda
                     {
                         if (e.Node.Tag == null)
                         {
-                            user.NewGroupsOrNewsQueryPermission(id, offline);
+                            user.AddAllPermissions(id, offline);
                             Logger.LogStandard(LoginInfo.User.UserName, "Change Rights", FormExpansion.UITextLanguage("add_Revokes_the_permissions", udgv.SelectedRows[0].Cells["username"].Value.ToString()),LoggerType.Add,true);
                         }
                         else

@@ -100,7 +100,7 @@ namespace Meltetix.Forms.DataView.UserControlInfo
             }
             string startTime = start == null ? string.Empty : start.Value.ToString("yyyy-MM-dd HH:mm:ss");
             string endTime = stop == null ? string.Empty : stop.Value.ToString("yyyy-MM-dd HH:mm:ss");
-            return Online_mode.Master_slave_table(infoId, channelNo, PageSize, curPage, out count, startTime, endTime).ToList<HisModel>();
+            return Online_mode.GetChannelDataPage(infoId, channelNo, PageSize, curPage, out count, startTime, endTime).ToList<HisModel>();
         }
 
         /// <summary>

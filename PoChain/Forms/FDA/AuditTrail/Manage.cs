@@ -66,7 +66,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
             try
             {
                 cbxActions.Items.Add(isChinese ? "所有操作" : "All Operations");
-                CbxActionsAdd(isChinese, Online_mode.CbxActionsAdd(offline));
+                CbxActionsAdd(isChinese, Online_mode.GetLogActions(offline));
                 cbxActions.SelectedIndex = 0;
 
                 string viuserid = LoginInfo.SystemSettings.FDAModule ? LoginInfo.User.ViuserID ?? string.Empty : string.Empty;
@@ -179,7 +179,7 @@ namespace Meltetix.Forms.FDA.AuditTrail
                     log_user_name = cbxUsername.Text.ToString();
                 });
                 this.Invoke(action);
-                var dt = Online_mode.HadoopAuditTrailTable(new Dictionary<string, object>()
+                var dt = Online_mode.GetAuditTrailPage(new Dictionary<string, object>()
                 {
                     {"Startlog_time", log_timewhreStart },
                     {"EndLog_time", log_timeWhreEnd},
