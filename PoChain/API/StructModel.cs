@@ -4,7 +4,7 @@ namespace Meltetix.API
 {
     public sealed class StructModel
     {
-        private static StructModel _instanceGint = null;
+        private static StructModel _instance = null;
 
         private static readonly object Padlock = new object();
 
@@ -14,22 +14,22 @@ namespace Meltetix.API
 
         public static StructModel Instance()
         {
-            if (_instanceGint == null)
+            if (_instance == null)
             {
                 lock (Padlock)
                 {
-                    _instanceGint = new StructModel();
-                    return _instanceGint;
+                    _instance = new StructModel();
+                    return _instance;
                 }
             }
             else
             {
-                return _instanceGint;
+                return _instance;
             }
         }
         public void InstanceDis()
         {
-            _instanceGint = null;
+            _instance = null;
         }
 
         #region Properties

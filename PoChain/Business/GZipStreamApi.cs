@@ -215,7 +215,7 @@ namespace Meltetix.Business
         {
             SqlSugarClient client = new SqlSugarClient(new ConnectionConfig()
             {
-                ConnectionString = Sqlit.Sqlstring,//必填, 数据库连接字符串
+                ConnectionString = SqlServer.Sqlstring,//必填, 数据库连接字符串
                 DbType = SqlSugar.DbType.SqlServer,//必填, 数据库类型
                 IsAutoCloseConnection = true,//默认false, 时候知道关闭数据库连接, 设置为true无需使用using或者Close操作
                 InitKeyType = InitKeyType.Attribute//默认SystemTable
@@ -239,7 +239,7 @@ namespace Meltetix.Business
                 datatablename = "tb_device_history_data_new" + table.Count.ToString();
 
 
-                using (SqlConnection conn = new SqlConnection(Sqlit.Sqlstring))
+                using (SqlConnection conn = new SqlConnection(SqlServer.Sqlstring))
                 {
                     //把数据库连接状态调整为连接状态
                     conn.Open();
@@ -261,7 +261,7 @@ namespace Meltetix.Business
             GZipStreamApi api = new GZipStreamApi();
             DataTable dt = api.ToDataTable(datas);
             GZipStreamApi copy = new GZipStreamApi();
-            copy.BatchInsertBySqlBulkCopy(dt, datatablename, Sqlit.Sqlstring);
+            copy.BatchInsertBySqlBulkCopy(dt, datatablename, SqlServer.Sqlstring);
             try
             {
                 client.Ado.BeginTran();

@@ -840,7 +840,7 @@ namespace Meltetix.Business
 
             {
 
-                ConnectionString = Sqlit.Sqlstring,
+                ConnectionString = SqlServer.Sqlstring,
                 DbType = SqlSugar.DbType.SqlServer,
                 IsAutoCloseConnection = true,
                 InitKeyType = InitKeyType.Attribute

@@ -287,7 +287,7 @@ namespace MeltetixModel
     }
 
     /// <summary>SQL Server 连接字符串（App.config SqlServer）</summary>
-    public static class Sqlit
+    public static class SqlServer
     {
         public static string Sqlstring { get; set; } = System.Configuration.ConfigurationManager.AppSettings["SqlServer"];
     }
