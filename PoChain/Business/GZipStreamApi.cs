@@ -126,50 +126,43 @@ namespace Meltetix.Business
         public void BatchInsertBySqlBulkCopy(DataTable dt, string tableName, string StrConnMsg)
         {
 
-            try
+            using (SqlConnection conn = new SqlConnection(StrConnMsg))
             {
-                using (SqlConnection conn = new SqlConnection(StrConnMsg))
+
+                //把数据库连接状态调整为连接状态
+                conn.Open();
+                //用上面的连接字符串实例化-一个事务处理，便于出错后数据回滚
+                //调用SqlConnection连接中的BeginTransaction()方法开始一-个事务处理。
+                SqlTransaction tran = conn.BeginTransaction(IsolationLevel.ReadCommitted);
+                try
                 {
 
-                    //把数据库连接状态调整为连接状态
-                    conn.Open();
-                    //用上面的连接字符串实例化-一个事务处理，便于出错后数据回滚
-                    //调用SqlConnection连接中的BeginTransaction()方法开始一-个事务处理。
-                    SqlTransaction tran = conn.BeginTransaction(IsolationLevel.ReadCommitted);
-                    try
+                    using (SqlBulkCopy bulkCopy = new SqlBulkCopy(conn, SqlBulkCopyOptions.KeepIdentity, tran))
                     {
 
-                        using (SqlBulkCopy bulkCopy = new SqlBulkCopy(conn, SqlBulkCopyOptions.KeepIdentity, tran))
+                        bulkCopy.BatchSize = dt.Rows.Count;
+                        bulkCopy.BulkCopyTimeout = 1000000;
+                        bulkCopy.DestinationTableName = tableName;
+
+                        for (int i = 0; i < dt.Columns.Count; i++)
                         {
-
-                            bulkCopy.BatchSize = dt.Rows.Count;
-                            bulkCopy.BulkCopyTimeout = 1000000;
-                            bulkCopy.DestinationTableName = tableName;
-
-                            for (int i = 0; i < dt.Columns.Count; i++)
-                            {
-                                //所需要对应进数据库里面的数据列，DataColumn表里面的数据
-                                //意思就是： 表1列名dt.Columns[i].Columns,映射表2的列名Name
-                                bulkCopy.ColumnMappings.Add(dt.Columns[i].ColumnName, dt.Columns[i].ColumnName);
-                            }
-
-                            bulkCopy.WriteToServer(dt);
-
-                            //以上都完成事务完成，则提交执行
-                            tran.Commit();
-                            bulkCopy.Close();
+                            //所需要对应进数据库里面的数据列，DataColumn表里面的数据
+                            //意思就是： 表1列名dt.Columns[i].Columns,映射表2的列名Name
+                            bulkCopy.ColumnMappings.Add(dt.Columns[i].ColumnName, dt.Columns[i].ColumnName);
                         }
-                    }
-                    catch (Exception ex)
-                    {
-                        tran.Rollback();
-                        throw;
+
+                        bulkCopy.WriteToServer(dt);
+
+                        //以上都完成事务完成，则提交执行
+                        tran.Commit();
+                        bulkCopy.Close();
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                throw;
+                catch (Exception ex)
+                {
+                    tran.Rollback();
+                    throw;
+                }
             }
         }
 
