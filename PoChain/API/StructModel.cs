@@ -18,7 +18,7 @@ namespace Meltetix.API
             {
                 lock (Padlock)
                 {
-                    _instance = new StructModel();
+                    _instance = _instance ?? new StructModel();
                     return _instance;
                 }
             }

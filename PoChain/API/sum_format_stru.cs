@@ -20,7 +20,7 @@ namespace Meltetix.API
                 string retrunString = Encoding.UTF8.GetString(model_no_s);
                 try
                 {
-                    return retrunString.Substring(0, retrunString.IndexOf('\0'));
+                    return retrunString.Split('\0')[0];
                 }
                 catch (Exception)
                 {
@@ -31,6 +31,7 @@ namespace Meltetix.API
             {
                 if (model_no_s == null)
                     model_no_s = new byte[12];
+                Array.Clear(model_no_s, 0, model_no_s.Length);
                 byte[] asciiBytes = Encoding.ASCII.GetBytes(value);
                 Array.Copy(asciiBytes, model_no_s, asciiBytes.Length);
             }
@@ -48,7 +49,7 @@ namespace Meltetix.API
                 string retrunString = Encoding.UTF8.GetString(sn_s);
                 try
                 {
-                    return retrunString.Substring(0, retrunString.IndexOf('\0'));
+                    return retrunString.Split('\0')[0];
                 }
                 catch (Exception)
                 {
@@ -59,6 +60,7 @@ namespace Meltetix.API
             {
                 if (sn_s == null)
                     sn_s = new byte[20];
+                Array.Clear(sn_s, 0, sn_s.Length);
                 byte[] asciiBytes = Encoding.ASCII.GetBytes(value);
                 Array.Copy(asciiBytes, sn_s, asciiBytes.Length);
             }
@@ -77,7 +79,7 @@ namespace Meltetix.API
                 string retrunString = Encoding.UTF8.GetString(website_s);
                 try
                 {
-                    return retrunString.Substring(0, retrunString.IndexOf('\0'));
+                    return retrunString.Split('\0')[0];
                 }
                 catch (Exception)
                 {
@@ -88,6 +90,7 @@ namespace Meltetix.API
             {
                 if (website_s == null)
                     website_s = new byte[20];
+                Array.Clear(website_s, 0, website_s.Length);
                 byte[] asciiBytes = Encoding.ASCII.GetBytes(value);
                 Array.Copy(asciiBytes, website_s, asciiBytes.Length);
             }

@@ -23,7 +23,7 @@ namespace Meltetix.API
                 string retrunString = Encoding.UTF8.GetString(title_s);
                 try
                 {
-                    return retrunString.Substring(0, retrunString.IndexOf('\0'));
+                    return retrunString.Split('\0')[0];
                 }
                 catch (Exception)
                 {
@@ -57,7 +57,7 @@ namespace Meltetix.API
                 string retrunString = Encoding.UTF8.GetString(trip_des_s);
                 try
                 {
-                    return retrunString.Substring(0, retrunString.IndexOf('\0'));
+                    return retrunString.Split('\0')[0];
                 }
                 catch (Exception)
                 {
@@ -84,7 +84,7 @@ namespace Meltetix.API
                 try
                 {
                     string retrunString = Encoding.UTF8.GetString(trip_no_s);
-                    return retrunString.Substring(0, retrunString.IndexOf('\0'));
+                    return retrunString.Split('\0')[0];
                 }
                 catch (Exception)
                 {
