@@ -111,7 +111,7 @@ namespace Meltetix.Business
             DbParameter[] dbParameter = new DbParameter[] {
                  db.CreateDbParameter("@id", id),
             };
-            return db.ExecuteScalar("select sign_name from tb_sign_config where id=@id", dbParameter).ToString();
+            return db.ExecuteScalar("select sign_name from tb_sign_config where id=@id", dbParameter)?.ToString();
         }
 
         /// <summary>
