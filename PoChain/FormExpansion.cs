@@ -94,7 +94,7 @@ namespace Meltetix
             {
                 customStr = text;
             }
-            return string.Format(customStr, format);
+            return format.Length == 0 ? customStr : string.Format(customStr, format);
         }
     }
 

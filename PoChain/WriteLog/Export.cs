@@ -571,7 +571,7 @@ namespace Meltetix.WriteLog
                             int lowLimit = (int)(Convert.ToDecimal(channel.alarmlimit_low.ToString().Replace(',', '.')) * mdatamul);
                             List<tb_device_history_data_new> lowList = historyData.Where(a => IsBelowLow(a, channel, mdatamul)).ToList();
                             int lowSeconds = 0;
-                            if (firstPoint < lowLimit && lowLimit != 10000 && lowLimit != 4821)
+                            if (firstPoint < lowLimit && firstPoint != 10000 && firstPoint != 4821)
                             {
                                 if (lowList.Count != 0)
                                 {

@@ -55,7 +55,7 @@ namespace Meltetix.WriteLog
             {
                 lock (Padlock)
                 {
-                    instance = new Redis();
+                    instance = instance ?? new Redis();
                     return instance;
                 }
             }
@@ -969,7 +969,8 @@ namespace Meltetix.WriteLog
                 {
                     Summery = bll.GetHistoryInfo(ID, true, offline);
                 }
-                Instance.SetSummery(Summery, ID);
+                if (Summery.Rows.Count > 0)
+                    Instance.SetSummery(Summery, ID);
             }
 
             Summery = Instance.GetSummery(ID);

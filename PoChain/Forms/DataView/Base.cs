@@ -310,7 +310,7 @@ namespace Meltetix.Forms.DataView
             GC.Collect();
             GC.WaitForPendingFinalizers();
             foreach (Process current in from a in Process.GetProcesses()
-                                        where a.ProcessName == "System" && a.ProcessName == "Idle"
+                                        where a.ProcessName != "System" && a.ProcessName != "Idle"
                                         select a into b
                                         select b)
             {

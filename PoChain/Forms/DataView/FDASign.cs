@@ -37,8 +37,8 @@ namespace Meltetix.Forms.DataView
         public DataTable OpenIDFile(string filePath)
         {
             var dt = new DataTable();
-            var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read); //FileMode 打开已存在文件
-            var sr = new StreamReader(fileStream, Encoding.UTF8);
+            using var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read); //FileMode 打开已存在文件
+            using var sr = new StreamReader(fileStream, Encoding.UTF8);
             var str = "";
             string[] tableRecords = null;
             string[] tableheads = null;

@@ -277,7 +277,7 @@ namespace Meltetix.Forms.pda
 
         private void LvMeanings_Click(object sender, EventArgs e)
         {
-            if (lvMeanings.SelectedItems != null | lvMeanings.SelectedItems.Count != 0)
+            if (lvMeanings.SelectedItems != null && lvMeanings.SelectedItems.Count != 0)
             {
                 checkedByUser = true;
             }

@@ -36,8 +36,9 @@ namespace Meltetix.Forms.pda
             {
                 this.ShowForm(new config_user(), this.tabPageSysUser);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Tips.ShowError(ex.Message);
             }
         }
 
@@ -93,8 +94,9 @@ namespace Meltetix.Forms.pda
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Tips.ShowError(ex.Message);
             }
         }
 

@@ -93,6 +93,7 @@ namespace Meltetix.Forms.pda
             }
             catch (Exception ex)
             {
+                Tips.ShowWarning(ex.Message);
             }
         }
 
@@ -144,6 +145,7 @@ namespace Meltetix.Forms.pda
             }
             catch (Exception ex)
             {
+                Tips.ShowWarning(ex.Message);
             }
         }
 

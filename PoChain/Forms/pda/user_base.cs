@@ -227,6 +227,7 @@ namespace Meltetix.Forms.pda
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                return false;
             }
             return true;
         }
