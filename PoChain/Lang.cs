@@ -14,7 +14,8 @@ namespace Meltetix
             try
             {
                 string text = CultureInfo.CurrentCulture.Name.Split(new char[] { '-' })[0];
-                iCatalog = new Catalog(File.OpenRead(string.Format(Environment.CurrentDirectory + @"\locales\{0}.mo", text)), new CultureInfo(text));
+                using (Stream mo = File.OpenRead(string.Format(Environment.CurrentDirectory + @"\locales\{0}.mo", text)))
+                    iCatalog = new Catalog(mo, new CultureInfo(text));
             }
             catch (Exception)
             {

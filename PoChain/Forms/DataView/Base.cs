@@ -140,6 +140,8 @@ namespace Meltetix.Forms.DataView
             }
             catch (Exception ex)
             {
+                SetChartHidden(false);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -298,6 +300,7 @@ namespace Meltetix.Forms.DataView
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -354,6 +357,7 @@ namespace Meltetix.Forms.DataView
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

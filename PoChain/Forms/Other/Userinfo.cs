@@ -136,7 +136,7 @@ namespace Meltetix.Forms.Other
                 }
                 else { MessageBox.Show(FormExpansion.UITextLanguage("messpwdfailed")); Logger.LogStandard(LoginInfo.User.UserName, "Channge Password", FormExpansion.UITextLanguage("ModifysuccessErro"), LoggerType.Logon, isWriteLogToFile: true); }
             }
-            catch (Exception ) { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
 
         }
 

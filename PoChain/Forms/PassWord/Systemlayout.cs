@@ -300,6 +300,7 @@ namespace Meltetix.Forms.PassWord
             BinaryFormatter binary = new BinaryFormatter();
             binary.Binder = new ImageOnlyBinder();
             Image i = (Image)binary.Deserialize(memoryStreamTwo);
+            pictureBox1.Image?.Dispose();
             pictureBox1.Image = i;
             Image img = pictureBox1.Image;
             using (MemoryStream m = new MemoryStream())

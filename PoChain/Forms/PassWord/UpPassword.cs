@@ -84,8 +84,9 @@ namespace Meltetix.Forms.PassWord
                 }
                 PasswordChange();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 this.Close();
             }
         }

@@ -740,13 +740,13 @@ namespace Meltetix.Forms.Summary
             StructModel.STRUCT_SETSUM_M = str_sumg_m;
 
 
-            ltxtSerialId.Value = Encoding.Default.GetString(str_format.sn_pu8).Replace("\\0", "");
+            ltxtSerialId.Value = Encoding.Default.GetString(str_format.sn_pu8).Replace("\0", "");
             Console.WriteLine(string.Format("-----------------------------\n-----------------------------{0}", str_sumg_m.Sample_interval_u32));
             TimeSpan span = TimeSpan.FromSeconds(str_sumg_m.Sample_interval_u32);
             ltxtInterval.Value = span.ToString();
             ltxtStartDelay.Value = string.Concat((str_sumg_m.Start_delay_u32 / 60).ToString(), "M");
-            ltxtTravelId.Value = Encoding.Default.GetString(str_sumg_m.Trip_no_pu8).Replace("\\0", "");
-            labelText1.Value = Encoding.Default.GetString(str_sumg_m.Trip_des_pu8).Replace("\\0", "");
+            ltxtTravelId.Value = Encoding.Default.GetString(str_sumg_m.Trip_no_pu8).Replace("\0", "");
+            labelText1.Value = Encoding.Default.GetString(str_sumg_m.Trip_des_pu8).Replace("\0", "");
 
             STRUCT_SETFORMAT m_STRUCT_SETFORMAT = new STRUCT_SETFORMAT();
             SCSI.Get_format(ref m_STRUCT_SETFORMAT, StructModel.STRUCT_DEVSTA);
@@ -755,7 +755,7 @@ namespace Meltetix.Forms.Summary
             ltxtDeviceType.Value = S_DeviceType.Substring(0, S_DeviceType.IndexOf('\0'));
             ltxtTimeZone.Value = (Convert.ToInt32(str_sumg_m.Time_zoneh_s8.ToString().PadLeft(2,'0')) >= 0 ? "UTC+" : "UTC") + str_sumg_m.Time_zoneh_s8.ToString().PadLeft(2, '0')+":"+ str_sumg_m.Time_zonem_u8.ToString().PadLeft(2, '0');
             ltxtHardWareVersion.Value = str_sumg_m.firmware_ver_u16.ToString();
-            labelText6.Value = (Encoding.Default.GetString(str_sumg_m.Title_pu8)).Replace("\\0", "");
+            labelText6.Value = (Encoding.Default.GetString(str_sumg_m.Title_pu8)).Replace("\0", "");
             ltxtCapacity.Value = str_sumg_m.log_points_max_u32.ToString();
 
             STRUCT_GETSUM GetSum = new STRUCT_GETSUM();

@@ -68,6 +68,7 @@ namespace Meltetix.Forms.pda
             }
             catch (Exception ex)
             {
+                Tips.ShowWarning(ex.Message);
             }
         }
 

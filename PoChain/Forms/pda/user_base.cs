@@ -488,7 +488,7 @@ namespace Meltetix.Forms.pda
         private void PnlImgTx_Paint(object sender, PaintEventArgs e)
         {
             Pen p = new Pen(System.Drawing.Color.Gainsboro);
-            e.Graphics.DrawRectangle(p, e.ClipRectangle.X, e.ClipRectangle.Y, (e.ClipRectangle.X + e.ClipRectangle.Width - 1), (e.ClipRectangle.Y + e.ClipRectangle.Height - 1));
+            e.Graphics.DrawRectangle(p, e.ClipRectangle.X, e.ClipRectangle.Y, (e.ClipRectangle.Width - 1), (e.ClipRectangle.Height - 1));
         }
 
         private void User_base_LocationChanged(object sender, EventArgs e)
