@@ -623,7 +623,7 @@ namespace Meltetix.WriteLog
         public static void Timer_Tick(object sender, EventArgs e)
         {
             KillMessageBox(sender);
-            ((Timer)sender).Stop();
+            ((Timer)sender).Dispose();
         }
 
         /// <summary>

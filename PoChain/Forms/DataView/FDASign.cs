@@ -221,6 +221,7 @@ namespace Meltetix.Forms.DataView
             }
             catch (Exception ef)
             {
+                MessageBox.Show(ef.Message, "");
             }
         }
 

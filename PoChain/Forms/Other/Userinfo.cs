@@ -183,8 +183,8 @@ namespace Meltetix.Forms.Other
             Pen Border = new Pen(Color.Gainsboro);
             //矩形
             e.Graphics.DrawRectangle(Border, e.ClipRectangle.X, e.ClipRectangle.Y,
-                e.ClipRectangle.X + e.ClipRectangle.Width - 1,
-                e.ClipRectangle.Y + e.ClipRectangle.Height - 1);
+                e.ClipRectangle.Width - 1,
+                e.ClipRectangle.Height - 1);
         }
 
         private void Image_button_Click(object sender, EventArgs e)

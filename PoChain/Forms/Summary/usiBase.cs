@@ -343,7 +343,7 @@ namespace Meltetix.Forms.Summary
             this.tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
             this.tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
             this.tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
-            this.tableLayoutPanel2.Controls.Add(this.lblLastPoint, 0, 1);
+            this.tableLayoutPanel2.Controls.Add(this.lblLastPoint, 1, 1);
             this.tableLayoutPanel2.Controls.Add(this.ltxtElapsedTime, 2, 0);
             this.tableLayoutPanel2.Controls.Add(this.ltxtCapacity, 0, 0);
             this.tableLayoutPanel2.Controls.Add(this.ltxtDataSum, 0, 1);

@@ -90,8 +90,9 @@ namespace Meltetix.Forms.pda
                 string selectId = udgv.SelectedRows[0].Cells["id"].Value.ToString();
                 LoadUserSigns(selectId);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Tips.ShowWarning(ex.Message);
             }
         }
 

@@ -139,8 +139,9 @@ namespace Meltetix.Forms.pda
 					MessageBox.Show(FormExpansion.UITextLanguage("sys_save_err"));
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 

@@ -67,7 +67,7 @@ namespace Meltetix.Forms.pda
         private void BtnExport_Click(object sender, EventArgs e)
         {
             ExportFormat format = (ExportFormat)cbxFormat.SelectedItem;
-            SaveFileDialog saveFileDialog = new SaveFileDialog { Filter = Filter(format) };
+            using SaveFileDialog saveFileDialog = new SaveFileDialog { Filter = Filter(format) };
             if (summary.Rows.Count > 0)
             {
                 saveFileDialog.FileName = summary.Rows[0]["data_name"].ToString();

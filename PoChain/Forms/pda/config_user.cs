@@ -111,6 +111,7 @@ namespace Meltetix.Forms.pda
             }
             catch (Exception ex)
             {
+                Tips.ShowWarning(ex.Message);
             }
         }
 

@@ -463,6 +463,9 @@ namespace Meltetix.Forms.pda
                 Bitmap bit = new Bitmap(this.pictureBox_HoverTree.Width, this.pictureBox_HoverTree.Height);
                 Graphics g = Graphics.FromImage(bit);
                 g.DrawImage(image, new Rectangle(0, 0, bit.Width, bit.Height), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
+                g.Dispose();
+                image.Dispose();
+                ms.Dispose();
                 this.pictureBox_HoverTree.Image = bit;
             }
         }

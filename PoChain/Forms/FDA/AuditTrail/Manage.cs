@@ -267,9 +267,9 @@ namespace Meltetix.Forms.FDA.AuditTrail
                 waitingBox.StartPosition = FormStartPosition.CenterScreen;
                 waitingBox.ShowDialog(this);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
         private void picRefresh_Click(object sender, EventArgs e)
