@@ -348,9 +348,11 @@ namespace Meltetix.Forms.Setting
         protected static byte[] SetText(string text, int size, Encoding encoding)
         {
             byte[] bytes = new byte[size];
-            while (encoding.GetByteCount(text ?? string.Empty) > size - encoding.GetByteCount("\0")) text = text.Substring(0, text.Length - 1);
-            byte[] s = encoding.GetBytes(text ?? string.Empty);
-            Array.Copy(s, bytes, Math.Min(s.Length, size - encoding.GetByteCount("\0")));
+            int room = size - encoding.GetByteCount("\0");
+            text = text ?? string.Empty;
+            while (encoding.GetByteCount(text) > room) text = text.Substring(0, text.Length - 1);
+            byte[] s = encoding.GetBytes(text);
+            Array.Copy(s, bytes, s.Length);
             return bytes;
         }
     }

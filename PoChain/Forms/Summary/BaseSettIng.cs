@@ -184,7 +184,7 @@ namespace Meltetix.Forms.Summary
             info.UseShellExecute = true;
             info.FileName = filePath;
             info.Verb = "print";
-            info.Arguments = @"/p /h " + '"' + filePath + "\"" + " \"" + pd.PrinterSettings.PrinterName + "\"";
+            info.Arguments = "/p /h \"" + filePath + "\" \"" + pd.PrinterSettings.PrinterName + "\"";
 
             printProcess.StartInfo = info;
             printProcess.Start();
